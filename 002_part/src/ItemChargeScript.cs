@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ItemChargeScript : MonoBehaviour
+{
+		public string syntax;
+		public string number;
+
+		void Start ()
+		{
+		}
+		
+		void Update ()
+		{
+		}
+}
