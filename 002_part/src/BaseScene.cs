@@ -847,7 +847,7 @@ public abstract class BaseScene : MonoBehaviour
             case 10019:
                 GameObject panelListSlot = GameObject.Find("PanelListLeague");
                 if (panelListSlot != null) {
-                    PanelListLeague script = panelListSlot.GetComponent<PanelListLeague>();
+                    PanelListAllLeague script = panelListSlot.GetComponent<PanelListAllLeague>();
                     script.OnDispatch(kEvent);
                 }
             break;

@@ -14,7 +14,7 @@ public class CellLeague : MonoBehaviour {
     long timeremaining = -1;
     bool isJoined = false;
     SlotMachineEventInfo info;
-    PanelListLeague listener;
+    PanelListAllLeague listener;
     void OnEnable() {
 
         AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Bgr").gameObject, "SlotMachineBackgroundAtlas", "Text_DanhSachGiai");
@@ -81,7 +81,7 @@ public class CellLeague : MonoBehaviour {
         }
     }
 
-    public void SetListener(PanelListLeague listener) {
+    public void SetListener(PanelListAllLeague listener) {
         this.listener = listener;
     }
 

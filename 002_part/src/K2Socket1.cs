@@ -214,7 +214,7 @@ public class K2Socket1
 		{
 			
 			var protocol = new List<byte>();
-			// Outgoing frame layout: the 7 UTF-8 bytes of this tag, a 4-byte big-endian service
+			// Outgoing frame layout: the 8 UTF-8 bytes of this tag, a 4-byte big-endian service
 			// id, a 4-byte big-endian body length, then the body.
 			protocol.AddRange(Encoding.UTF8.GetBytes("CALRELIO"));
 			/// write service ID
@@ -371,7 +371,8 @@ public class K2Socket1
 			Debug.Log ("[magic = " + strMagic + "; service = " + service + "; size = " + size + "]");
 			
 			
-			if (!strMagic.Equals("CALRELIO"))
+			// Replies carry a 2-byte tag, "CA", the first two bytes of the 8-byte request tag.
+			if (!strMagic.Equals("CA"))
 			{
 				Debug.Log ("=============================");
 				Debug.Log("-------- Magic fail:" + strMagic);

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using net.rallator.Framework.Networks;
 using Random = UnityEngine.Random;
 
 using rallator.proto;

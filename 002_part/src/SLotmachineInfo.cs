@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using UnityEngine;
-using bet.connect.protocol;
 
 public class SlotMachineAwardDetail{
 	public long id;

@@ -1,0 +1,5 @@
+public class HuInfo
+{
+	public string gamecode;
+	public long money;
+}

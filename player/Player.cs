@@ -1,0 +1,212 @@
+// The start: the host's part of the Unity player. It loads the scenes with their scripts, runs the
+// frames and passes typed commands in; the screen is printed as text.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
+public static class Player
+{
+	// The scripts each scene holds on its UI Root, as the scenes were saved.
+	public static readonly Dictionary<string, Type> Scenes = new Dictionary<string, Type>
+	{
+		["SceneSplash"] = typeof(SplashScene),
+		["SceneLogin"] = typeof(LoginScene),
+		["SceneGames"] = typeof(GamesScene),
+		["SceneTables"] = typeof(TablesScene),
+		["SceneSlotRoom"] = typeof(SlotRoomSene),
+	};
+
+	// Prefab roots whose script the code does not add itself (it reaches them through a base class).
+	public static readonly Dictionary<string, Type> Prefabs = new Dictionary<string, Type>
+	{
+		["PanelMyInfo"] = typeof(PanelMyInfoScript),
+		["PanelMessage"] = typeof(PanelMessageScript),
+		["VQMM/PanelVQMM"] = typeof(VQMMScript),
+		["PanelRecoverPwd"] = typeof(PanelRecoverPwd),
+	};
+
+	public const string FirstScene = "SceneSplash";
+	static string scene = "";
+
+	// Fills the engine's asset table and its folders; call once before the first scene.
+	public static void Setup(string dataPath, string assetsPath)
+	{
+		Application.persistentDataPath = dataPath;
+		Application.streamingAssetsPath = assetsPath;
+		foreach (var s in Scenes) AssetTable.Scene(s.Key, "UI Root", s.Value);
+		foreach (var p in Prefabs) AssetTable.Prefab(p.Key, p.Value);
+	}
+
+	// A popup prefab's saved link: the fade of its Box tells the popup when it is done.
+	static void WirePopups()
+	{
+		foreach (var r in UnityHost.Roots)
+			foreach (var popup in r.GetComponentsInChildren<PopupBase>())
+			{
+				var fade = popup.transform.Find("Box").GetComponent<TweenAlpha>();
+				if (fade.onFinished.Count == 0) fade.onFinished.Add(new EventDelegate(popup.OnAlphaDone));
+			}
+	}
+
+	public static void Start(string name = FirstScene)
+	{
+		UnityHost.Reset();
+		Load(name);
+	}
+
+	static void Load(string name)
+	{
+		scene = name;
+		if (!UnityHost.LoadScene(name)) Console.WriteLine("[scene] " + name + " has no scripts in this build: it loads empty");
+		else Console.WriteLine("[scene] " + name);
+	}
+
+	// One frame; reports a scene that the scripts loaded.
+	public static void Frame(float dt = -1)
+	{
+		UnityHost.Frame(dt);
+		WirePopups();
+		string now = Application.loadedLevelName;
+		if (now != scene)
+		{
+			scene = now;
+			Console.WriteLine(AssetTable.Scenes.ContainsKey(now) ? "[scene] " + now : "[scene] " + now + " has no scripts in this build: it loads empty");
+		}
+	}
+
+	// Runs frames for the given seconds of real time, about 30 a second.
+	public static void Run(double seconds)
+	{
+		var clock = Stopwatch.StartNew();
+		do
+		{
+			Frame();
+			Thread.Sleep(33);
+		} while (clock.Elapsed.TotalSeconds < seconds && !UnityHost.QuitRequested);
+	}
+
+	// A live object by its path, also under UI Root; null when there is none.
+	public static GameObject Find(string path)
+	{
+		var go = GameObject.Find(path);
+		if (go == null && !path.StartsWith("UI Root")) go = GameObject.Find("UI Root/" + path);
+		return go == null ? null : go;
+	}
+
+	// Runs one typed command; false when the player should stop. `wait` returns its seconds.
+	public static bool Exec(string line, TextWriter o, out double wait)
+	{
+		wait = 0;
+		var a = Split(line);
+		if (a.Count == 0) return true;
+		switch (a[0])
+		{
+			case "quit": return false;
+			case "wait": wait = a.Count > 1 ? double.Parse(a[1], System.Globalization.CultureInfo.InvariantCulture) : 1; break;
+			case "key":
+				if (a.Count > 1 && Enum.TryParse(a[1], true, out KeyCode k)) UnityHost.KeyDown(k); else o.WriteLine("unknown key");
+				break;
+			case "dump":
+				if (a.Count > 1) { var go = Find(a[1]); if (go == null) o.WriteLine("no object " + a[1]); else Dump(go, 0, o); }
+				else foreach (var r in UnityHost.Roots) if (r.activeSelf) Dump(r, 0, o);
+				break;
+			case "click":
+			{
+				var go = a.Count > 1 ? Find(a[1]) : null;
+				if (go == null) o.WriteLine("no object " + (a.Count > 1 ? a[1] : ""));
+				else UICamera.Notify(go, "OnClick", null);
+				break;
+			}
+			case "input":
+			{
+				var go = a.Count > 2 ? Find(a[1]) : null;
+				var input = go == null ? null : go.GetComponents<UIInput>().FirstOrDefault();
+				if (input == null) o.WriteLine("no input " + (a.Count > 1 ? a[1] : ""));
+				else input.value = string.Join(" ", a.Skip(2));
+				break;
+			}
+			case "call": o.WriteLine(Call(a.Skip(1).ToList())); break;
+			default: o.WriteLine("commands: dump [path] | click <path> | input <path> <text> | call <Component>.<Method> [args] | key escape | wait <seconds> | quit"); break;
+		}
+		return true;
+	}
+
+	// Invokes a scene script's public method as a button's saved onClick would.
+	static string Call(List<string> a)
+	{
+		if (a.Count == 0 || a[0].IndexOf('.') < 0) return "call <Component>.<Method> [args]";
+		string type = a[0].Substring(0, a[0].LastIndexOf('.')), name = a[0].Substring(a[0].LastIndexOf('.') + 1);
+		var target = UnityHost.Roots.Where(r => r.activeSelf).SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>())
+			.FirstOrDefault(b => b.GetType().Name == type && b.gameObject.activeInHierarchy);
+		if (target == null) return "no active " + type;
+		var m = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+			.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == a.Count - 1);
+		if (m == null) return "no method " + name + " with " + (a.Count - 1) + " arguments";
+		var args = m.GetParameters().Select((p, i) => Convert(a[i + 1], p.ParameterType)).ToArray();
+		try { m.Invoke(target, args); }
+		catch (TargetInvocationException e) { return "error: " + e.InnerException; }
+		return "ok";
+	}
+
+	static object Convert(string s, Type t)
+	{
+		if (t == typeof(GameObject)) return Find(s);
+		if (t.IsEnum) return Enum.Parse(t, s, true);
+		return System.Convert.ChangeType(s, t, System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	// The active hierarchy with each label's text, input's value and sprite's name.
+	static void Dump(GameObject go, int depth, TextWriter o)
+	{
+		var line = new string(' ', depth * 2) + go.name;
+		foreach (var l in go.GetComponents<UILabel>()) line += " [label \"" + l.text + "\"]";
+		foreach (var i in go.GetComponents<UIInput>()) line += " [input \"" + i.value + "\"]";
+		foreach (var s in go.GetComponents<UISprite>()) line += " [sprite " + s.spriteName + "]";
+		o.WriteLine(line);
+		foreach (Transform t in go.transform) if (t.gameObject.activeSelf) Dump(t.gameObject, depth + 1, o);
+	}
+
+	// Words of a command; a word with spaces stands in double quotes.
+	static List<string> Split(string line)
+	{
+		var r = new List<string>();
+		var w = new System.Text.StringBuilder();
+		bool quoted = false, any = false;
+		foreach (char c in line.Trim())
+		{
+			if (c == '"') { quoted = !quoted; any = true; }
+			else if (c == ' ' && !quoted) { if (any) r.Add(w.ToString()); w.Clear(); any = false; }
+			else { w.Append(c); any = true; }
+		}
+		if (any) r.Add(w.ToString());
+		return r;
+	}
+
+	static int Main(string[] args)
+	{
+		string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Rallator");
+		for (int i = 0; i + 1 < args.Length; i++) if (args[i] == "--data") data = args[i + 1];
+		Directory.CreateDirectory(data);
+		Setup(data, Path.Combine(AppContext.BaseDirectory, "StreamingAssets"));
+		var lines = new BlockingCollection<string>();
+		new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
+		Start();
+		while (!UnityHost.QuitRequested)
+		{
+			Run(0);
+			if (lines.TryTake(out var line))
+			{
+				if (!Exec(line, Console.Out, out double wait)) break;
+				if (wait > 0) Run(wait);
+			}
+			else if (lines.IsCompleted) break;
+		}
+		return 0;
+	}
+}

@@ -1,0 +1,105 @@
+// Stands in for NGUI's UIPanel, UIScrollView and SpringPanel: a panel's view, and content moved by drags and springs.
+using System;
+using UnityEngine;
+
+public class UIPanel : UIRect
+{
+	float mAlpha = 1f;
+
+	public int depth;
+	// Size of the clipped view; zero when the panel does not clip (the view is then the screen).
+	public Vector2 clipSize;
+	public Vector2 clipOffset;
+
+	public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
+	public Vector2 GetViewSize() { return clipSize.x > 0 ? clipSize : new Vector2(Screen.width, Screen.height); }
+	public float width { get { return GetViewSize().x; } }
+	public float height { get { return GetViewSize().y; } }
+
+	// Moves the panel and shifts its clip the other way, so the content scrolls inside the view.
+	internal void Shift(Vector3 d)
+	{
+		transform.localPosition = transform.localPosition + d;
+		clipOffset = clipOffset - new Vector2(d.x, d.y);
+	}
+}
+
+public class UIScrollView : MonoBehaviour
+{
+	public delegate void OnDragNotification();
+
+	public OnDragNotification onDragStarted, onDragFinished;
+	UIPanel mPanel;
+	Vector3 mStartPos;
+	Vector2 mStartClip;
+	bool mDragging;
+
+	public UIPanel panel {
+		get {
+			if (mPanel == null) {
+				mPanel = GetComponent<UIPanel>();
+				if (mPanel == null) mPanel = gameObject.AddComponent<UIPanel>();
+				mStartPos = transform.localPosition;
+				mStartClip = mPanel.clipOffset;
+			}
+			return mPanel;
+		}
+	}
+
+	void Awake() { UIPanel p = panel; }
+
+	// Puts the content back where it started (its top).
+	public void ResetPosition()
+	{
+		UIPanel p = panel;
+		SpringPanel sp = GetComponent<SpringPanel>();
+		if (sp != null) sp.enabled = false;
+		transform.localPosition = mStartPos;
+		p.clipOffset = mStartClip;
+	}
+
+	void OnDrag(Vector2 delta)
+	{
+		if (!mDragging) {
+			mDragging = true;
+			if (onDragStarted != null) onDragStarted();
+		}
+		panel.Shift(delta);
+	}
+
+	void OnPress(bool pressed)
+	{
+		if (pressed || !mDragging) return;
+		mDragging = false;
+		if (onDragFinished != null) onDragFinished();
+	}
+}
+
+public class SpringPanel : MonoBehaviour
+{
+	public Vector3 target;
+	public float strength = 10f;
+
+	public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
+	{
+		SpringPanel sp = go.GetComponent<SpringPanel>();
+		if (sp == null) sp = go.AddComponent<SpringPanel>();
+		sp.target = pos;
+		sp.strength = strength;
+		sp.enabled = true;
+		return sp;
+	}
+
+	void Update()
+	{
+		Vector3 pos = transform.localPosition;
+		Vector3 next = Vector3.Lerp(pos, target, 1f - (float)Math.Exp(-strength * Time.deltaTime));
+		if (Vector3.Distance(next, target) < 0.1f) {
+			next = target;
+			enabled = false;
+		}
+		UIPanel p = GetComponent<UIPanel>();
+		if (p != null) p.Shift(next - pos);
+		else transform.localPosition = next;
+	}
+}
