@@ -22,6 +22,14 @@ public static class Player
 		["SceneSlotRoom"] = typeof(SlotRoomSene),
 	};
 
+	// Objects of the saved scenes, under UI Root, that the scripts find by name.
+	public static readonly Dictionary<string, string[]> SceneObjects = new Dictionary<string, string[]>
+	{
+		["SceneSplash"] = new[] { "AnchorTopLeft/LabelPhones", "AnchorTopLeft/LabelVersion" },
+		["SceneGames"] = new[] { "Scroll View", "SpriteAvatar" },
+		["SceneTables"] = new[] { "Label Game", "Scroll View" },
+	};
+
 	// Prefab roots whose script the code does not add itself (it reaches them through a base class).
 	public static readonly Dictionary<string, Type> Prefabs = new Dictionary<string, Type>
 	{
@@ -39,7 +47,10 @@ public static class Player
 	{
 		Application.persistentDataPath = dataPath;
 		Application.streamingAssetsPath = assetsPath;
+		AssetTable.Scenes.Clear();
+		AssetTable.Prefabs.Clear();
 		foreach (var s in Scenes) AssetTable.Scene(s.Key, "UI Root", s.Value);
+		foreach (var s in SceneObjects) foreach (var path in s.Value) AssetTable.Scene(s.Key, "UI Root/" + path, null);
 		foreach (var p in Prefabs) AssetTable.Prefab(p.Key, p.Value);
 	}
 
@@ -91,12 +102,33 @@ public static class Player
 		} while (clock.Elapsed.TotalSeconds < seconds && !UnityHost.QuitRequested);
 	}
 
-	// A live object by its path, also under UI Root; null when there is none.
+	// A live object by its path: the first part may stand anywhere, each next one is a child of the
+	// one before; "Name#2" is the second object so named.
 	public static GameObject Find(string path)
 	{
-		var go = GameObject.Find(path);
-		if (go == null && !path.StartsWith("UI Root")) go = GameObject.Find("UI Root/" + path);
-		return go == null ? null : go;
+		var at = UnityHost.Roots.Where(r => r.activeSelf).SelectMany(r => r.GetComponentsInChildren<Transform>()).Select(t => t.gameObject);
+		GameObject go = null;
+		foreach (var part in path.Split('/'))
+		{
+			int i = part.LastIndexOf('#'), n;
+			if (i < 0 || !int.TryParse(part.Substring(i + 1), out n)) { n = 1; i = part.Length; }
+			go = at.Where(g => g.name == part.Substring(0, i)).Skip(n - 1).FirstOrDefault();
+			if (go == null) return null;
+			at = go.transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf);
+		}
+		return go;
+	}
+
+	// A text field by its path: the part of the path below a live object stands as the prefab holds it.
+	static GameObject Field(string path)
+	{
+		var parts = path.Split('/');
+		for (int n = parts.Length; n > 0; n--)
+		{
+			var go = Find(string.Join("/", parts.Take(n)));
+			if (go != null) return n == parts.Length ? go : go.transform.Find(string.Join("/", parts.Skip(n))).gameObject;
+		}
+		return null;
 	}
 
 	// Runs one typed command; false when the player should stop. `wait` returns its seconds.
@@ -125,8 +157,8 @@ public static class Player
 			}
 			case "input":
 			{
-				var go = a.Count > 2 ? Find(a[1]) : null;
-				var input = go == null ? null : go.GetComponents<UIInput>().FirstOrDefault();
+				var go = a.Count > 2 ? Field(a[1]) : null;
+				var input = go == null ? null : go.GetComponent<UIInput>();
 				if (input == null) o.WriteLine("no input " + (a.Count > 1 ? a[1] : ""));
 				else input.value = string.Join(" ", a.Skip(2));
 				break;

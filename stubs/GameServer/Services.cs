@@ -215,13 +215,13 @@ namespace GameServerStandIn
 			else if (CanAfford(s, t.Blind)) Sit(s, t);
 		}
 
-		// Too little money: the client's not-enough-money panel (222: type, message).
+		// Too little money: the client's not-enough-money panel (63999, SERVICE_REQUEST_PURCHASE: type, message).
 		bool CanAfford(Session s, long blind)
 		{
 			if (s.User.Balance >= blind * MinBlinds) return true;
 			var r = Ints(1);
 			r.lstStringValue.Add($"Bạn cần ít nhất {blind * MinBlinds} để vào bàn cược {blind}");
-			s.Send(222, r);
+			s.Send(63999, r);
 			return false;
 		}
 

@@ -31,6 +31,8 @@ public class UIInput : MonoBehaviour
 			if (value == null) value = "";
 			if (mValue == value) return;
 			mValue = value;
+			// The field shows its text in its label, the child "Label" of a text field.
+			transform.Find("Label").GetComponent<UILabel>().text = value;
 			Fire(onChange);
 		}
 	}
