@@ -20,6 +20,7 @@ public static class Player
 		["SceneGames"] = typeof(GamesScene),
 		["SceneTables"] = typeof(TablesScene),
 		["SceneSlotRoom"] = typeof(SlotRoomSene),
+		["SceneNewsDetail"] = typeof(NewsDetailScene),
 	};
 
 	// Objects of the saved scenes, under UI Root, that the scripts find by name.
