@@ -31,6 +31,12 @@ public static class Player
 		["SceneTables"] = new[] { "Label Game", "Scroll View" },
 	};
 
+	// Saved names of the objects behind a scene script's fields, where the scripts also find them by name.
+	public static readonly Dictionary<string, (string field, string name)[]> SceneNames = new Dictionary<string, (string, string)[]>
+	{
+		["SceneLogin"] = new[] { ("goUsername", "TextFieldUsername"), ("goPassword", "TextFieldPassword") },
+	};
+
 	// Prefab roots whose script the code does not add itself (it reaches them through a base class).
 	public static readonly Dictionary<string, Type> Prefabs = new Dictionary<string, Type>
 	{
@@ -76,7 +82,16 @@ public static class Player
 	{
 		scene = name;
 		if (!UnityHost.LoadScene(name)) Console.WriteLine("[scene] " + name + " has no scripts in this build: it loads empty");
-		else Console.WriteLine("[scene] " + name);
+		else Loaded(name);
+	}
+
+	// A scene that has just been built, before its scripts start.
+	static void Loaded(string name)
+	{
+		Console.WriteLine("[scene] " + name);
+		if (!SceneNames.TryGetValue(name, out var names)) return;
+		var script = GameObject.Find("UI Root").GetComponent(Scenes[name]);
+		foreach (var n in names) ((GameObject)Scenes[name].GetField(n.field).GetValue(script)).name = n.name;
 	}
 
 	// One frame; reports a scene that the scripts loaded.
@@ -88,7 +103,8 @@ public static class Player
 		if (now != scene)
 		{
 			scene = now;
-			Console.WriteLine(AssetTable.Scenes.ContainsKey(now) ? "[scene] " + now : "[scene] " + now + " has no scripts in this build: it loads empty");
+			if (AssetTable.Scenes.ContainsKey(now)) Loaded(now);
+			else Console.WriteLine("[scene] " + now + " has no scripts in this build: it loads empty");
 		}
 	}
 

@@ -192,8 +192,8 @@ public class LoginScene : BaseScene
     }
     public void ButtonLoginClick()
     {
-        UIInput inputUsername = goUsername.GetComponent<UIInput>();
-        UIInput inputPassword = goPassword.GetComponent<UIInput>();
+        UIInput inputUsername = GameObject.Find("TextFieldUsername").GetComponent<UIInput>();
+        UIInput inputPassword = GameObject.Find("TextFieldPassword").GetComponent<UIInput>();
         string username = inputUsername.value;
         string password = inputPassword.value;
         if (username.Equals(string.Empty) || password.Equals(string.Empty))

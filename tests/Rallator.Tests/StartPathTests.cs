@@ -69,7 +69,7 @@ public class StartPathTests : IDisposable
 	static void Login(string user, string password)
 	{
 		Until(() => Scene == "SceneLogin" && Text("goLabelVersion") == "Phiên bản 1.4.3");
-		Do("input goUsername " + user, "input goPassword " + password, "call LoginScene.ButtonLoginClick");
+		Do("input TextFieldUsername " + user, "input TextFieldPassword " + password, "call LoginScene.ButtonLoginClick");
 	}
 
 	[Fact]
@@ -90,7 +90,7 @@ public class StartPathTests : IDisposable
 		Assert.Equal("500.000", Text("goLabelBlance"));
 		RallatorContext.GetInstance().session.DisconnectSocket();
 		Player.Start();
-		Until(() => Scene == "SceneLogin" && Player.Find("goUsername")?.GetComponent<UIInput>().value == "alice");
+		Until(() => Scene == "SceneLogin" && Player.Find("TextFieldUsername")?.GetComponent<UIInput>().value == "alice");
 	}
 
 	[Fact]
