@@ -48,6 +48,7 @@ public static class Player
 
 	public const string FirstScene = "SceneSplash";
 	static string scene = "";
+	static GameObject root;
 
 	// Fills the engine's asset table and its folders; call once before the first scene.
 	public static void Setup(string dataPath, string assetsPath)
@@ -80,18 +81,24 @@ public static class Player
 
 	static void Load(string name)
 	{
-		scene = name;
-		if (!UnityHost.LoadScene(name)) Console.WriteLine("[scene] " + name + " has no scripts in this build: it loads empty");
-		else Loaded(name);
+		UnityHost.LoadScene(name);
+		Loaded();
 	}
 
-	// A scene that has just been built, before its scripts start.
-	static void Loaded(string name)
+	// A scene that has just been built (or built again), before its scripts start.
+	static void Loaded()
 	{
-		Console.WriteLine("[scene] " + name);
-		if (!SceneNames.TryGetValue(name, out var names)) return;
-		var script = GameObject.Find("UI Root").GetComponent(Scenes[name]);
-		foreach (var n in names) ((GameObject)Scenes[name].GetField(n.field).GetValue(script)).name = n.name;
+		scene = Application.loadedLevelName;
+		root = UnityHost.Roots.FirstOrDefault(r => r.name == "UI Root");
+		if (!AssetTable.Scenes.ContainsKey(scene))
+		{
+			Console.WriteLine("[scene] " + scene + " has no scripts in this build: it loads empty");
+			return;
+		}
+		Console.WriteLine("[scene] " + scene);
+		if (!SceneNames.TryGetValue(scene, out var names)) return;
+		var script = root.GetComponent(Scenes[scene]);
+		foreach (var n in names) ((GameObject)Scenes[scene].GetField(n.field).GetValue(script)).name = n.name;
 	}
 
 	// One frame; reports a scene that the scripts loaded.
@@ -99,13 +106,7 @@ public static class Player
 	{
 		UnityHost.Frame(dt);
 		WirePopups();
-		string now = Application.loadedLevelName;
-		if (now != scene)
-		{
-			scene = now;
-			if (AssetTable.Scenes.ContainsKey(now)) Loaded(now);
-			else Console.WriteLine("[scene] " + now + " has no scripts in this build: it loads empty");
-		}
+		if (Application.loadedLevelName != scene || !ReferenceEquals(root, UnityHost.Roots.FirstOrDefault(r => r.name == "UI Root"))) Loaded();
 	}
 
 	// Runs frames for the given seconds of real time, about 30 a second.
