@@ -74,6 +74,7 @@ namespace GameServerStandIn
 					break;
 				case 3600: // SlotMachineGetEvent: no events
 				case 3610: // GameGetTicket: no tickets
+				case 20008: // SlotMachineGetMainConfig: no slot rooms set up, so the lobby keeps its own
 					s.Send(service, new CommonVectorValue());
 					break;
 				case 354: // RequestTablePartByPart
