@@ -257,6 +257,8 @@ public static class Player
 			}
 			else if (lines.IsCompleted) break;
 		}
+		// Quitting the player ends the application with its threads (BaseScene's connection thread).
+		Environment.Exit(0);
 		return 0;
 	}
 }

@@ -69,6 +69,8 @@ namespace GameServerStandIn
 		readonly Dictionary<string, long[]> games = new Dictionary<string, long[]>();
 		readonly List<Table> tables = new List<Table>();
 		readonly List<Session> sessions = new List<Session>();
+		// The other lines of the data file, by their first word (their kind).
+		readonly List<string[]> data = new List<string[]>();
 		TcpListener listener;
 		Timer pinger;
 		int nextSession, nextTable;
@@ -105,10 +107,24 @@ namespace GameServerStandIn
 
 		Session[] Snapshot() { lock (gate) return sessions.ToArray(); }
 
+		// The data file's lines of a kind, without the kind.
+		IEnumerable<string[]> Data(string kind) => data.Where(f => f[0] == kind).Select(f => f[1..]);
+
+		// Runs the action under the server's lock after the given seconds (rounds, timeouts).
+		void Later(double seconds, Action action) => System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(seconds)).ContinueWith(_ =>
+		{
+			lock (gate)
+			{
+				try { action(); }
+				catch (Exception e) { Log("timed step failed: " + e.Message); }
+			}
+		});
+
 		void Load(string file)
 		{
 			accounts.Clear();
 			games.Clear();
+			data.Clear();
 			foreach (var line in File.ReadAllLines(file))
 			{
 				var f = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
@@ -116,6 +132,8 @@ namespace GameServerStandIn
 					Add(new Account { Username = f[1], Password = f[2], ScreenName = f[3], Balance = long.Parse(f[4]), Gender = int.Parse(f[5]), Mobile = f[6] == "-" ? null : f[6] });
 				else if (f.Length == 9 && f[0] == "game")
 					games[f[1]] = f.Skip(2).Select(long.Parse).ToArray();
+				else if (f.Length > 0 && !f[0].StartsWith("#"))
+					data.Add(f);
 			}
 		}
 

@@ -96,7 +96,9 @@ namespace GameServerStandIn
 					Leave(s);
 					break;
 				default:
-					Log($"#{s.Id} service {service} has no stand-in reply yet");
+					// The services of the lobby panels, the mini games, the slot machines and the tables.
+					if (!LobbyService(s, service, body) && !MiniGameService(s, service, body) && !SlotService(s, service, body) && !TableService(s, service, body))
+						Log($"#{s.Id} service {service} has no stand-in reply yet");
 					break;
 			}
 		}

@@ -1,76 +1,16 @@
 using System;
-using System.IO;
-using System.Linq;
-using System.Threading;
-using GameServerStandIn;
 using UnityEngine;
 using Xunit;
+using static Screen;
 
 // The jobs of the start path, run as the player runs them (its scene table and frames, in-process)
 // against the server stand-in on a free loopback port.
 [Collection("RallatorContext")]
 public class StartPathTests : IDisposable
 {
-	static readonly GameServer server = new GameServer(), second = new GameServer();
-	static readonly string assets = Assets();
-	readonly StringWriter log = new StringWriter();
+	public StartPathTests() => Screen.Begin();
 
-	static string Assets()
-	{
-		var dir = Directory.CreateTempSubdirectory("rallator").FullName;
-		File.WriteAllText(Path.Combine(dir, "second.txt"), "user erin erin123 Erin 1000 2 -\n");
-		server.Start(0);
-		second.Start(0, Path.Combine(dir, "second.txt"));
-		File.WriteAllText(Path.Combine(dir, "server_list.txt"), $"127.0.0.1 {server.Port} 1 One\n127.0.0.1 {second.Port} 2 Two\n");
-		return dir;
-	}
-
-	public StartPathTests()
-	{
-		Console.SetError(TextWriter.Synchronized(log));
-		Player.Setup(Directory.CreateTempSubdirectory("rallator").FullName, assets);
-		ServerManager.GetInstance().mConfigLoaded = false;
-		ServerManager.GetInstance().ChangeServer(null);
-		Player.Start();
-	}
-
-	public void Dispose()
-	{
-		RallatorContext.GetInstance().session.DisconnectSocket();
-		UnityHost.Reset();
-	}
-
-	static string Scene => Application.loadedLevelName;
-
-	static void Until(Func<bool> done)
-	{
-		var end = DateTime.Now.AddSeconds(15);
-		while (!done())
-		{
-			Assert.True(DateTime.Now < end, "timed out in " + Scene);
-			Player.Frame();
-			Thread.Sleep(10);
-		}
-	}
-
-	static void Do(params string[] commands)
-	{
-		foreach (var c in commands)
-		{
-			Player.Exec(c, TextWriter.Null, out _);
-			Player.Frame();
-		}
-	}
-
-	static string Text(string path) => Player.Find(path)?.GetComponent<UILabel>().text;
-
-	static bool Shown(string text) => UnityHost.Roots.SelectMany(r => r.GetComponentsInChildren<UILabel>()).Any(l => l.text == text);
-
-	static void Login(string user, string password)
-	{
-		Until(() => Scene == "SceneLogin" && Text("goLabelVersion") == "Phiên bản 1.4.3");
-		Do("input TextFieldUsername " + user, "input TextFieldPassword " + password, "call LoginScene.ButtonLoginClick");
-	}
+	public void Dispose() => Screen.End();
 
 	[Fact]
 	public void StartFillsSplashAndOpensLogin()
@@ -121,7 +61,7 @@ public class StartPathTests : IDisposable
 		Login("", "");
 		Do("call LoginScene.ButtonLoginFacebookClick");
 		Player.Frame();
-		Assert.Contains("loginFacebook", log.ToString());
+		Assert.Contains("loginFacebook", Screen.Log.ToString());
 		Assert.Equal("SceneLogin", Scene);
 	}
 
@@ -169,6 +109,6 @@ public class StartPathTests : IDisposable
 		Do("call LoginScene.ButtonRecoverClick", "call PanelRecoverPwd.ButtonGoToClick");
 		Until(() => Shown("Hãy nhập tên đăng nhập"));
 		Do("input PanelRecoverPwd/Box/TextUsername bob", "call PanelRecoverPwd.ButtonGoToClick");
-		Assert.Contains("sendSms(sms:8085&body=MK bob)", log.ToString());
+		Assert.Contains("sendSms(sms:8085&body=MK bob)", Screen.Log.ToString());
 	}
 }
