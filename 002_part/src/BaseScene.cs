@@ -868,7 +868,7 @@ public abstract class BaseScene : MonoBehaviour
                 BoomAward((CommonVectorValue)kEvent.dataObject);
                 break;
 			case 3601:
-				GameObject panelTop100 = GameObject.Find("Popup/PanelTop100");
+				GameObject panelTop100 = GameObject.Find("PanelTop100");
                 if (panelTop100 != null) {
 					PanelTop100 script = panelTop100.GetComponent<PanelTop100>();
                     script.OnDispatch(kEvent);
@@ -1048,7 +1048,7 @@ public abstract class BaseScene : MonoBehaviour
     }
 
     public void VQMMDispatch(KEvent kEvent) {
-        GameObject obj = GameObject.Find("VQMM/PanelVQMM");
+        GameObject obj = GameObject.Find("PanelVQMM");
         if (obj != null)
         {
             VQMMScript script = obj.GetComponent<VQMMScript>();
@@ -1382,7 +1382,9 @@ public abstract class BaseScene : MonoBehaviour
 
     public void ShowPopupInfo(string name)
     {
-        GameObject panelInfo = GameObject.Find(name);
+        // The popup is named by the prefab path's last part, the name its replies find it by.
+        string popupName = name.Substring(name.LastIndexOf('/') + 1);
+        GameObject panelInfo = GameObject.Find(popupName);
         if (panelInfo == null)
         {
             GameObject goPanelTop = GameObject.Find("UI Root");
@@ -1394,7 +1396,7 @@ public abstract class BaseScene : MonoBehaviour
                     return;
                 }
                 panelInfo = NGUITools.AddChild(goPanelTop, (GameObject)prefab);
-                panelInfo.name = name;
+                panelInfo.name = popupName;
                 
                 PopupBase scriptInfo = panelInfo.GetComponent<PopupBase>();
                 scriptInfo.SetListener(this);
