@@ -96,8 +96,8 @@ namespace GameServerStandIn
 					Leave(s);
 					break;
 				default:
-					// The services of the lobby panels, the mini games, the slot machines and the tables.
-					if (!LobbyService(s, service, body) && !MiniGameService(s, service, body) && !SlotService(s, service, body) && !TableService(s, service, body))
+					// The services of the lobby panels and popups, the mini games, the slot machines and the tables.
+					if (!LobbyService(s, service, body) && !PopupService(s, service, body) && !MiniGameService(s, service, body) && !SlotService(s, service, body) && !TableService(s, service, body))
 						Log($"#{s.Id} service {service} has no stand-in reply yet");
 					break;
 			}
