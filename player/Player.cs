@@ -12,16 +12,32 @@ using UnityEngine;
 
 public static class Player
 {
-	// The scripts each scene holds on its UI Root, as the scenes were saved.
-	public static readonly Dictionary<string, Type> Scenes = new Dictionary<string, Type>
+	// The scripts each scene holds on its UI Root, as the scenes were saved, the scene's own first.
+	public static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
 	{
-		["SceneSplash"] = typeof(SplashScene),
-		["SceneLogin"] = typeof(LoginScene),
-		["SceneGames"] = typeof(GamesScene),
-		["SceneTables"] = typeof(TablesScene),
-		["SceneSlotRoom"] = typeof(SlotRoomSene),
-		["SceneNewsDetail"] = typeof(NewsDetailScene),
+		["SceneSplash"] = new[] { typeof(SplashScene) },
+		["SceneLogin"] = new[] { typeof(LoginScene) },
+		["SceneGames"] = new[] { typeof(GamesScene) },
+		["SceneTables"] = new[] { typeof(TablesScene) },
+		["SceneSlotRoom"] = new[] { typeof(SlotRoomSene) },
+		["SceneNewsDetail"] = new[] { typeof(NewsDetailScene) },
+		// The table scenes: GameScriptFactory adds or enables the table script of the game code.
+		["SceneGame4"] = new[] { typeof(GameScriptFactory) },
+		["ScenePokerGame9"] = new[] { typeof(GameScriptFactory), typeof(GameXito), typeof(GamePoker9) },
+		["SceneGame3CayChuong"] = new[] { typeof(GameBacayChuong), typeof(GameScriptFactory) },
+		["SceneGameBlackjack"] = new[] { typeof(GameBlackjack), typeof(GameScriptFactory) },
+		["SceneGameRoulette"] = new[] { typeof(RouletteScene), typeof(GameScriptFactory) },
+		["SceneGameXocdia"] = new[] { typeof(GameXocdia), typeof(GameScriptFactory) },
 	};
+
+	// Scripts saved disabled, which the code enables.
+	static readonly Type[] SavedDisabled = { typeof(GameXito), typeof(GamePoker9) };
+
+	// The objects of the table scenes that the scripts find by name.
+	static readonly string[] Table = { "GameBottomMenu", "GameBottomDefaultChat", "LabelTableInfo", "GameTopMenu", "PanelPopup/AnchorLeft", "PanelPopup/AnchorRight" };
+	static readonly string[] Table4 = Table.Concat(new[] { "Avatar6h", "Avatar3h", "Avatar12h", "Avatar9h", "CardLeft3h", "CardLeft12h", "CardLeft9h",
+		"Point3H", "Point12H", "Point9H", "Point6H", "CardPhomLeft", "Hu" }).ToArray();
+	static string[] Table9(int seats) => Table.Concat(Enumerable.Range(0, seats).Select(i => "Avatar" + i)).ToArray();
 
 	// Objects of the saved scenes, under UI Root, that the scripts find by name.
 	public static readonly Dictionary<string, string[]> SceneObjects = new Dictionary<string, string[]>
@@ -29,6 +45,12 @@ public static class Player
 		["SceneSplash"] = new[] { "AnchorTopLeft/LabelPhones", "AnchorTopLeft/LabelVersion" },
 		["SceneGames"] = new[] { "Scroll View", "SpriteAvatar" },
 		["SceneTables"] = new[] { "Label Game", "Scroll View" },
+		["SceneGame4"] = Table4,
+		["ScenePokerGame9"] = Table.Append("PanelAvatar").ToArray(),
+		["SceneGame3CayChuong"] = Table9(9),
+		["SceneGameBlackjack"] = Table9(3),
+		["SceneGameRoulette"] = Table9(5),
+		["SceneGameXocdia"] = Table9(9),
 	};
 
 	// Saved names of the objects behind a scene script's fields, where the scripts also find them by name.
@@ -57,25 +79,37 @@ public static class Player
 		Application.streamingAssetsPath = assetsPath;
 		AssetTable.Scenes.Clear();
 		AssetTable.Prefabs.Clear();
-		foreach (var s in Scenes) AssetTable.Scene(s.Key, "UI Root", s.Value);
+		foreach (var s in Scenes) foreach (var t in s.Value) AssetTable.Scene(s.Key, "UI Root", t, !SavedDisabled.Contains(t));
 		foreach (var s in SceneObjects) foreach (var path in s.Value) AssetTable.Scene(s.Key, "UI Root/" + path, null);
 		foreach (var p in Prefabs) AssetTable.Prefab(p.Key, p.Value);
 	}
 
-	// A popup prefab's saved link: the fade of its Box tells the popup when it is done.
+	// Saved links: the fade of a popup prefab's Box tells the popup when it is done; the table's
+	// top menu tells GameScriptFactory when its slide is done.
 	static void WirePopups()
 	{
 		foreach (var r in UnityHost.Roots)
+		{
 			foreach (var popup in r.GetComponentsInChildren<PopupBase>())
 			{
 				var fade = popup.transform.Find("Box").GetComponent<TweenAlpha>();
 				if (fade.onFinished.Count == 0) fade.onFinished.Add(new EventDelegate(popup.OnAlphaDone));
 			}
+			foreach (var factory in r.GetComponentsInChildren<GameScriptFactory>())
+			{
+				var slide = factory.goMenu.GetComponent<TweenPosition>();
+				if (slide.onFinished.Count == 0) slide.onFinished.Add(new EventDelegate(factory.OnMenuMonveDone));
+			}
+		}
 	}
+
+	// Prefabs saved with a tag.
+	static readonly (string prefab, string tag)[] Tags = { ("PopChat6H", "CHAT"), ("PopChat9H", "CHAT"), ("PopChat12H", "CHAT"), ("PopChat3H", "CHAT") };
 
 	public static void Start(string name = FirstScene)
 	{
 		UnityHost.Reset();
+		foreach (var t in Tags) ((GameObject)Resources.Load(t.prefab)).tag = t.tag;
 		Load(name);
 	}
 
@@ -97,8 +131,8 @@ public static class Player
 		}
 		Console.WriteLine("[scene] " + scene);
 		if (!SceneNames.TryGetValue(scene, out var names)) return;
-		var script = root.GetComponent(Scenes[scene]);
-		foreach (var n in names) ((GameObject)Scenes[scene].GetField(n.field).GetValue(script)).name = n.name;
+		var script = root.GetComponent(Scenes[scene][0]);
+		foreach (var n in names) ((GameObject)Scenes[scene][0].GetField(n.field).GetValue(script)).name = n.name;
 	}
 
 	// One frame; reports a scene that the scripts loaded.
@@ -175,10 +209,13 @@ public static class Player
 			}
 			case "input":
 			{
+				// A text field takes the text; a slider is moved to the value (0 to 1).
 				var go = a.Count > 2 ? Field(a[1]) : null;
-				var input = go == null ? null : go.GetComponent<UIInput>();
-				if (input == null) o.WriteLine("no input " + (a.Count > 1 ? a[1] : ""));
-				else input.value = string.Join(" ", a.Skip(2));
+				var slider = go == null ? null : go.GetComponents<UIProgressBar>().FirstOrDefault();
+				var input = go == null || slider != null ? null : go.GetComponent<UIInput>();
+				if (slider != null) slider.value = float.Parse(a[2], System.Globalization.CultureInfo.InvariantCulture);
+				else if (input != null) input.value = string.Join(" ", a.Skip(2));
+				else o.WriteLine("no input " + (a.Count > 1 ? a[1] : ""));
 				break;
 			}
 			case "call": o.WriteLine(Call(a.Skip(1).ToList())); break;

@@ -19,6 +19,9 @@ public class BasePlayer
 	public string desc;
 	public List<int> lstCard;
 	public bool isUpBo;
+	public bool isReady;
+	// The seat as this client shows it (the table's map of server seats to screen seats).
+	public int clientPos;
 
 	public BasePlayer (string username, string screenName, int serverPos, long balance, long balanceChip,
 	                   bool isPlaying, bool isHost, int gender, string avatarName, int vipLevel)

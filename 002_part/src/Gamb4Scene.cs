@@ -1,4 +1,3 @@
-using com.rallator.lib;
 using System;
 using System.Collections;
 using System.Collections.Generic;

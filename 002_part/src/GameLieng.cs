@@ -26,6 +26,10 @@ public class GameLieng : Gamb4Scene
     const int ACTION_TO = 7;
     const int ACTION_UP_BO = 8;
     const int ACTION_THEO = 9;
+    // Host menu ids (PanelHostMenu) and the table list's scene.
+    const int BTN_HOST_SET_BLIND = 1;
+    const int BTN_HOST_KICK = 2;
+    const string SCENE_TABLE_LIST = "SceneTables";
 
     bool mTestGame = false;
     

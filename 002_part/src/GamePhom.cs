@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using com.renmefen.serializer;
-using RenmeFen;
 using rallator.proto;
 
 public class GamePhom : Gamb4Scene {

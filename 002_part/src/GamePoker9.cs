@@ -4,7 +4,6 @@ using rallator;
 using UnityEngine;
 using System.Collections.Generic;
 using rallator.proto;
-using RallatorNetwork;
 using System.Linq;
 
 /// <summary>
@@ -44,7 +43,7 @@ public class GamePoker9 : GambPokerBase
     {
         base.Start();
 
-        this.ja = string.Empty;
+        this.mHostName = string.Empty;
         this.initLayouAvatar();
         this.SetupLayoutPoker();
 
@@ -113,7 +112,7 @@ public class GamePoker9 : GambPokerBase
 
     /// <summary>
     /// Builds the table from StaticData. If there is no player list and mTestGame is off, it
-    /// returns before the deck and effect panels exist, so later code that uses mDeck or jc must
+    /// returns before the deck and effect panels exist, so later code that uses mDeck or mEffect must
     /// not assume they were made.
     /// </summary>
     void SetupLayoutPoker()
@@ -160,7 +159,7 @@ public class GamePoker9 : GambPokerBase
             goBtnStandUp.SetActive(true);
         }
 
-        iy = false;
+        mGamePlaying = false;
         if (mArrPokerPlayer != null)
         {
             // This loop casts every entry to PokerPlayer, so StaticData.listPlayer must hold only
@@ -169,7 +168,7 @@ public class GamePoker9 : GambPokerBase
             {
                 if (pp.isPlaying)
                 {
-                    iy = true;
+                    mGamePlaying = true;
                 }
 
                 this.ShowInfoOnAvatar(pp);
@@ -200,8 +199,8 @@ public class GamePoker9 : GambPokerBase
         // over cards.
         upE.depth = DEPTH_EFFECT;
 
-        jc = goPanelEffect.AddComponent<EffectPokerPanel>();
-        jc.getAvatarPokerScreenPos = new EffectPokerPanel.GetAvatarPokerScreenPositionDelegate(GetAvatarPokerScreenPosition);
+        mEffect = goPanelEffect.AddComponent<EffectPokerPanel>();
+        mEffect.getAvatarPokerScreenPos = new EffectPokerPanel.GetAvatarPokerScreenPositionDelegate(GetAvatarPokerScreenPosition);
 
         mDeck.SetupBlindPot();
 
@@ -211,14 +210,14 @@ public class GamePoker9 : GambPokerBase
 
         // When a hand is already running, all action groups are hidden until the server sends a
         // turn.
-        if (iy)
+        if (mGamePlaying)
         {
-            jd.SetActiveGroup(-1);
+            mActionBtnGroup.SetActiveGroup(-1);
         }
 
         // The wait message depends on seat state: seated with no hand running (several players or
         // alone), seated while a hand is running, or watching.
-        if (srv6hPos != -1 && !iy)
+        if (srv6hPos != -1 && !mGamePlaying)
         {
             // Count 0 cannot occur here, because a seated user is in the list.
             if (mArrPokerPlayer.Count > 1)
@@ -230,7 +229,7 @@ public class GamePoker9 : GambPokerBase
                 AddTopMessage(poker_wait_player_to_play_next_game);
             }
         }
-        else if (srv6hPos != -1 && iy)
+        else if (srv6hPos != -1 && mGamePlaying)
         {
             AddTopMessage(poker_wait_next_game_2);
         }
@@ -305,7 +304,7 @@ public class GamePoker9 : GambPokerBase
         lstGroup0.Add(new ActionItem((int)(PokerBetDialogResult.ROTATE), "Xoay"));
         lstGroup0.Add(new ActionItem((int)(PokerBetDialogResult.STARTGAME), "Chia bai"));
         // Buttons in group 1 are built with the third argument true, unlike groups 0 and 7.
-        this.jd.AddActionGroup(7, lstGroup0, cb);
+        this.mActionBtnGroup.AddActionGroup(7, lstGroup0, cb);
 
 
         List<ActionItem> lstGroup1 = new List<ActionItem>();
@@ -314,13 +313,13 @@ public class GamePoker9 : GambPokerBase
 
         lstGroup1.Add(new ActionItem((int)(PokerBetDialogResult.RAISE), TXT_ACTION_RAISE));
 
-        this.jd.AddActionGroup(0, lstGroup1, cb);
+        this.mActionBtnGroup.AddActionGroup(0, lstGroup1, cb);
 
 
         List<ActionItem> lstGroup2 = new List<ActionItem>();
         lstGroup2.Add(new ActionItem((int)(PokerBetDialogResult.NEXTGAME), TXT_CHECK_OR_FOLD, true));
         lstGroup2.Add(new ActionItem((int)(PokerBetDialogResult.ALLIN), TXT_CALL_ANY, true));
-        this.jd.AddActionGroup(1, lstGroup2, cb);
+        this.mActionBtnGroup.AddActionGroup(1, lstGroup2, cb);
 
 
     }
@@ -340,7 +339,7 @@ public class GamePoker9 : GambPokerBase
     void CheckShowBlindPot()
     {
         this.mDeck.HideAllBindPot();
-        if (!this.iy)
+        if (!this.mGamePlaying)
         {
             return;
         }
@@ -441,17 +440,17 @@ public class GamePoker9 : GambPokerBase
                 actionCallAnyChecked = !actionCallAnyChecked;
                 if (actionCallAnyChecked)
                 {
-                    jd.ChangeBgrButton(1, bts.buttonId, "btn_checked");
+                    mActionBtnGroup.ChangeBgrButton(1, bts.buttonId, "btn_checked");
                 }
                 else
                 {
-                    jd.ChangeBgrButton(1, bts.buttonId, "btn_uncheck");
+                    mActionBtnGroup.ChangeBgrButton(1, bts.buttonId, "btn_uncheck");
                 }
 
                 if (actionCheckOrFoldChecked)
                 {
                     actionCheckOrFoldChecked = false;
-                    jd.ChangeBgrButton(1, (int)(PokerBetDialogResult.NEXTGAME), "btn_uncheck");
+                    mActionBtnGroup.ChangeBgrButton(1, (int)(PokerBetDialogResult.NEXTGAME), "btn_uncheck");
                 }
 
                 break;
@@ -459,17 +458,17 @@ public class GamePoker9 : GambPokerBase
                 actionCheckOrFoldChecked = !actionCheckOrFoldChecked;
                 if (actionCheckOrFoldChecked)
                 {
-                    jd.ChangeBgrButton(1, bts.buttonId, "btn_checked");
+                    mActionBtnGroup.ChangeBgrButton(1, bts.buttonId, "btn_checked");
                 }
                 else
                 {
-                    jd.ChangeBgrButton(1, bts.buttonId, "btn_uncheck");
+                    mActionBtnGroup.ChangeBgrButton(1, bts.buttonId, "btn_uncheck");
                 }
 
                 if (actionCallAnyChecked)
                 {
                     actionCallAnyChecked = false;
-                    jd.ChangeBgrButton(1, (int)(PokerBetDialogResult.ALLIN), "btn_uncheck");
+                    mActionBtnGroup.ChangeBgrButton(1, (int)(PokerBetDialogResult.ALLIN), "btn_uncheck");
                 }
                 break;
         }
@@ -490,7 +489,7 @@ public class GamePoker9 : GambPokerBase
         {
             this.actionRaiseOrBetIsOk = true;
             PokerPlayer player = GetPlayer(RallatorContext.GetInstance().mInfo.username);
-            this.jd.ChangeActionLabel(0, 2, TXT_ACTION_OK);
+            this.mActionBtnGroup.ChangeActionLabel(0, 2, TXT_ACTION_OK);
             if (this.onRaiseIsAllIn)
             {
                 // allIn
@@ -628,9 +627,9 @@ public class GamePoker9 : GambPokerBase
         GameObject goPanelEffect = GameObject.Find("PanelEffect");
 
         // Every chat adds another EffectPokerPanel to PanelEffect, and the returned instance
-        // replaces jc. This throws if PanelEffect was never created.
-        jc = goPanelEffect.AddComponent<EffectPokerPanel>();
-        jc.getAvatarPokerScreenPos = new EffectPokerPanel.GetAvatarPokerScreenPositionDelegate(GetAvatarPokerScreenPosition);
+        // replaces mEffect. This throws if PanelEffect was never created.
+        mEffect = goPanelEffect.AddComponent<EffectPokerPanel>();
+        mEffect.getAvatarPokerScreenPos = new EffectPokerPanel.GetAvatarPokerScreenPositionDelegate(GetAvatarPokerScreenPosition);
 
         if (p6hPokerPlayer != null)
         {
@@ -649,9 +648,9 @@ public class GamePoker9 : GambPokerBase
 
         // The bubble is placed relative to srv6hPos, so it is drawn at the sender's seat as seen
         // by this client.
-        if (jc != null && p6hPokerPlayer != null)
+        if (mEffect != null && p6hPokerPlayer != null)
         {
-            jc.AddChatToPos(srv6hPos, p6hPokerPlayer.serverPos, msg);
+            mEffect.AddChatToPos(srv6hPos, p6hPokerPlayer.serverPos, msg);
         }
 
     }

@@ -2,7 +2,6 @@ using rallator;
 using UnityEngine;
 using rallator.proto;
 using System.Collections.Generic;
-using RallatorNetwork;
 
 /// <summary>
 /// Sam table: Tien Len rules plus a declaration round at the start, where each player either

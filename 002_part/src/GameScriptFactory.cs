@@ -1,4 +1,3 @@
-using RallatorNetwork;
 using UnityEngine;
 using rallator.proto;
 

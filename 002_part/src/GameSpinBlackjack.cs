@@ -1,13 +1,7 @@
 using System.Security.Cryptography;
-using DG.Tweening;
 
-using bet.connect.protocol;
-using bet.connect.protocol.message;
-using bet.connect.protocol.message.local;
 
 using UnityEngine;
-using UnityEngine.UI;
-using BemeLib;
 
 /// <summary>
 /// Spin-style blackjack table that asks the server for its wheel position and prize once the scene

@@ -514,7 +514,7 @@ public class GameTienlen : Gamb4Scene
 		// Every server event clears any pending loading box shown by a button action.
 		ClearAllLoadingBox();
 		
-		switch((EventId)kEvent.eventId)
+		switch(kEvent.eventId)
 		{
 			case EventId.GET_CARDS :
 				

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using booyah.serialization;
 using rallator.proto;
 
 public class GameXito : GambCommon {
@@ -984,7 +983,7 @@ public class GameXito : GambCommon {
 		// Client: Sit Down
 		case (int)ProtocolID.K_GAMB_NOTIF_PLAYER_INFO:
 			JoinTableResponse proItem = (JoinTableResponse)(kEvent.dataObject);
-			ArrayList arr = TablesPokerScene.ParseListPlayer(proItem);
+			ArrayList arr = TablesScene.ParseListPlayer(proItem);
 			if (arr.Count > 0) {
 				PokerPlayer player = (PokerPlayer)arr[0];
 				GameObject goAvatar1 = GameObject.Find(PREFIX_AVATAR + player.serverPos);

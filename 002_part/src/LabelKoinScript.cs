@@ -19,6 +19,10 @@ public class LabelKoinScript : MonoBehaviour {
 		GetComponent<UILabel>().text = text;
 	}
 
+	public Vector2 GetLabelSize() {
+		return GetComponent<UILabel>().localSize;
+	}
+
 	public void SetPostion(Vector2 pos) {
 		transform.localPosition = pos;
 	}

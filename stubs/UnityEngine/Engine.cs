@@ -10,9 +10,10 @@ namespace UnityEngine
 	/// <summary>Scene and prefab content the code does not add itself; filled by the host.</summary>
 	public static class AssetTable
 	{
-		public static readonly Dictionary<string, List<(string path, Type script)>> Scenes = new Dictionary<string, List<(string, Type)>>();
+		public static readonly Dictionary<string, List<(string path, Type script, bool enabled)>> Scenes = new Dictionary<string, List<(string, Type, bool)>>();
 		public static readonly Dictionary<string, List<Type>> Prefabs = new Dictionary<string, List<Type>>();
-		public static void Scene(string scene, string path, Type script) { if (!Scenes.TryGetValue(scene, out var l)) Scenes[scene] = l = new List<(string, Type)>(); l.Add((path, script)); }
+		// A script saved disabled (enabled false) gets no OnEnable or Start until the code enables it.
+		public static void Scene(string scene, string path, Type script, bool enabled = true) { if (!Scenes.TryGetValue(scene, out var l)) Scenes[scene] = l = new List<(string, Type, bool)>(); l.Add((path, script, enabled)); }
 		public static void Prefab(string name, params Type[] scripts) { if (!Prefabs.TryGetValue(name, out var l)) Prefabs[name] = l = new List<Type>(); l.AddRange(scripts); }
 	}
 
@@ -270,13 +271,13 @@ namespace UnityEngine
 			Application.loadedLevelName = name;
 			var made = new List<GameObject>();
 			bool known = AssetTable.Scenes.TryGetValue(name, out var list);
-			foreach (var (path, type) in list ?? new List<(string, Type)>())
+			foreach (var (path, type, enabled) in list ?? new List<(string, Type, bool)>())
 			{
 				var parts = path.Split('/', 2);
 				var root = made.FirstOrDefault(r => r.name == parts[0]);
 				if (root is null) { made.Add(root = new GameObject(parts[0])); root.self = false; }
 				var g = parts.Length > 1 ? root.transform.Find(parts[1]).gameObject : root;
-				if (type != null) g.AddComponent(type);
+				if (type != null) ((Behaviour)g.AddComponent(type)).enabled = enabled;
 			}
 			foreach (var r in made) r.SetActive(true);
 			return known;

@@ -1,0 +1,7 @@
+// Placeholder to be written for real by the Blackjack table work (issue 18).
+using UnityEngine;
+public class BlackjackFocus : MonoBehaviour
+{
+	public int mGate;
+	public int mHand;
+}

@@ -1,0 +1,2 @@
+// Placeholder to be written for real by the Mau Binh table work (issue 13).
+public enum ClientPos { Bottom = 6 }

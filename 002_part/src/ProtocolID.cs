@@ -1,0 +1,20 @@
+/// <summary>
+/// The event ids of the Xi To table, as InputHandler raises them (RallatorConstants' EVENT_ ids).
+/// </summary>
+public enum ProtocolID
+{
+	K_GAMB_NOTIF_PLAYER_INFO = 7,
+	K_GAMB_NOTIF_LOGOUT = 8,
+	K_GAMB_NOTIF_TABLE_RESULT = 14,
+	K_NOTIF_CHAT_MESSAGE = 16,
+	K_REQ_RELOAD_TABLE_RESPONSE = 33,
+	K_GAMB_NOTIF_BUYIN = 268,
+	K_GAMB_NOTIF_CARD = 269,
+	K_REQ_ROOM_INFO_RESPONSE = 271,
+	K_GAMB_NOTIF_BALANCE = 274,
+	K_B_POKER_A_CALL = 275,
+	K_B_POKER_A_FOLD = 276,
+	K_B_POKER_A_CHECK = 277,
+	K_B_POKER_A_BET = 278,
+	K_REQ_POKER_NOTIFY_ALLIN = 353,
+}
