@@ -29,6 +29,10 @@ namespace GameServerStandIn
 		public bool Quick;
 		// The first player is the host.
 		public List<Session> Players = new List<Session>();
+		public Session Host => Players.FirstOrDefault();
+		// The players who are ready for the next hand.
+		public HashSet<Session> Ready = new HashSet<Session>();
+		public GameServer.TableGame Game;
 	}
 
 	// One connection of a client.
@@ -69,6 +73,8 @@ namespace GameServerStandIn
 		readonly Dictionary<string, long[]> games = new Dictionary<string, long[]>();
 		readonly List<Table> tables = new List<Table>();
 		readonly List<Session> sessions = new List<Session>();
+		// Shuffles the decks; a data line "seed N" makes the deals repeatable (tests).
+		internal Random deal = new Random();
 		// The other lines of the data file, by their first word (their kind).
 		readonly List<string[]> data = new List<string[]>();
 		TcpListener listener;
@@ -135,6 +141,7 @@ namespace GameServerStandIn
 				else if (f.Length > 0 && !f[0].StartsWith("#"))
 					data.Add(f);
 			}
+			foreach (var f in Data("seed")) deal = new Random(int.Parse(f[0]));
 		}
 
 		void Add(Account a)

@@ -54,8 +54,8 @@ namespace GameServerStandIn
 				case 7: // Logout
 					Logout(s);
 					break;
-				case 25: // UpdateBalance
-					s.Send(25, Ints(s.User.Balance));
+				case 25: // UpdateBalance: balance, VIP balance
+					s.Send(25, Ints(s.User.Balance, 0));
 					break;
 				case 41: // UpdateGender
 					s.User.Gender = (int)Read<CommonVectorValue>(body).lstIntValue[0];
@@ -232,6 +232,7 @@ namespace GameServerStandIn
 		{
 			int seats = games.TryGetValue(code, out var g) ? (int)g[0] : 4;
 			var t = new Table { Id = ++nextTable, GameCode = code, Blind = blind, Password = pwd, Quick = quick, MaxPlayer = maxPlayer > 0 ? Math.Min(maxPlayer, seats) : seats };
+			t.Game = NewGame(t);
 			tables.Add(t);
 			return t;
 		}
@@ -239,6 +240,7 @@ namespace GameServerStandIn
 		// Seats of up to four players go in the turn order 0, 9, 6, 3 (clock hours); larger tables number them 0..n-1.
 		static IEnumerable<int> Seats(int max) => max <= 4 ? new[] { 0, 9, 6, 3 }.Take(max) : Enumerable.Range(0, max);
 
+		// The others at the table are told of the newcomer (51, the newcomer listed first), as the game has it.
 		void Sit(Session s, Table t, bool reply = true)
 		{
 			Leave(s);
@@ -246,22 +248,34 @@ namespace GameServerStandIn
 			s.Table = t;
 			t.Players.Add(s);
 			if (reply) s.Send(51, JoinResponse(t));
+			t.Game.Joined(s);
 		}
 
-		void Leave(Session s)
+		// The rest of the table is told (52); a leaver loses a running hand, as the game has it.
+		void Leave(Session s, bool kicked = false)
 		{
-			if (s.Table == null) return;
-			s.Table.Players.Remove(s);
-			if (s.Table.Players.Count == 0) tables.Remove(s.Table);
+			var t = s.Table;
+			if (t == null) return;
+			bool roundOver = t.Game.Leaving(s);
+			t.Players.Remove(s);
 			s.Table = null;
+			if (kicked) s.Send(52, t.Game.LeaveReply(s, true, roundOver));
+			if (t.Players.Count == 0) tables.Remove(t);
+			else ToTable(t, 52, t.Game.LeaveReply(s, kicked, roundOver));
 		}
 
-		// turn carries the game code, as the client's resume path reads it.
-		static JoinTableResponse JoinResponse(Table t)
+		// turn carries the game code, as the client's resume path reads it. The given player is
+		// listed first.
+		static JoinTableResponse JoinResponse(Table t, Session first = null)
 		{
 			var r = new JoinTableResponse { blind = t.Blind, roomId = t.Id, tableName = "Bàn " + t.Id, maxTo = t.MaxPlayer, turn = t.GameCode };
-			foreach (var p in t.Players)
-				r.lstPlayer.Add(new GambPlayer { id = p.User.Id, username = p.User.Username, screenName = p.User.ScreenName, gender = p.User.Gender, seatPosition = p.Seat, balance = p.User.Balance, isHost = p == t.Players[0] ? 1 : 0, level = 1 });
+			foreach (var p in t.Players.OrderBy(p => p != first))
+			{
+				var g = new GambPlayer { id = p.User.Id, username = p.User.Username, screenName = p.User.ScreenName, gender = p.User.Gender, seatPosition = p.Seat, balance = p.User.Balance, isHost = p == t.Host ? 1 : 0, level = 1 };
+				t.Game.Describe(p, g);
+				r.lstPlayer.Add(g);
+			}
+			t.Game.Describe(r);
 			return r;
 		}
 	}
