@@ -20,6 +20,7 @@ public static class Player
 		["SceneGames"] = typeof(GamesScene),
 		["SceneTables"] = typeof(TablesScene),
 		["SceneSlotRoom"] = typeof(SlotRoomSene),
+		["SceneNews"] = typeof(NewsScene),
 		["SceneNewsDetail"] = typeof(NewsDetailScene),
 	};
 
@@ -44,6 +45,10 @@ public static class Player
 		["PanelMessage"] = typeof(PanelMessageScript),
 		["VQMM/PanelVQMM"] = typeof(VQMMScript),
 		["PanelRecoverPwd"] = typeof(PanelRecoverPwd),
+		["Popup/PanelTop100"] = typeof(PanelTop100),
+		["PanelChangePwd"] = typeof(PanelChangePwd),
+		["PanelMission"] = typeof(PanelMission),
+		["PanelFeedback"] = typeof(PanelFeedback),
 	};
 
 	public const string FirstScene = "SceneSplash";
@@ -71,6 +76,28 @@ public static class Player
 				var fade = popup.transform.Find("Box").GetComponent<TweenAlpha>();
 				if (fade.onFinished.Count == 0) fade.onFinished.Add(new EventDelegate(popup.OnAlphaDone));
 			}
+	}
+
+	// Saved links of the moving text lines: the lobby's home line moves its label PanelClip/LabelText,
+	// whose tween calls OnMoveDone when done; the banner's own tween calls its OnMoveDone.
+	static void WireTextLines()
+	{
+		foreach (var r in UnityHost.Roots)
+		{
+			foreach (var line in r.GetComponentsInChildren<HomeMessageScript>())
+			{
+				var text = line.transform.Find("PanelClip/LabelText").gameObject;
+				var move = text.GetComponent<TweenPosition>();
+				if (move.onFinished.Count > 0) continue;
+				line.goText = text;
+				move.onFinished.Add(new EventDelegate(line.OnMoveDone));
+			}
+			foreach (var banner in r.GetComponentsInChildren<PanelMarqueeText>())
+			{
+				var move = banner.GetComponent<TweenPosition>();
+				if (move.onFinished.Count == 0) move.onFinished.Add(new EventDelegate(banner.OnMoveDone));
+			}
+		}
 	}
 
 	public static void Start(string name = FirstScene)
@@ -106,6 +133,7 @@ public static class Player
 	{
 		UnityHost.Frame(dt);
 		WirePopups();
+		WireTextLines();
 		if (Application.loadedLevelName != scene || !ReferenceEquals(root, UnityHost.Roots.FirstOrDefault(r => r.name == "UI Root"))) Loaded();
 	}
 

@@ -19,6 +19,13 @@ public class ButtonToggle : MonoBehaviour
 		SetOff ();
 	}
 
+	public void SetSprite (string spriteOn, string spriteOff, ToggleClickDelegate callback, object tag)
+	{
+		mSpriteOn = spriteOn;
+		mSpriteOff = spriteOff;
+		SetSprite (callback, tag);
+	}
+
 	public void SetName (string name)
 	{
 		transform.Find ("Label").GetComponent<UILabel> ().text = name;
