@@ -20,6 +20,7 @@ public static class Player
 		["SceneGames"] = new[] { typeof(GamesScene) },
 		["SceneTables"] = new[] { typeof(TablesScene) },
 		["SceneSlotRoom"] = new[] { typeof(SlotRoomSene) },
+		["SceneNews"] = new[] { typeof(NewsScene) },
 		["SceneNewsDetail"] = new[] { typeof(NewsDetailScene) },
 		// The table scenes: GameScriptFactory adds or enables the table script of the game code.
 		["SceneGame4"] = new[] { typeof(GameScriptFactory) },
@@ -66,6 +67,10 @@ public static class Player
 		["PanelMessage"] = typeof(PanelMessageScript),
 		["VQMM/PanelVQMM"] = typeof(VQMMScript),
 		["PanelRecoverPwd"] = typeof(PanelRecoverPwd),
+		["Popup/PanelTop100"] = typeof(PanelTop100),
+		["PanelChangePwd"] = typeof(PanelChangePwd),
+		["PanelMission"] = typeof(PanelMission),
+		["PanelFeedback"] = typeof(PanelFeedback),
 	};
 
 	public const string FirstScene = "SceneSplash";
@@ -106,6 +111,28 @@ public static class Player
 	// Prefabs saved with a tag.
 	static readonly (string prefab, string tag)[] Tags = { ("PopChat6H", "CHAT"), ("PopChat9H", "CHAT"), ("PopChat12H", "CHAT"), ("PopChat3H", "CHAT") };
 
+	// Saved links of the moving text lines: the lobby's home line moves its label PanelClip/LabelText,
+	// whose tween calls OnMoveDone when done; the banner's own tween calls its OnMoveDone.
+	static void WireTextLines()
+	{
+		foreach (var r in UnityHost.Roots)
+		{
+			foreach (var line in r.GetComponentsInChildren<HomeMessageScript>())
+			{
+				var text = line.transform.Find("PanelClip/LabelText").gameObject;
+				var move = text.GetComponent<TweenPosition>();
+				if (move.onFinished.Count > 0) continue;
+				line.goText = text;
+				move.onFinished.Add(new EventDelegate(line.OnMoveDone));
+			}
+			foreach (var banner in r.GetComponentsInChildren<PanelMarqueeText>())
+			{
+				var move = banner.GetComponent<TweenPosition>();
+				if (move.onFinished.Count == 0) move.onFinished.Add(new EventDelegate(banner.OnMoveDone));
+			}
+		}
+	}
+
 	public static void Start(string name = FirstScene)
 	{
 		UnityHost.Reset();
@@ -140,6 +167,7 @@ public static class Player
 	{
 		UnityHost.Frame(dt);
 		WirePopups();
+		WireTextLines();
 		if (Application.loadedLevelName != scene || !ReferenceEquals(root, UnityHost.Roots.FirstOrDefault(r => r.name == "UI Root"))) Loaded();
 	}
 
