@@ -46,6 +46,29 @@ public static class Player
 		["PanelRecoverPwd"] = typeof(PanelRecoverPwd),
 	};
 
+	// Prefab children that hold scripts, as the prefabs were saved (hidden ones start hidden).
+	public static readonly (string prefab, string path, bool hidden, Type[] scripts)[] PrefabChildren =
+	{
+		("MiniGame/PanelButtonMiniGame", "ButtonMiniGame", false, new[] { typeof(ButtonMiniGameScript), typeof(DragButtonMiniGame) }),
+		("MiniGame/PanelButtonMiniGame", "PanelSelectMiniGame", true, new[] { typeof(PanelSelectMiniGame) }),
+	};
+
+	// Objects of prefabs that the scripts find by path with GameObject.Find.
+	public static readonly Dictionary<string, string[]> PrefabObjects = new Dictionary<string, string[]>
+	{
+		["PanelTaiXiu"] = new[] { "LabelTotalMoneyTai", "LabelTotalMoneyXiu", "LabelTotalPeopleTai", "LabelTotalPeopleXiu", "LabelMyMoneyTai", "LabelMyMoneyXiu",
+			"LabelPercentTai", "LabelPercentXiu", "LabelSession", "BoxHistory", "PanelMoney" }.Select(n => "GameTaiXiu/Box/" + n).ToArray(),
+		["PanelMiniPoker"] = new[] { "Box/PanelMoney" },
+		["PanelBaucua"] = new[] { "Box/PanelMoney" },
+	};
+
+	// The fade a popup's ClosePopup plays, where it is not its Box's ("" = the popup's own).
+	static readonly Dictionary<Type, string> Fades = new Dictionary<Type, string>
+	{
+		[typeof(PanelTaiXiu)] = "GameTaiXiu/Box",
+		[typeof(TaixiuHistoryBoard)] = "",
+	};
+
 	public const string FirstScene = "SceneSplash";
 	static string scene = "";
 	static GameObject root;
@@ -57,18 +80,21 @@ public static class Player
 		Application.streamingAssetsPath = assetsPath;
 		AssetTable.Scenes.Clear();
 		AssetTable.Prefabs.Clear();
+		AssetTable.Parts.Clear();
 		foreach (var s in Scenes) AssetTable.Scene(s.Key, "UI Root", s.Value);
 		foreach (var s in SceneObjects) foreach (var path in s.Value) AssetTable.Scene(s.Key, "UI Root/" + path, null);
 		foreach (var p in Prefabs) AssetTable.Prefab(p.Key, p.Value);
+		foreach (var c in PrefabChildren) AssetTable.Part(c.prefab, c.path, c.hidden, c.scripts);
+		foreach (var p in PrefabObjects) foreach (var path in p.Value) AssetTable.Part(p.Key, path, false);
 	}
 
-	// A popup prefab's saved link: the fade of its Box tells the popup when it is done.
+	// A popup prefab's saved link: the fade its ClosePopup plays tells the popup when it is done.
 	static void WirePopups()
 	{
 		foreach (var r in UnityHost.Roots)
 			foreach (var popup in r.GetComponentsInChildren<PopupBase>())
 			{
-				var fade = popup.transform.Find("Box").GetComponent<TweenAlpha>();
+				var fade = popup.transform.Find(Fades.TryGetValue(popup.GetType(), out var path) ? path : "Box").GetComponent<TweenAlpha>();
 				if (fade.onFinished.Count == 0) fade.onFinished.Add(new EventDelegate(popup.OnAlphaDone));
 			}
 	}

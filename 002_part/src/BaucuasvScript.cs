@@ -513,7 +513,7 @@ public class BaucuasvScript : PopupBase
 	/// Sends all six gates as (gate index, amount) pairs, twelve values in all, with zero stakes
 	/// included, together with the tickets used.
 	/// </summary>
-	private void BaucuaBetConfirm()
+	public void BaucuaBetConfirm()
 	{
 		List<long> list = new List<long>();
 

@@ -24,6 +24,48 @@ public class ButtonMiniGameScript : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Shows the choice panel of the mini games, PanelSelectMiniGame of the same prefab, or hides it
+	/// when it is shown.
+	/// </summary>
+	public void ShowGame ()
+	{
+		GameObject goSelect = SelectPanel ();
+		goSelect.SetActive (!goSelect.activeSelf);
+	}
+
+	/// <summary>
+	/// The choice buttons hide the panel and send the join of their game; its reply opens the game.
+	/// </summary>
+	public void ButtonTaixiuClick ()
+	{
+		SelectPanel ().SetActive (false);
+		RallatorContext.GetInstance ().session.TaixiuJoin ();
+	}
+
+	public void ButtonBaucuaClick ()
+	{
+		SelectPanel ().SetActive (false);
+		RallatorContext.GetInstance ().session.BaucuasvJoin ();
+	}
+
+	public void ButtonMiniPokerClick ()
+	{
+		SelectPanel ().SetActive (false);
+		RallatorContext.GetInstance ().session.MiniPokerJoin ();
+	}
+
+	public void ButtonVQMMClick ()
+	{
+		SelectPanel ().SetActive (false);
+		RallatorContext.GetInstance ().session.VQMMJoin ();
+	}
+
+	private GameObject SelectPanel ()
+	{
+		return transform.parent.Find ("PanelSelectMiniGame").gameObject;
+	}
+
 	private void ShowTime ()
 	{
 		GameObject goTime = transform.Find ("LabelTime").gameObject;

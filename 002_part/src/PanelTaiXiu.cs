@@ -627,12 +627,12 @@ public class PanelTaiXiu : PopupBase
 				component5.GetComponent<TaiuxiuHistoryScript>().RunAnim();
 			}
 		}
-		// Forwards the newest digit sum to the statistics popup when it is open.
+		// Forwards the newest result, the packed dice, to the statistics popup when it is open.
 		GameObject gameObject6 = GameObject.Find("PanelTaixiuThongke");
 		if (gameObject6 != null)
 		{
 			PanelTaixiuThongkeScript component6 = gameObject6.GetComponent<PanelTaixiuThongkeScript>();
-			component6.AddResult(GetPoint(mLastPoint));
+			component6.AddResult(mLastPoint);
 		}
 	}
 

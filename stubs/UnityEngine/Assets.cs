@@ -16,6 +16,13 @@ namespace UnityEngine
 			else
 			{
 				var g = new GameObject(last, 1);
+				if (AssetTable.Parts.TryGetValue(path, out var ps) || AssetTable.Parts.TryGetValue(last, out ps))
+					foreach (var (part, hidden, scripts) in ps)
+					{
+						var c = g.transform.Find(part).gameObject;
+						foreach (var t in scripts) c.AddComponent(t);
+						if (hidden) c.SetActive(false);
+					}
 				if (AssetTable.Prefabs.TryGetValue(path, out var ts) || AssetTable.Prefabs.TryGetValue(last, out ts)) foreach (var t in ts) g.AddComponent(t);
 				o = g;
 			}

@@ -14,6 +14,9 @@ namespace UnityEngine
 		public static readonly Dictionary<string, List<Type>> Prefabs = new Dictionary<string, List<Type>>();
 		public static void Scene(string scene, string path, Type script) { if (!Scenes.TryGetValue(scene, out var l)) Scenes[scene] = l = new List<(string, Type)>(); l.Add((path, script)); }
 		public static void Prefab(string name, params Type[] scripts) { if (!Prefabs.TryGetValue(name, out var l)) Prefabs[name] = l = new List<Type>(); l.AddRange(scripts); }
+		/// <summary>A prefab's child as saved: its scripts, and whether it is saved hidden.</summary>
+		public static readonly Dictionary<string, List<(string path, bool hidden, Type[] scripts)>> Parts = new Dictionary<string, List<(string, bool, Type[])>>();
+		public static void Part(string prefab, string path, bool hidden, params Type[] scripts) { if (!Parts.TryGetValue(prefab, out var l)) Parts[prefab] = l = new List<(string, bool, Type[])>(); l.Add((path, hidden, scripts)); }
 	}
 
 	/// <summary>The host's part of the player: scenes, frames, keys, quit.</summary>
@@ -254,6 +257,7 @@ namespace UnityEngine
 			}
 			var bs = all.ToArray();
 			foreach (var b in bs) if (b.live && !b.started && !b.Gone) { b.started = true; Call(b, "Start"); }
+			foreach (var b in bs) if (b.live && b.started && !b.Gone) Call(b, "FixedUpdate");
 			foreach (var b in bs) if (b.live && b.started && !b.Gone) Call(b, "Update");
 			foreach (var c in coroutines.ToArray()) Step(c);
 			coroutines.RemoveAll(c => c.done);
