@@ -440,9 +440,11 @@ public class K2Socket1
 		
 		try
 		{
-			// A socket that is readable but has zero bytes available means the peer has closed. A
-			// short 1-microsecond poll keeps this check non-blocking.
-			bool connect = !(mSocket.Poll(1, SelectMode.SelectRead) && mSocket.Available == 0);
+			// A socket that is readable but has zero bytes available means the peer has closed. The
+			// pending receive may take arriving bytes between the poll and the count, so a closed
+			// socket must look so twice; a live one is not readable once its bytes are taken.
+			bool connect = !(mSocket.Poll(1, SelectMode.SelectRead) && mSocket.Available == 0
+				&& mSocket.Poll(1000, SelectMode.SelectRead) && mSocket.Available == 0);
 			
 			if(!connect)
 			{

@@ -47,10 +47,13 @@ public static class Screen
 		Player.Start();
 	}
 
+	// The scenes go first; their connection checks (BaseScene.CheckConnection, once a second) end
+	// before the socket closes, so none of them connects again into the next test.
 	public static void End()
 	{
-		RallatorContext.GetInstance().session.DisconnectSocket();
 		UnityHost.Reset();
+		Thread.Sleep(1100);
+		RallatorContext.GetInstance().session.DisconnectSocket();
 	}
 
 	public static string Scene => Application.loadedLevelName;
@@ -61,7 +64,12 @@ public static class Screen
 		var end = DateTime.Now.AddSeconds(seconds);
 		while (!done())
 		{
-			Assert.True(DateTime.Now < end, "timed out in " + Scene);
+			if (DateTime.Now >= end)
+			{
+				string text;
+				lock (Console.Error) text = Log.ToString();
+				Assert.Fail("timed out in " + Scene + "\n" + string.Join("\n", text.Split("\n").TakeLast(60)));
+			}
 			Player.Frame();
 			Thread.Sleep(10);
 		}
