@@ -190,7 +190,8 @@ namespace GameServerStandIn
 			catch (Exception e) when (e is IOException || e is EndOfStreamException || e is ObjectDisposedException || e is InvalidOperationException) { }
 			lock (gate)
 			{
-				Logout(s);
+				// A player of a running hand keeps the seat for a new login (the game's Keeps).
+				if (s.Table?.Game.Keeps(s) != true) Logout(s);
 				sessions.Remove(s);
 			}
 			s.Client.Close();

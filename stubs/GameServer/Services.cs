@@ -159,6 +159,18 @@ namespace GameServerStandIn
 			}
 			Logout(s);
 			s.User = a;
+			// A seat kept for the account's dropped connection is taken back: the table goes first, as on
+			// a join (the login screen resumes it).
+			var kept = tables.SelectMany(t => t.Players).FirstOrDefault(p => p.User == a && !sessions.Contains(p));
+			if (kept != null)
+			{
+				var t = kept.Table;
+				t.Players[t.Players.IndexOf(kept)] = s;
+				s.Table = t;
+				s.Seat = kept.Seat;
+				kept.Table = null;
+				s.Send(51, JoinResponse(t, s));
+			}
 			s.Send(1, new LoginResponse { user = new User { id = a.Id, username = a.Username, screenName = a.ScreenName, balance = a.Balance, gender = a.Gender, mobile = a.Mobile, level = 1, experience = "0", session = Guid.NewGuid().ToString("N") } });
 		}
 

@@ -147,6 +147,10 @@ namespace GameServerStandIn
 			// A player is leaving (or kicked); true when that ends the hand.
 			public virtual bool Leaving(Session s) => false;
 
+			// A player whose connection dropped keeps the seat while this holds; a new login of the
+			// account takes it back.
+			public virtual bool Keeps(Session s) => false;
+
 			// What the rest of the table (and a kicked player) is told of a leave: the leaver, the
 			// new host, the player on turn; kicked, the hand ended.
 			public virtual CommonVectorValue LeaveReply(Session leaver, bool kicked, bool roundOver)

@@ -42,6 +42,7 @@ public static class Screen
 		Player.Setup(Directory.CreateTempSubdirectory("rallator").FullName, assets);
 		ServerManager.GetInstance().mConfigLoaded = false;
 		ServerManager.GetInstance().ChangeServer(null);
+		ServerManager.GetInstance().choosenServer = 0;
 		Player.Start();
 	}
 
