@@ -20,6 +20,7 @@ public static class Player
 		["SceneGames"] = new[] { typeof(GamesScene) },
 		["SceneTables"] = new[] { typeof(TablesScene) },
 		["SceneSlotRoom"] = new[] { typeof(SlotRoomSene) },
+		["SceneNews"] = new[] { typeof(NewsScene) },
 		["SceneNewsDetail"] = new[] { typeof(NewsDetailScene) },
 		// The table scenes: GameScriptFactory adds or enables the table script of the game code.
 		["SceneGame4"] = new[] { typeof(GameScriptFactory) },
@@ -66,6 +67,33 @@ public static class Player
 		["PanelMessage"] = typeof(PanelMessageScript),
 		["VQMM/PanelVQMM"] = typeof(VQMMScript),
 		["PanelRecoverPwd"] = typeof(PanelRecoverPwd),
+		["Popup/PanelTop100"] = typeof(PanelTop100),
+		["PanelChangePwd"] = typeof(PanelChangePwd),
+		["PanelMission"] = typeof(PanelMission),
+		["PanelFeedback"] = typeof(PanelFeedback),
+	};
+
+	// Prefab children that hold scripts, as the prefabs were saved (hidden ones start hidden).
+	public static readonly (string prefab, string path, bool hidden, Type[] scripts)[] PrefabChildren =
+	{
+		("MiniGame/PanelButtonMiniGame", "ButtonMiniGame", false, new[] { typeof(ButtonMiniGameScript), typeof(DragButtonMiniGame) }),
+		("MiniGame/PanelButtonMiniGame", "PanelSelectMiniGame", true, new[] { typeof(PanelSelectMiniGame) }),
+	};
+
+	// Objects of prefabs that the scripts find by path with GameObject.Find.
+	public static readonly Dictionary<string, string[]> PrefabObjects = new Dictionary<string, string[]>
+	{
+		["PanelTaiXiu"] = new[] { "LabelTotalMoneyTai", "LabelTotalMoneyXiu", "LabelTotalPeopleTai", "LabelTotalPeopleXiu", "LabelMyMoneyTai", "LabelMyMoneyXiu",
+			"LabelPercentTai", "LabelPercentXiu", "LabelSession", "BoxHistory", "PanelMoney" }.Select(n => "GameTaiXiu/Box/" + n).ToArray(),
+		["PanelMiniPoker"] = new[] { "Box/PanelMoney" },
+		["PanelBaucua"] = new[] { "Box/PanelMoney" },
+	};
+
+	// The fade a popup's ClosePopup plays, where it is not its Box's ("" = the popup's own).
+	static readonly Dictionary<Type, string> Fades = new Dictionary<Type, string>
+	{
+		[typeof(PanelTaiXiu)] = "GameTaiXiu/Box",
+		[typeof(TaixiuHistoryBoard)] = "",
 	};
 
 	public const string FirstScene = "SceneSplash";
@@ -79,20 +107,23 @@ public static class Player
 		Application.streamingAssetsPath = assetsPath;
 		AssetTable.Scenes.Clear();
 		AssetTable.Prefabs.Clear();
+		AssetTable.Parts.Clear();
 		foreach (var s in Scenes) foreach (var t in s.Value) AssetTable.Scene(s.Key, "UI Root", t, !SavedDisabled.Contains(t));
 		foreach (var s in SceneObjects) foreach (var path in s.Value) AssetTable.Scene(s.Key, "UI Root/" + path, null);
 		foreach (var p in Prefabs) AssetTable.Prefab(p.Key, p.Value);
+		foreach (var c in PrefabChildren) AssetTable.Part(c.prefab, c.path, c.hidden, c.scripts);
+		foreach (var p in PrefabObjects) foreach (var path in p.Value) AssetTable.Part(p.Key, path, false);
 	}
 
-	// Saved links: the fade of a popup prefab's Box tells the popup when it is done; the table's
-	// top menu tells GameScriptFactory when its slide is done.
+	// Saved links: the fade a popup prefab's ClosePopup plays tells the popup when it is done; the
+	// table's top menu tells GameScriptFactory when its slide is done.
 	static void WirePopups()
 	{
 		foreach (var r in UnityHost.Roots)
 		{
 			foreach (var popup in r.GetComponentsInChildren<PopupBase>())
 			{
-				var fade = popup.transform.Find("Box").GetComponent<TweenAlpha>();
+				var fade = popup.transform.Find(Fades.TryGetValue(popup.GetType(), out var path) ? path : "Box").GetComponent<TweenAlpha>();
 				if (fade.onFinished.Count == 0) fade.onFinished.Add(new EventDelegate(popup.OnAlphaDone));
 			}
 			foreach (var factory in r.GetComponentsInChildren<GameScriptFactory>())
@@ -105,6 +136,28 @@ public static class Player
 
 	// Prefabs saved with a tag.
 	static readonly (string prefab, string tag)[] Tags = { ("PopChat6H", "CHAT"), ("PopChat9H", "CHAT"), ("PopChat12H", "CHAT"), ("PopChat3H", "CHAT") };
+
+	// Saved links of the moving text lines: the lobby's home line moves its label PanelClip/LabelText,
+	// whose tween calls OnMoveDone when done; the banner's own tween calls its OnMoveDone.
+	static void WireTextLines()
+	{
+		foreach (var r in UnityHost.Roots)
+		{
+			foreach (var line in r.GetComponentsInChildren<HomeMessageScript>())
+			{
+				var text = line.transform.Find("PanelClip/LabelText").gameObject;
+				var move = text.GetComponent<TweenPosition>();
+				if (move.onFinished.Count > 0) continue;
+				line.goText = text;
+				move.onFinished.Add(new EventDelegate(line.OnMoveDone));
+			}
+			foreach (var banner in r.GetComponentsInChildren<PanelMarqueeText>())
+			{
+				var move = banner.GetComponent<TweenPosition>();
+				if (move.onFinished.Count == 0) move.onFinished.Add(new EventDelegate(banner.OnMoveDone));
+			}
+		}
+	}
 
 	public static void Start(string name = FirstScene)
 	{
@@ -140,6 +193,7 @@ public static class Player
 	{
 		UnityHost.Frame(dt);
 		WirePopups();
+		WireTextLines();
 		if (Application.loadedLevelName != scene || !ReferenceEquals(root, UnityHost.Roots.FirstOrDefault(r => r.name == "UI Root"))) Loaded();
 	}
 
