@@ -20,6 +20,7 @@ public static class Player
 		["SceneGames"] = typeof(GamesScene),
 		["SceneTables"] = typeof(TablesScene),
 		["SceneSlotRoom"] = typeof(SlotRoomSene),
+		["SceneSlotMachine"] = typeof(GameSlotMachine),
 		["SceneNewsDetail"] = typeof(NewsDetailScene),
 	};
 
@@ -29,6 +30,20 @@ public static class Player
 		["SceneSplash"] = new[] { "AnchorTopLeft/LabelPhones", "AnchorTopLeft/LabelVersion" },
 		["SceneGames"] = new[] { "Scroll View", "SpriteAvatar" },
 		["SceneTables"] = new[] { "Label Game", "Scroll View" },
+		["SceneSlotRoom"] = new[] { "SlotMachine1", "SlotMachine2", "SlotMachine3" },
+		["SceneSlotMachine"] = Names("BtnLine", 20).Concat(Names("Reel", 5)).ToArray(),
+	};
+
+	// Further scripts of the saved scenes, by their path under UI Root ("" for UI Root itself).
+	public static readonly Dictionary<string, (string path, Type script)[]> SceneScripts = new Dictionary<string, (string, Type)[]>
+	{
+		["SceneSlotMachine"] = new[] { ("", typeof(GroupLineDemo)) },
+	};
+
+	// Saved lists of a scene script's fields: the objects under UI Root they hold, in order.
+	public static readonly Dictionary<string, (string field, string[] names)[]> SceneLists = new Dictionary<string, (string, string[])[]>
+	{
+		["SceneSlotMachine"] = new[] { ("lstGoSlot", Names("Reel", 5)) },
 	};
 
 	// Saved names of the objects behind a scene script's fields, where the scripts also find them by name.
@@ -44,7 +59,17 @@ public static class Player
 		["PanelMessage"] = typeof(PanelMessageScript),
 		["VQMM/PanelVQMM"] = typeof(VQMMScript),
 		["PanelRecoverPwd"] = typeof(PanelRecoverPwd),
+		["SlotMachine/PanelVinhdanh"] = typeof(PanelVinhdanh),
 	};
+
+	// Saved names of the objects behind a prefab script's fields, where the script also finds them by name.
+	public static readonly (Type script, string field, string name)[] PrefabNames =
+	{
+		(typeof(SymbolSpinScript), "goSymbol", "Symbol"),
+	};
+
+	// Name1 .. NameN.
+	static string[] Names(string name, int n) => Enumerable.Range(1, n).Select(i => name + i).ToArray();
 
 	public const string FirstScene = "SceneSplash";
 	static string scene = "";
@@ -59,6 +84,7 @@ public static class Player
 		AssetTable.Prefabs.Clear();
 		foreach (var s in Scenes) AssetTable.Scene(s.Key, "UI Root", s.Value);
 		foreach (var s in SceneObjects) foreach (var path in s.Value) AssetTable.Scene(s.Key, "UI Root/" + path, null);
+		foreach (var s in SceneScripts) foreach (var (path, type) in s.Value) AssetTable.Scene(s.Key, path == "" ? "UI Root" : "UI Root/" + path, type);
 		foreach (var p in Prefabs) AssetTable.Prefab(p.Key, p.Value);
 	}
 
@@ -71,6 +97,15 @@ public static class Player
 				var fade = popup.transform.Find("Box").GetComponent<TweenAlpha>();
 				if (fade.onFinished.Count == 0) fade.onFinished.Add(new EventDelegate(popup.OnAlphaDone));
 			}
+	}
+
+	// The prefabs' saved names of their fields' objects.
+	static void NamePrefabs()
+	{
+		foreach (var r in UnityHost.Roots)
+			foreach (var (type, field, name) in PrefabNames)
+				foreach (var script in r.GetComponentsInChildren<MonoBehaviour>().Where(c => c.GetType() == type))
+					((GameObject)type.GetField(field).GetValue(script)).name = name;
 	}
 
 	public static void Start(string name = FirstScene)
@@ -96,6 +131,8 @@ public static class Player
 			return;
 		}
 		Console.WriteLine("[scene] " + scene);
+		if (SceneLists.TryGetValue(scene, out var lists))
+			foreach (var l in lists) foreach (var n in l.names) ((System.Collections.IList)Scenes[scene].GetField(l.field).GetValue(root.GetComponent(Scenes[scene]))).Add(root.transform.Find(n).gameObject);
 		if (!SceneNames.TryGetValue(scene, out var names)) return;
 		var script = root.GetComponent(Scenes[scene]);
 		foreach (var n in names) ((GameObject)Scenes[scene].GetField(n.field).GetValue(script)).name = n.name;
@@ -106,6 +143,7 @@ public static class Player
 	{
 		UnityHost.Frame(dt);
 		WirePopups();
+		NamePrefabs();
 		if (Application.loadedLevelName != scene || !ReferenceEquals(root, UnityHost.Roots.FirstOrDefault(r => r.name == "UI Root"))) Loaded();
 	}
 

@@ -904,7 +904,7 @@ public abstract class BaseScene : MonoBehaviour
         Logger.GetInstance().Log("Clickdoithuong");
     }
 
-    public void ButtonLeagueClick()
+    public virtual void ButtonLeagueClick()
     {
         Object prefab = Resources.Load("SlotMachine/PanelListLeague");
         GameObject goUIRoot = GameObject.Find("UI Root");

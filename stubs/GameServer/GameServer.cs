@@ -77,9 +77,9 @@ namespace GameServerStandIn
 
 		public static void Main(string[] args)
 		{
-			int i = Array.IndexOf(args, "--port");
+			int i = Array.IndexOf(args, "--port"), d = Array.IndexOf(args, "--data");
 			var server = new GameServer();
-			server.Start(i >= 0 && i + 1 < args.Length ? int.Parse(args[i + 1]) : 7100);
+			server.Start(i >= 0 && i + 1 < args.Length ? int.Parse(args[i + 1]) : 7100, d >= 0 && d + 1 < args.Length ? args[d + 1] : null);
 			Console.WriteLine($"Game server stand-in listening on {IPAddress.Loopback}:{server.Port}");
 			Thread.Sleep(Timeout.Infinite);
 		}

@@ -77,8 +77,9 @@ namespace GameServerStandIn
 				case 20008: // SlotMachineGetMainConfig: no slot rooms set up, so the lobby keeps its own
 					s.Send(service, new CommonVectorValue());
 					break;
-				case 354: // RequestTablePartByPart
-					ListTables(s, Read<CommonVectorValue>(body).lstStringValue[0]);
+				case 354: // RequestTablePartByPart; a slot code opens its machine (Slots.cs)
+					var gameCode = Read<CommonVectorValue>(body).lstStringValue[0];
+					if (!SlotJoin(s, gameCode)) ListTables(s, gameCode);
 					break;
 				case 351: // JoinRandomTable
 					JoinRandom(s, body);
@@ -160,6 +161,7 @@ namespace GameServerStandIn
 			Logout(s);
 			s.User = a;
 			s.Send(1, new LoginResponse { user = new User { id = a.Id, username = a.Username, screenName = a.ScreenName, balance = a.Balance, gender = a.Gender, mobile = a.Mobile, level = 1, experience = "0", session = Guid.NewGuid().ToString("N") } });
+			Later(1, () => SendPools(s)); // the slot pools, once the client has taken the login (it clears them then)
 		}
 
 		void Logout(Session s)

@@ -89,6 +89,8 @@ namespace UnityEngine
 
 		static bool Core(Type t) => t == typeof(MonoBehaviour) || t == typeof(Behaviour) || t == typeof(Component) || t == typeof(object);
 		static bool Skip(FieldInfo f) => f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false);
+		// A saved reference can't reach a scene's script from elsewhere: such fields stay null until the code sets them.
+		static bool SceneScript(Type t) => AssetTable.Scenes.Values.Any(l => l.Any(p => p.script != null && t.IsAssignableFrom(p.script)));
 		[ThreadStatic] static List<Type> filling;
 		internal static void Fill(Component c)
 		{
@@ -105,11 +107,12 @@ namespace UnityEngine
 						if (ft == typeof(string)) v = "";
 						else if (ft.IsArray) v = Array.CreateInstance(ft.GetElementType(), 0);
 						else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);
-						else if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
+						else if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !SceneScript(ft))
 						{
-							if (filling.Contains(ft))
+							// A script of the same code on an ancestor is the one a prefab's saved reference to its root's script holds.
+							if (filling.Contains(ft) || ft.Assembly == c.GetType().Assembly)
 								for (var a = c.transform.up; a is not null && v == null; a = a.up) v = a.go.Has(ft);
-							else
+							if (v == null && !filling.Contains(ft))
 							{
 								var k = c.transform.Find(f.Name);
 								v = ft == typeof(GameObject) ? k.go : ft == typeof(Transform) ? k : k.go.GetComponent(ft);
@@ -254,6 +257,7 @@ namespace UnityEngine
 			}
 			var bs = all.ToArray();
 			foreach (var b in bs) if (b.live && !b.started && !b.Gone) { b.started = true; Call(b, "Start"); }
+			foreach (var b in bs) if (b.live && b.started && !b.Gone) Call(b, "FixedUpdate");
 			foreach (var b in bs) if (b.live && b.started && !b.Gone) Call(b, "Update");
 			foreach (var c in coroutines.ToArray()) Step(c);
 			coroutines.RemoveAll(c => c.done);
