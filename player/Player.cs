@@ -21,6 +21,7 @@ public static class Player
 		["SceneTables"] = typeof(TablesScene),
 		["SceneSlotRoom"] = typeof(SlotRoomSene),
 		["SceneSlotMachine"] = typeof(GameSlotMachine),
+		["SceneSlotMachineCandyCrush"] = typeof(SlotMachineCandy),
 		["SceneNewsDetail"] = typeof(NewsDetailScene),
 	};
 
@@ -32,18 +33,21 @@ public static class Player
 		["SceneTables"] = new[] { "Label Game", "Scroll View" },
 		["SceneSlotRoom"] = new[] { "SlotMachine1", "SlotMachine2", "SlotMachine3" },
 		["SceneSlotMachine"] = Names("BtnLine", 20).Concat(Names("Reel", 5)).ToArray(),
+		["SceneSlotMachineCandyCrush"] = new[] { "GroupX/X1", "GroupX/X2", "GroupX/X3", "GroupX/X5", "PanelHUD" }.Concat(Names("BtnLine", 20)).Concat(Names("Reel", 5)).ToArray(),
 	};
 
 	// Further scripts of the saved scenes, by their path under UI Root ("" for UI Root itself).
 	public static readonly Dictionary<string, (string path, Type script)[]> SceneScripts = new Dictionary<string, (string, Type)[]>
 	{
 		["SceneSlotMachine"] = new[] { ("", typeof(GroupLineDemo)) },
+		["SceneSlotMachineCandyCrush"] = new[] { ("", typeof(GroupLineDemo)) },
 	};
 
 	// Saved lists of a scene script's fields: the objects under UI Root they hold, in order.
 	public static readonly Dictionary<string, (string field, string[] names)[]> SceneLists = new Dictionary<string, (string, string[])[]>
 	{
 		["SceneSlotMachine"] = new[] { ("lstGoSlot", Names("Reel", 5)) },
+		["SceneSlotMachineCandyCrush"] = new[] { ("lstGoSlot", Names("Reel", 5)) },
 	};
 
 	// Saved names of the objects behind a scene script's fields, where the scripts also find them by name.
@@ -60,6 +64,9 @@ public static class Player
 		["VQMM/PanelVQMM"] = typeof(VQMMScript),
 		["PanelRecoverPwd"] = typeof(PanelRecoverPwd),
 		["SlotMachine/PanelVinhdanh"] = typeof(PanelVinhdanh),
+		["SlotMachine/PanelListLeague"] = typeof(PanelListAllLeague),
+		["SlotMachine/PanelListTicket"] = typeof(PanelListTicket),
+		["Candy/PanelCandyVinhdanh"] = typeof(PanelVinhdanh),
 	};
 
 	// Saved names of the objects behind a prefab script's fields, where the script also finds them by name.

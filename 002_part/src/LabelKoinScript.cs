@@ -27,13 +27,20 @@ public class LabelKoinScript : MonoBehaviour {
 	/// Rises from one point to the other, stays a moment, then is destroyed.
 	/// </summary>
 	public void Move(Vector2 from, Vector2 to) {
+		Move(from, to, TIME_MOVE);
+	}
+
+	/// <summary>
+	/// The same rise over the given seconds.
+	/// </summary>
+	public void Move(Vector2 from, Vector2 to, float time) {
 		transform.localPosition = from;
 		TweenPosition tween = GetComponent<TweenPosition>();
 		tween.from = from;
 		tween.to = to;
-		tween.duration = TIME_MOVE;
+		tween.duration = time;
 		tween.PlayForward();
-		StartCoroutine(DestroyAfter(TIME_MOVE + TIME_SHOW));
+		StartCoroutine(DestroyAfter(time + TIME_SHOW));
 	}
 
 	/// <summary>

@@ -77,9 +77,9 @@ public class PanelListAllLeague : PopupBase
 				}
 				
 				
-				// Each league takes 9 ints after the count, plus 2 strings (title, image).
+				// Each league takes 9 ints after the count, plus 3 strings (title, image, game code).
 				int lSize = 9;
-				int sSize = 2;
+				int sSize = 3;
 				// The leading count int is included in this division, e.g. 1 + 2*9 = 19 ints gives
 				// 19/9 = 2 leagues.
 				int length = lstInt.Count / lSize;
@@ -97,6 +97,7 @@ public class PanelListAllLeague : PopupBase
 						info.rank = lstInt [1 + i * lSize + 8];
 						info.title = lstStr [i * sSize];
 						info.image = lstStr [i * sSize + 1];
+						info.gamecode = lstStr [i * sSize + 2];
 						lstInfo.Add (info);
 				}
 
@@ -115,6 +116,7 @@ public class PanelListAllLeague : PopupBase
 
 						go.transform.localPosition = new Vector2 (x, y);
 						go.GetComponent<CellLeague> ().SetInfo (lstInfo [i]);
+						go.GetComponent<CellLeague> ().SetListener (this);
 						y -= height;
 				}
 		}

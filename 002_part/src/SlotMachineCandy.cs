@@ -981,7 +981,7 @@ public class SlotMachineCandy : GameSlotMachine
 		if(goPanelTop != null)
 		{
 			GameObject go = NGUITools.AddChild(goPanelTop, (GameObject)prefab);
-			go.GetComponent<PanelListLeague>().SetGameSlot(this);
+			go.GetComponent<PanelListAllLeague>().SetGameSlot(this);
 			go.name = "PanelListLeague";
 		}
 	}

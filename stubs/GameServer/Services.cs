@@ -72,11 +72,6 @@ namespace GameServerStandIn
 					more.lstStringValue.Add("");
 					s.Send(20006, more);
 					break;
-				case 3600: // SlotMachineGetEvent: no events
-				case 3610: // GameGetTicket: no tickets
-				case 20008: // SlotMachineGetMainConfig: no slot rooms set up, so the lobby keeps its own
-					s.Send(service, new CommonVectorValue());
-					break;
 				case 354: // RequestTablePartByPart; a slot code opens its machine (Slots.cs)
 					var gameCode = Read<CommonVectorValue>(body).lstStringValue[0];
 					if (!SlotJoin(s, gameCode)) ListTables(s, gameCode);

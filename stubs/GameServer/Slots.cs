@@ -14,6 +14,7 @@ namespace GameServerStandIn
 	public partial class GameServer
 	{
 		const string Candy = "slotmachinepuzzle";
+		const int RankPage = 5;
 		static readonly string[] Rooms = { "slotmachine1", "slotmachine2", "slotmachine3" };
 
 		// The pay lines as the client draws them (SlotMachineCandy.mLineDirect): the row (0 top) on reels 1 to 5.
@@ -30,12 +31,15 @@ namespace GameServerStandIn
 		class SlotTurns { public int Free, Tickets; public long Blind, TicketBlind, Won; public List<int> Lines = new List<int>(); }
 		// A bonus game in play: its stage (0-3), the stage's nine values (0 a bomb), the gifts' sum, the spin's total bet and rate.
 		class MiniGame { public int Stage; public long[] Board; public long Total, SumBlind, Rate; }
+		// A spin, kept for the rankings.
+		class SlotSpin { public long Time, Blind, Lines, LinesWon, Money; public bool Jackpot; public Account User; public string Code; }
 		// What the reels show and pay: stops, won lines (line, money, symbol, count), the pool won.
 		class Outcome { public List<long> Stops = new List<long>(), Lines = new List<long>(); public long Win, Pool; public int Scatters, Bonus; }
 
 		readonly Dictionary<(int, string), SlotTurns> slotTurns = new Dictionary<(int, string), SlotTurns>();
 		readonly Dictionary<int, MiniGame> miniGames = new Dictionary<int, MiniGame>();
 		readonly Dictionary<string, long> pools = new Dictionary<string, long>();
+		readonly List<SlotSpin> slotSpins = new List<SlotSpin>();
 		readonly HashSet<(int, string)> spentTickets = new HashSet<(int, string)>();
 		// (player, league id) -> points (the player's winnings there since joining); a key is a join.
 		readonly Dictionary<(int, string), long> leaguePoints = new Dictionary<(int, string), long>();
@@ -48,16 +52,25 @@ namespace GameServerStandIn
 		// True when the service is one of these and has been answered.
 		bool SlotService(Session s, int service, byte[] body)
 		{
-			if (!new[] { 10010, 10014, 10015 }.Contains(service)) return false;
+			if (!new[] { 10010, 10011, 10014, 10029, 10015, 10024, 10017, 10018, 10019, 10021, 3600, 3610, 20008, 3563, 10022, 10023 }.Contains(service)) return false;
 			if (s.User == null) Error(s, "Bạn chưa đăng nhập");
+			else if (service == 3600) Events(s);
+			else if (service == 20008) RoomsConfig(s);
+			else if (service == 10019) ListLeagues(s);
 			else
 			{
 				var v = Read<CommonVectorValue>(body);
 				switch (service)
 				{
-					case 10010: SlotConfig(s, service); break;
+					case 10010: case 10011: SlotConfig(s, service); break;
 					case 10014: Spin(s, v.lstIntValue); break;
+					case 10029: CandySpin(s); break;
 					case 10015: MiniPick(s, (int)v.lstIntValue[0]); break;
+					case 10024: UseTicket(s, v.lstIntValue[0]); break;
+					case 10017: case 10018: JoinLeague(s, v.lstIntValue); break;
+					case 10021: LeagueInfo(s, v.lstIntValue[0]); break;
+					case 3610: Tickets(s, v.lstStringValue.FirstOrDefault() ?? ""); break;
+					default: Ranking(s, service, Math.Max(0, (int)v.lstIntValue[0]), v.lstStringValue.FirstOrDefault()); break;
 				}
 			}
 			return true;
@@ -162,7 +175,7 @@ namespace GameServerStandIn
 			return o;
 		}
 
-		// Pays a spin: the win, the pool won (3560 first); after the
+		// Pays a spin: the win, the pool won (3560 first), the records, the league points; after the
 		// last free turn their total (10025, a moment after the spin's reply); the pools to all.
 		void Settle(Session s, string code, long blind, int lines, Outcome o, bool free, SlotTurns turns)
 		{
@@ -174,6 +187,8 @@ namespace GameServerStandIn
 				award.lstStringValue.Add(code);
 				s.Send(3560, award);
 			}
+			slotSpins.Add(new SlotSpin { Time = Now(), Blind = blind, Lines = lines, LinesWon = o.Lines.Count / 4, Money = o.Win, Jackpot = o.Pool > 0, User = s.User, Code = code });
+			foreach (var f in Data("league").Where(f => f[1] == code && leaguePoints.ContainsKey((s.User.Id, f[0])))) leaguePoints[(s.User.Id, f[0])] += o.Win;
 			if (free)
 			{
 				turns.Won += o.Win;
@@ -253,6 +268,38 @@ namespace GameServerStandIn
 			s.Send(10014, r);
 		}
 
+		// 10029 [blind]: a candy spin on all 20 lines at the table's blind, a free turn (wins × x) or a ticket turn.
+		void CandySpin(Session s)
+		{
+			var t = s.Table;
+			if (t == null || t.GameCode != Candy)
+			{
+				Error(s, "Bạn chưa vào máy quay");
+				return;
+			}
+			var turns = Turns(s, Candy);
+			bool free = turns.Free > 0, ticket = !free && turns.Tickets > 0;
+			long blind = free ? turns.Blind : ticket ? turns.TicketBlind : t.Blind;
+			if (free) turns.Free--;
+			else if (ticket) turns.Tickets--;
+			else if (!Stake(s, Candy, blind * 20)) return;
+			var o = Play(Candy, blind, Enumerable.Range(0, 20), 0, free ? long.Parse(Data("candy").Last()[0]) : 1, 8, -1);
+			long freeWon = o.Scatters >= 3 ? Pay(Candy, 8)[o.Scatters - 1] : 0;
+			if (freeWon > 0 && !free)
+			{
+				turns.Blind = blind;
+				turns.Lines = Enumerable.Range(0, 20).ToList();
+			}
+			turns.Free += (int)freeWon;
+			Settle(s, Candy, blind, 20, o, free, turns);
+			var summary = Ints(++spinNo, blind);
+			summary.lstIntValue.AddRange(o.Stops);
+			summary.lstIntValue.AddRange(new[] { o.Win, s.User.Balance, turns.Free, turns.Tickets });
+			var round = Ints(o.Scatters, freeWon, o.Win);
+			round.lstIntValue.AddRange(o.Lines);
+			s.Send(10029, new LstCommonVectorValue { lstCommonVector = { summary, round } });
+		}
+
 		// A stage's nine values: stage + 1 bombs (0), the rest gifts of the minigame line's values.
 		long[] Board(int stage)
 		{
@@ -295,8 +342,139 @@ namespace GameServerStandIn
 		IEnumerable<string[]> OwnTickets(Session s) =>
 			Data("ticket").Where(f => f[0].Equals(s.User.Username, StringComparison.OrdinalIgnoreCase) && !spentTickets.Contains((s.User.Id, f[1])));
 
+		// 3610 [code]: the player's tickets of the code (a prefix: "slotmachine" is every machine's).
+		void Tickets(Session s, string code)
+		{
+			var r = new CommonVectorValue();
+			foreach (var f in OwnTickets(s).Where(f => f[2].StartsWith(code)))
+			{
+				r.lstIntValue.AddRange(new[] { long.Parse(f[1]), long.Parse(f[3]), long.Parse(f[4]), long.Parse(f[5]) });
+				var text = string.Join(" ", f.Skip(6)).Split('|');
+				r.lstStringValue.AddRange(new[] { f[2], text[0], text.ElementAtOrDefault(1) ?? "" });
+			}
+			s.Send(3610, r);
+		}
+
+		// 10024 [ticket]: a spin ticket of this machine turns into its turns: [turns, blind].
+		void UseTicket(Session s, long id)
+		{
+			var f = OwnTickets(s).FirstOrDefault(x => x[1] == id.ToString() && x[2] == s.Table?.GameCode && x[5] == "0");
+			if (f == null)
+			{
+				Error(s, "Vé không hợp lệ");
+				return;
+			}
+			spentTickets.Add((s.User.Id, f[1]));
+			var turns = Turns(s, f[2]);
+			int n = int.Parse(f[4]);
+			long blind = long.Parse(f[3]);
+			if (f[2] == Candy)
+			{
+				turns.Tickets += n;
+				turns.TicketBlind = blind;
+			}
+			else
+			{
+				turns.Free += n;
+				turns.Blind = blind;
+				turns.Lines = Enumerable.Range(0, 20).ToList();
+			}
+			s.Send(10024, Ints(f[2] == Candy ? turns.Tickets : turns.Free, blind));
+		}
+
+		// 20008: per room (blind, 0, the player's tickets of it), then all the player's tickets.
+		void RoomsConfig(Session s)
+		{
+			var r = new CommonVectorValue();
+			foreach (var code in Rooms) r.lstIntValue.AddRange(new[] { Blinds(code)[0], 0, OwnTickets(s).Count(f => f[2] == code) });
+			r.lstIntValue.Add(OwnTickets(s).Count());
+			s.Send(20008, r);
+		}
+
 		// League lines: [id, code, fee, vip, max players, minutes left, percent, awards a,b,.., image, title...].
 		IEnumerable<string[]> Leagues(string code) => Data("league").Where(f => f[1].StartsWith(code));
 		long End(string[] league) => slotsStart + long.Parse(league[5]) * 60000;
+		List<(int user, long points)> Ranks(string league) =>
+			leaguePoints.Where(p => p.Key.Item2 == league).Select(p => (p.Key.Item1, p.Value)).OrderByDescending(p => p.Value).ToList();
+
+		// 3600: the leagues as the lobby's events: [type, id, end, percent][code, image, web].
+		void Events(Session s)
+		{
+			var r = new CommonVectorValue();
+			foreach (var f in Leagues(""))
+			{
+				r.lstIntValue.AddRange(new[] { 1, long.Parse(f[0]), End(f), long.Parse(f[6]) });
+				r.lstStringValue.AddRange(new[] { f[1], f[8], "" });
+			}
+			s.Send(3600, r);
+		}
+
+		// 10019: the leagues of the player's machine (all in the lobby): [leagues not joined, (id, fee,
+		// vip, max, players, end, percent, joined, rank)...][title, image, code...].
+		void ListLeagues(Session s)
+		{
+			var leagues = Leagues(s.Table?.GameCode ?? "").ToList();
+			var r = Ints(leagues.Count(f => End(f) > Now() && !leaguePoints.ContainsKey((s.User.Id, f[0]))));
+			foreach (var f in leagues)
+			{
+				var ranks = Ranks(f[0]);
+				int rank = ranks.FindIndex(p => p.user == s.User.Id) + 1;
+				r.lstIntValue.AddRange(new[] { long.Parse(f[0]), long.Parse(f[2]), long.Parse(f[3]), long.Parse(f[4]), ranks.Count, End(f), long.Parse(f[6]), rank > 0 ? 1 : 0, rank });
+				r.lstStringValue.AddRange(new[] { string.Join(" ", f.Skip(9)), f[8], f[1] });
+			}
+			s.Send(10019, r);
+		}
+
+		// 10021 [id]: [id, fee, vip, max, players, end, percent, awards..., -1, points of the top
+		// players...][title, image, (screen name, avatar) per player].
+		void LeagueInfo(Session s, long id)
+		{
+			var f = Data("league").FirstOrDefault(x => x[0] == id.ToString());
+			if (f == null)
+			{
+				Error(s, "Giải đấu không tồn tại");
+				return;
+			}
+			var ranks = Ranks(f[0]);
+			var r = Ints(id, long.Parse(f[2]), long.Parse(f[3]), long.Parse(f[4]), ranks.Count, End(f), long.Parse(f[6]));
+			r.lstIntValue.AddRange(f[7].Split(',').Select(long.Parse));
+			r.lstIntValue.Add(-1);
+			r.lstStringValue.AddRange(new[] { string.Join(" ", f.Skip(9)), f[8] });
+			foreach (var (user, points) in ranks)
+			{
+				r.lstIntValue.Add(points);
+				r.lstStringValue.AddRange(new[] { accounts.Values.First(a => a.Id == user).ScreenName, "" });
+			}
+			s.Send(10021, r);
+		}
+
+		// 10017 [id] / 10018 [id, ticket]: notes the join (a league ticket given is spent).
+		void JoinLeague(Session s, List<long> v)
+		{
+			var f = Data("league").FirstOrDefault(x => x[0] == v[0].ToString());
+			if (f == null) Error(s, "Giải đấu không tồn tại");
+			else if (End(f) <= Now()) Error(s, "Giải đấu đã kết thúc!");
+			else
+			{
+				if (v.Count > 1 && OwnTickets(s).Any(x => x[1] == v[1].ToString() && x[5] == "1")) spentTickets.Add((s.User.Id, v[1].ToString()));
+				if (!leaguePoints.ContainsKey((s.User.Id, f[0]))) leaguePoints[(s.User.Id, f[0])] = 0;
+			}
+		}
+
+		// 3563 [page][code] jackpots of the code, 10022 [page] own spins, 10023 [page] big wins (at
+		// least 200 blinds): [page, more pages, rows...], in PanelVinhdanh's layouts, newest first.
+		void Ranking(Session s, int service, int page, string code)
+		{
+			var rows = Enumerable.Reverse(slotSpins).Where(x => service == 3563 ? x.Jackpot && x.Code == code : service == 10022 ? x.User == s.User : x.Money >= 200 * x.Blind).ToList();
+			var r = Ints(page, rows.Count > (page + 1) * RankPage ? 1 : 0);
+			foreach (var x in rows.Skip(page * RankPage).Take(RankPage))
+			{
+				if (service == 3563) r.lstIntValue.AddRange(new[] { x.Blind, x.Money, x.Time });
+				else if (service == 10022) r.lstIntValue.AddRange(new[] { x.Time, x.Blind, x.Lines, x.LinesWon, x.Money >= 200 * x.Blind ? 1 : 0, x.Money });
+				else r.lstIntValue.AddRange(new[] { x.Time, x.Blind, x.Lines, x.LinesWon, x.Money });
+				if (service != 10022) r.lstStringValue.AddRange(new[] { x.User.Username, x.User.ScreenName, x.Code });
+			}
+			s.Send(service, r);
+		}
 	}
 }

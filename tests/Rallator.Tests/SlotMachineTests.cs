@@ -41,7 +41,7 @@ public class SlotMachineTests : IDisposable
 	static string[] Strips(string symbol, params int[] reels) => reels.Select(r => $"strip slotmachine {r} {symbol} {symbol} {symbol} {symbol} {symbol}").ToArray();
 
 	// Frames of 0.05 s of game time, as fast as they run, until done() holds; fails after the given seconds.
-	static void Fast(Func<bool> done, double seconds = 20)
+	internal static void Fast(Func<bool> done, double seconds = 20)
 	{
 		var end = DateTime.Now.AddSeconds(seconds);
 		while (!done())
@@ -53,7 +53,7 @@ public class SlotMachineTests : IDisposable
 	}
 
 	// Frames for the given seconds of game time.
-	static void Frames(double seconds)
+	internal static void Frames(double seconds)
 	{
 		for (int i = 0; i < seconds / 0.05; i++) Player.Frame(0.05f);
 	}
