@@ -20,6 +20,8 @@ public static class Player
 		["SceneGames"] = new[] { typeof(GamesScene) },
 		["SceneTables"] = new[] { typeof(TablesScene) },
 		["SceneSlotRoom"] = new[] { typeof(SlotRoomSene) },
+		["SceneSlotMachine"] = new[] { typeof(GameSlotMachine), typeof(GroupLineDemo) },
+		["SceneSlotMachineCandyCrush"] = new[] { typeof(SlotMachineCandy), typeof(GroupLineDemo) },
 		["SceneNews"] = new[] { typeof(NewsScene) },
 		["SceneNewsDetail"] = new[] { typeof(NewsDetailScene) },
 		// The table scenes: GameScriptFactory adds or enables the table script of the game code.
@@ -52,6 +54,16 @@ public static class Player
 		["SceneGameBlackjack"] = Table9(3),
 		["SceneGameRoulette"] = Table9(5),
 		["SceneGameXocdia"] = Table9(9),
+		["SceneSlotRoom"] = new[] { "SlotMachine1", "SlotMachine2", "SlotMachine3" },
+		["SceneSlotMachine"] = Names("BtnLine", 20).Concat(Names("Reel", 5)).ToArray(),
+		["SceneSlotMachineCandyCrush"] = new[] { "GroupX/X1", "GroupX/X2", "GroupX/X3", "GroupX/X5", "PanelHUD" }.Concat(Names("BtnLine", 20)).Concat(Names("Reel", 5)).ToArray(),
+	};
+
+	// Saved lists of a scene script's fields: the objects under UI Root they hold, in order.
+	public static readonly Dictionary<string, (string field, string[] names)[]> SceneLists = new Dictionary<string, (string, string[])[]>
+	{
+		["SceneSlotMachine"] = new[] { ("lstGoSlot", Names("Reel", 5)) },
+		["SceneSlotMachineCandyCrush"] = new[] { ("lstGoSlot", Names("Reel", 5)) },
 	};
 
 	// Saved names of the objects behind a scene script's fields, where the scripts also find them by name.
@@ -67,6 +79,10 @@ public static class Player
 		["PanelMessage"] = typeof(PanelMessageScript),
 		["VQMM/PanelVQMM"] = typeof(VQMMScript),
 		["PanelRecoverPwd"] = typeof(PanelRecoverPwd),
+		["SlotMachine/PanelVinhdanh"] = typeof(PanelVinhdanh),
+		["SlotMachine/PanelListLeague"] = typeof(PanelListAllLeague),
+		["SlotMachine/PanelListTicket"] = typeof(PanelListTicket),
+		["Candy/PanelCandyVinhdanh"] = typeof(PanelVinhdanh),
 		["Popup/PanelTop100"] = typeof(PanelTop100),
 		["PanelChangePwd"] = typeof(PanelChangePwd),
 		["PanelMission"] = typeof(PanelMission),
@@ -95,6 +111,15 @@ public static class Player
 		[typeof(PanelTaiXiu)] = "GameTaiXiu/Box",
 		[typeof(TaixiuHistoryBoard)] = "",
 	};
+
+	// Saved names of the objects behind a prefab script's fields, where the script also finds them by name.
+	public static readonly (Type script, string field, string name)[] PrefabNames =
+	{
+		(typeof(SymbolSpinScript), "goSymbol", "Symbol"),
+	};
+
+	// Name1 .. NameN.
+	static string[] Names(string name, int n) => Enumerable.Range(1, n).Select(i => name + i).ToArray();
 
 	public const string FirstScene = "SceneSplash";
 	static string scene = "";
@@ -159,6 +184,15 @@ public static class Player
 		}
 	}
 
+	// The prefabs' saved names of their fields' objects.
+	static void NamePrefabs()
+	{
+		foreach (var r in UnityHost.Roots)
+			foreach (var (type, field, name) in PrefabNames)
+				foreach (var script in r.GetComponentsInChildren<MonoBehaviour>().Where(c => c.GetType() == type))
+					((GameObject)type.GetField(field).GetValue(script)).name = name;
+	}
+
 	public static void Start(string name = FirstScene)
 	{
 		UnityHost.Reset();
@@ -183,6 +217,8 @@ public static class Player
 			return;
 		}
 		Console.WriteLine("[scene] " + scene);
+		if (SceneLists.TryGetValue(scene, out var lists))
+			foreach (var l in lists) foreach (var n in l.names) ((System.Collections.IList)Scenes[scene][0].GetField(l.field).GetValue(root.GetComponent(Scenes[scene][0]))).Add(root.transform.Find(n).gameObject);
 		if (!SceneNames.TryGetValue(scene, out var names)) return;
 		var script = root.GetComponent(Scenes[scene][0]);
 		foreach (var n in names) ((GameObject)Scenes[scene][0].GetField(n.field).GetValue(script)).name = n.name;
@@ -194,6 +230,7 @@ public static class Player
 		UnityHost.Frame(dt);
 		WirePopups();
 		WireTextLines();
+		NamePrefabs();
 		if (Application.loadedLevelName != scene || !ReferenceEquals(root, UnityHost.Roots.FirstOrDefault(r => r.name == "UI Root"))) Loaded();
 	}
 

@@ -204,7 +204,7 @@ namespace GameServerStandIn
 			if (g == taixiu)
 			{
 				foreach (var x in Viewers(g)) x.Send(320, new CommonVectorValue());
-				foreach (var x in sessions.Where(x => x.User != null)) x.Send(3561, Ints(MsLeft(g)));
+				SendPools(null);
 			}
 			else
 				foreach (var x in Viewers(g)) x.Send(23351, Ints(t[2], g.Round));
