@@ -48,7 +48,7 @@ public static class Player
 		["SceneTables"] = new[] { "Label Game", "Scroll View" },
 		["SceneGame4"] = Table4,
 		["ScenePokerGame9"] = Table.Append("PanelAvatar").ToArray(),
-		["SceneGame3CayChuong"] = Table9(9),
+		["SceneGame3CayChuong"] = Table9(9).Concat(Enumerable.Range(1, 8).Select(i => "BoxPrivateBet" + i)).ToArray(),
 		["SceneGameBlackjack"] = Table9(3),
 		["SceneGameRoulette"] = Table9(5),
 		["SceneGameXocdia"] = Table9(9),

@@ -22,16 +22,21 @@ public class LiengTests : IDisposable
 		own.Stop();
 	}
 
-	// A player on a connection of its own, seated at the Lieng table of blind 100.
-	Wire Sit(string user)
+	// A player on a connection of its own, seated at a table of the game code and blind.
+	internal static Wire Seat(GameServer server, string user, string code, long blind)
 	{
-		var w = new Wire(own.Port, user, user + "123");
-		wires.Add(w);
-		var join = Wire.Ints(100, 100);
-		join.lstStringValue.Add("lieng");
+		var w = new Wire(server.Port, user, user + "123");
+		var join = Wire.Ints(blind, blind);
+		join.lstStringValue.Add(code);
 		w.Send(351, join);
 		w.Next<CommonInt>(68);
 		return w;
+	}
+
+	Wire Sit(string user)
+	{
+		wires.Add(Seat(own, user, "lieng", 100));
+		return wires.Last();
 	}
 
 	// The player logs in and takes the first table of Lieng.
