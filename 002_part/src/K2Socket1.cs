@@ -453,8 +453,10 @@ public class K2Socket1
 			
 		 	return connect;
 		}
-		catch (SocketException ex)
+		catch (Exception ex)
 		{
+			// The socket may be closed by another thread while it is polled (a disposed or
+			// dropped socket): it is not connected.
 			return false;
 		}
     }
