@@ -17,9 +17,6 @@ public class AvatarPokerScript : AvatarScript
 	public static int STATUS_HIDDEN = 1;
 	public static int STATUS_DEPTH_HIDDEN = -1;
 	
-	public int currentPosition;
-	public int srvPosition;
-	
 	public int currentStatus = STATUS_NORMAL;
 	public int srvPos = -1;
 	
@@ -27,8 +24,6 @@ public class AvatarPokerScript : AvatarScript
 	
 	public GameObject spriteAvt;
 	
-	public GameObject goVip;
-	public GameObject goTime;
 	public GameObject goGender;
 	
 	void Start() {
