@@ -258,6 +258,7 @@ namespace GameServerStandIn
 			if (t == null) return;
 			bool roundOver = t.Game.Leaving(s);
 			t.Players.Remove(s);
+			t.Ready.Remove(s);
 			s.Table = null;
 			if (kicked) s.Send(52, t.Game.LeaveReply(s, true, roundOver));
 			if (t.Players.Count == 0) tables.Remove(t);
