@@ -15,6 +15,8 @@ public class K2Socket1
 
 	private Socket mSocket;
 	public bool mConnected = false;
+	// Set by the receive loop: a zero-byte read means the peer has closed.
+	bool mPeerClosed = false;
 	
 	public int countConnect;
 	
@@ -84,6 +86,7 @@ public class K2Socket1
 			
 			// Update
 			mConnected = true;
+			mPeerClosed = false;
 			
 
 			RallatorContext inst = RallatorContext.GetInstance();
@@ -92,7 +95,7 @@ public class K2Socket1
 			
 			// First receive of the loop. Each ReceiveCallback posts the next one, so the loop
 			// continues only while callbacks complete without an exception.
-			IAsyncResult AR = mSocket.BeginReceive(_recieveBuffer, 0, _recieveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), null);
+			IAsyncResult AR = mSocket.BeginReceive(_recieveBuffer, 0, _recieveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), mSocket);
 		}
 		catch(SocketException se)
 		{
@@ -115,10 +118,15 @@ public class K2Socket1
 	/// </summary>
 	void ReceiveCallback(IAsyncResult AR)
 	{
+		// A receive posted on a socket that has since been closed or replaced ends its loop here:
+		// it is not to end or read the current connection.
+		if (AR.AsyncState != mSocket)
+			return;
 		try
 		{
 			// End recieve
 			int total = mSocket.EndReceive(AR);
+			mPeerClosed = total == 0;
 			if(total > 0)
 			{
 				Debug.Log ("------ Receive data : " + total);
@@ -162,7 +170,7 @@ public class K2Socket1
 			}
 			
 			// Start receive new data
-			IAsyncResult mAR = mSocket.BeginReceive(_recieveBuffer, 0, _recieveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), null);
+			IAsyncResult mAR = mSocket.BeginReceive(_recieveBuffer, 0, _recieveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), mSocket);
 			
 			// Blocks this callback thread for up to 3 seconds, waiting on the receive that was
 			// just posted.
@@ -440,9 +448,10 @@ public class K2Socket1
 		
 		try
 		{
-			// A socket that is readable but has zero bytes available means the peer has closed. A
+			// A socket that is readable but has zero bytes available means the peer has closed,
+			// unless the receive loop took the bytes in between: only its zero-byte read tells. A
 			// short 1-microsecond poll keeps this check non-blocking.
-			bool connect = !(mSocket.Poll(1, SelectMode.SelectRead) && mSocket.Available == 0);
+			bool connect = !(mSocket.Poll(1, SelectMode.SelectRead) && mSocket.Available == 0 && mPeerClosed);
 			
 			if(!connect)
 			{
@@ -451,7 +460,8 @@ public class K2Socket1
 			
 		 	return connect;
 		}
-		catch (SocketException ex)
+		// Another thread may close (or drop) the socket while this runs: that is not connected either.
+		catch (Exception ex)
 		{
 			return false;
 		}

@@ -47,6 +47,8 @@ public static class Screen
 
 	public static void End()
 	{
+		// The ended scene's connection check, still running a moment, is not to connect again.
+		ServerManager.GetInstance().mConfigLoaded = false;
 		RallatorContext.GetInstance().session.DisconnectSocket();
 		UnityHost.Reset();
 	}
