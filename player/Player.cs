@@ -44,6 +44,16 @@ public static class Player
 		["PanelMessage"] = typeof(PanelMessageScript),
 		["VQMM/PanelVQMM"] = typeof(VQMMScript),
 		["PanelRecoverPwd"] = typeof(PanelRecoverPwd),
+		["PanelUpdatePhone"] = typeof(PanelUpdatePhone),
+	};
+
+	// Saved field links of popup prefabs (prefab PanelTopup: PanelTopUp): the object a field holds, by its path in the prefab.
+	public static readonly Dictionary<Type, (string field, string path)[]> PrefabLinks = new Dictionary<Type, (string, string)[]>
+	{
+		[typeof(PanelTopUp)] = new[] {
+			("goInputId", "Box/MainTransfer/GroupTransfer/InputIdReceive"), ("goInputReId", "Box/MainTransfer/GroupTransfer/InputReIdReceive"),
+			("goCardCodeXu", "goGroupXu/InputCardCode/Label"), ("goCardSeriesXu", "goGroupXu/InputCardSeries/Label"),
+			("goCardGiftcode", "goGroupGiftcode/InputGiftcode/Label") },
 	};
 
 	public const string FirstScene = "SceneSplash";
@@ -62,7 +72,7 @@ public static class Player
 		foreach (var p in Prefabs) AssetTable.Prefab(p.Key, p.Value);
 	}
 
-	// A popup prefab's saved link: the fade of its Box tells the popup when it is done.
+	// A popup prefab's saved links: the fade of its Box tells the popup when it is done; fields hold their objects.
 	static void WirePopups()
 	{
 		foreach (var r in UnityHost.Roots)
@@ -70,6 +80,8 @@ public static class Player
 			{
 				var fade = popup.transform.Find("Box").GetComponent<TweenAlpha>();
 				if (fade.onFinished.Count == 0) fade.onFinished.Add(new EventDelegate(popup.OnAlphaDone));
+				if (PrefabLinks.TryGetValue(popup.GetType(), out var links))
+					foreach (var (field, path) in links) popup.GetType().GetField(field).SetValue(popup, popup.transform.Find(path).gameObject);
 			}
 	}
 

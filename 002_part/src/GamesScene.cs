@@ -833,10 +833,6 @@ public class GamesScene : BaseScene
 		case 3520:
 			CashoutDispatch(kEvent);
 			break;
-		case 133:
-		case 1331:
-			MyInfoDispatch(kEvent);
-			break;
 		case 3519:
 		case 143:
 		case 1311:

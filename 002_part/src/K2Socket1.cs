@@ -110,8 +110,8 @@ public class K2Socket1
 	}
 
 	/// <summary>
-	/// Runs on a thread-pool thread, not the Unity main thread. A zero-byte read parses nothing but
-	/// still posts the next receive.
+	/// Runs on a thread-pool thread, not the Unity main thread. A zero-byte read means the peer has
+	/// closed: the socket is dropped and no further receive is posted.
 	/// </summary>
 	void ReceiveCallback(IAsyncResult AR)
 	{
@@ -119,6 +119,11 @@ public class K2Socket1
 		{
 			// End recieve
 			int total = mSocket.EndReceive(AR);
+			if(total == 0)
+			{
+				DisconnectSocket();
+				return;
+			}
 			if(total > 0)
 			{
 				Debug.Log ("------ Receive data : " + total);

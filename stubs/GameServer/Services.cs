@@ -67,11 +67,6 @@ namespace GameServerStandIn
 					all.lstIntValue.Add(-1);
 					s.Send(152, new LstCommonVectorValue { lstCommonVector = { all, new CommonVectorValue() } });
 					break;
-				case 20006: // GetMoreConfig: cashout off, transfer rate 0, transfer off, 0, tickets 0; fan page none
-					var more = Ints(0, 0, 0, 0, 0);
-					more.lstStringValue.Add("");
-					s.Send(20006, more);
-					break;
 				case 3600: // SlotMachineGetEvent: no events
 				case 3610: // GameGetTicket: no tickets
 				case 20008: // SlotMachineGetMainConfig: no slot rooms set up, so the lobby keeps its own
@@ -159,7 +154,8 @@ namespace GameServerStandIn
 			}
 			Logout(s);
 			s.User = a;
-			s.Send(1, new LoginResponse { user = new User { id = a.Id, username = a.Username, screenName = a.ScreenName, balance = a.Balance, gender = a.Gender, mobile = a.Mobile, level = 1, experience = "0", session = Guid.NewGuid().ToString("N") } });
+			s.Send(1, new LoginResponse { user = new User { id = a.Id, username = a.Username, screenName = a.ScreenName, balance = a.Balance, gender = a.Gender, mobile = a.Mobile, level = 1, experience = "0", session = Guid.NewGuid().ToString("N") }, unreadMsg = Unread(a), payment = Payment, version = AppVersion() });
+			MoneyConfig(s);
 		}
 
 		void Logout(Session s)

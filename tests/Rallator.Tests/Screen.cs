@@ -41,6 +41,7 @@ public static class Screen
 		Console.SetError(TextWriter.Synchronized(Log));
 		Player.Setup(Directory.CreateTempSubdirectory("rallator").FullName, assets);
 		ServerManager.GetInstance().mConfigLoaded = false;
+		ServerManager.GetInstance().choosenServer = 0;
 		ServerManager.GetInstance().ChangeServer(null);
 		Player.Start();
 	}
