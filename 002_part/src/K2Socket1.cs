@@ -445,9 +445,9 @@ public class K2Socket1
 		
 		try
 		{
-			// A socket that is readable but has zero bytes available means the peer has closed. A
-			// short 1-microsecond poll keeps this check non-blocking.
-			bool connect = !(mSocket.Poll(1, SelectMode.SelectRead) && mSocket.Available == 0);
+			// The receive loop drops the socket when the peer closes (a zero-byte read). A poll here
+			// raced with that loop, which takes the bytes that made the socket readable.
+			bool connect = mSocket.Connected;
 			
 			if(!connect)
 			{

@@ -156,7 +156,8 @@ public class LobbyPanelTests : IDisposable
 		Begin(Own());
 		Enter("alice", "alice123");
 		Do("call GamesScene.ButtonHelpClick");
-		Until(() => Log.Contains("WebViewObject.LoadURL https://www.example.com/help/dieukhoan.html"));
+		Until(() => Player.Find("PanelWebview(Clone)") != null);
+		Assert.Contains("WebViewObject.LoadURL https://www.example.com/help/dieukhoan.html", Log);
 		Do("call GamesScene.ButtonFbClick", "call GamesScene.ButtonPhoneClick");
 		Assert.Contains("OpenURL: https://www.facebook.com/examplegamepage/", Log);
 		Assert.Contains("OpenURL: tel://", Log);
@@ -169,12 +170,10 @@ public class LobbyPanelTests : IDisposable
 		Begin(server);
 		Enter("alice", "alice123");
 		server.Stop();
-		var again = new GameServer();
-		again.Start(server.Port);
+		new GameServer().Start(server.Port);
 		Until(() => Scene == "SceneLogin" && Player.Find("PanelReConnected(Clone)") != null);
 		Do("call PanelReConnected.ButtonYesClick");
 		Until(() => Scene == "SceneGames");
-		again.Stop();
 	}
 
 	[Theory]

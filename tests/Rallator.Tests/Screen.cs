@@ -15,6 +15,10 @@ public static class Screen
 
 	static Screen()
 	{
+		// K2Socket1's receive callback holds its pool thread up to 3 s (it waits on the next receive):
+		// enough pool threads let a closed connection's last callback run at once, not after the next
+		// test has connected (it ends the receive of whatever socket is current).
+		ThreadPool.SetMinThreads(64, 64);
 		var dir = Directory.CreateTempSubdirectory("rallator").FullName;
 		File.WriteAllText(Path.Combine(dir, "second.txt"), "user erin erin123 Erin 1000 2 -\n");
 		Server.Start(0);
@@ -46,10 +50,14 @@ public static class Screen
 		Player.Start();
 	}
 
+	// The scenes go first, so their connection threads stop; with no server left to connect to, none
+	// of them connects again on its way out.
 	public static void End()
 	{
-		RallatorContext.GetInstance().session.DisconnectSocket();
 		UnityHost.Reset();
+		ServerManager.GetInstance().mConfigLoaded = false;
+		ServerManager.GetInstance().ChangeServer(null);
+		RallatorContext.GetInstance().session.DisconnectSocket();
 	}
 
 	public static string Scene => Application.loadedLevelName;
