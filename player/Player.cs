@@ -87,6 +87,16 @@ public static class Player
 		["PanelChangePwd"] = typeof(PanelChangePwd),
 		["PanelMission"] = typeof(PanelMission),
 		["PanelFeedback"] = typeof(PanelFeedback),
+		["PanelUpdatePhone"] = typeof(PanelUpdatePhone),
+	};
+
+	// Saved field links of popup prefabs (prefab PanelTopup: PanelTopUp): the object a field holds, by its path in the prefab.
+	public static readonly Dictionary<Type, (string field, string path)[]> PrefabLinks = new Dictionary<Type, (string, string)[]>
+	{
+		[typeof(PanelTopUp)] = new[] {
+			("goInputId", "Box/MainTransfer/GroupTransfer/InputIdReceive"), ("goInputReId", "Box/MainTransfer/GroupTransfer/InputReIdReceive"),
+			("goCardCodeXu", "goGroupXu/InputCardCode/Label"), ("goCardSeriesXu", "goGroupXu/InputCardSeries/Label"),
+			("goCardGiftcode", "goGroupGiftcode/InputGiftcode/Label") },
 	};
 
 	// Prefab children that hold scripts, as the prefabs were saved (hidden ones start hidden).
@@ -140,8 +150,9 @@ public static class Player
 		foreach (var p in PrefabObjects) foreach (var path in p.Value) AssetTable.Part(p.Key, path, false);
 	}
 
-	// Saved links: the fade a popup prefab's ClosePopup plays tells the popup when it is done; the
-	// table's top menu tells GameScriptFactory when its slide is done.
+	// Saved links: the fade a popup prefab's ClosePopup plays tells the popup when it is done, and
+	// the popup's fields hold their objects; the table's top menu tells GameScriptFactory when its
+	// slide is done.
 	static void WirePopups()
 	{
 		foreach (var r in UnityHost.Roots)
@@ -149,7 +160,10 @@ public static class Player
 			foreach (var popup in r.GetComponentsInChildren<PopupBase>())
 			{
 				var fade = popup.transform.Find(Fades.TryGetValue(popup.GetType(), out var path) ? path : "Box").GetComponent<TweenAlpha>();
-				if (fade.onFinished.Count == 0) fade.onFinished.Add(new EventDelegate(popup.OnAlphaDone));
+				if (fade.onFinished.Count > 0) continue;
+				fade.onFinished.Add(new EventDelegate(popup.OnAlphaDone));
+				if (PrefabLinks.TryGetValue(popup.GetType(), out var links))
+					foreach (var (field, linked) in links) popup.GetType().GetField(field).SetValue(popup, popup.transform.Find(linked).gameObject);
 			}
 			foreach (var factory in r.GetComponentsInChildren<GameScriptFactory>())
 			{

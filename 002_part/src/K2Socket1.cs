@@ -15,8 +15,6 @@ public class K2Socket1
 
 	private Socket mSocket;
 	public bool mConnected = false;
-	// Set by the receive loop: a zero-byte read means the peer has closed.
-	bool mPeerClosed = false;
 	
 	public int countConnect;
 	
@@ -86,7 +84,6 @@ public class K2Socket1
 			
 			// Update
 			mConnected = true;
-			mPeerClosed = false;
 			
 
 			RallatorContext inst = RallatorContext.GetInstance();
@@ -113,8 +110,8 @@ public class K2Socket1
 	}
 
 	/// <summary>
-	/// Runs on a thread-pool thread, not the Unity main thread. A zero-byte read parses nothing but
-	/// still posts the next receive.
+	/// Runs on a thread-pool thread, not the Unity main thread. A zero-byte read means the peer has
+	/// closed: the socket is dropped and no further receive is posted.
 	/// </summary>
 	void ReceiveCallback(IAsyncResult AR)
 	{
@@ -126,7 +123,11 @@ public class K2Socket1
 		{
 			// End recieve
 			int total = mSocket.EndReceive(AR);
-			mPeerClosed = total == 0;
+			if(total == 0)
+			{
+				DisconnectSocket();
+				return;
+			}
 			if(total > 0)
 			{
 				Debug.Log ("------ Receive data : " + total);
@@ -448,10 +449,9 @@ public class K2Socket1
 		
 		try
 		{
-			// A socket that is readable but has zero bytes available means the peer has closed,
-			// unless the receive loop took the bytes in between: only its zero-byte read tells. A
-			// short 1-microsecond poll keeps this check non-blocking.
-			bool connect = !(mSocket.Poll(1, SelectMode.SelectRead) && mSocket.Available == 0 && mPeerClosed);
+			// The receive loop drops the socket when the peer closes (a zero-byte read). A poll here
+			// raced with that loop, which takes the bytes that made the socket readable.
+			bool connect = mSocket.Connected;
 			
 			if(!connect)
 			{

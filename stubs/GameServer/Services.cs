@@ -67,11 +67,6 @@ namespace GameServerStandIn
 					all.lstIntValue.Add(-1);
 					s.Send(152, new LstCommonVectorValue { lstCommonVector = { all, new CommonVectorValue() } });
 					break;
-				case 20006: // GetMoreConfig: cashout off, transfer rate 0, transfer off, 0, tickets 0; fan page none
-					var more = Ints(0, 0, 0, 0, 0);
-					more.lstStringValue.Add("");
-					s.Send(20006, more);
-					break;
 				case 354: // RequestTablePartByPart; a slot code opens its machine (Slots.cs)
 					var gameCode = Read<CommonVectorValue>(body).lstStringValue[0];
 					if (!SlotJoin(s, gameCode)) ListTables(s, gameCode);
@@ -167,7 +162,8 @@ namespace GameServerStandIn
 				kept.Table = null;
 				s.Send(51, JoinResponse(t, s));
 			}
-			s.Send(1, new LoginResponse { user = new User { id = a.Id, username = a.Username, screenName = a.ScreenName, balance = a.Balance, gender = a.Gender, mobile = a.Mobile, level = 1, experience = "0", session = Guid.NewGuid().ToString("N") } });
+			s.Send(1, new LoginResponse { user = new User { id = a.Id, username = a.Username, screenName = a.ScreenName, balance = a.Balance, gender = a.Gender, mobile = a.Mobile, level = 1, experience = "0", session = Guid.NewGuid().ToString("N") }, unreadMsg = Unread(a), payment = Payment, version = AppVersion() });
+			MoneyConfig(s);
 			Later(1, () => SendPools(s)); // the slot pools, once the client has taken the login (it clears them then)
 		}
 

@@ -15,6 +15,10 @@ public static class Screen
 
 	static Screen()
 	{
+		// K2Socket1's receive callback holds its pool thread up to 3 s (it waits on the next receive):
+		// enough pool threads let a closed connection's last callback run at once, not after the next
+		// test has connected (it ends the receive of whatever socket is current).
+		ThreadPool.SetMinThreads(64, 64);
 		var dir = Directory.CreateTempSubdirectory("rallator").FullName;
 		File.WriteAllText(Path.Combine(dir, "second.txt"), "user erin erin123 Erin 1000 2 -\n");
 		Server.Start(0);
