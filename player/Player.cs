@@ -218,10 +218,33 @@ public static class Player
 				else o.WriteLine("no input " + (a.Count > 1 ? a[1] : ""));
 				break;
 			}
+			case "drag":
+			{
+				// As NGUI delivers a drag: a press on the first object, a drag by the screen distance
+				// to the second, the release.
+				var from = a.Count > 2 ? Find(a[1]) : null;
+				var to = a.Count > 2 ? Find(a[2]) : null;
+				if (from == null || to == null) o.WriteLine("no object " + (from == null ? (a.Count > 1 ? a[1] : "") : a[2]));
+				else
+				{
+					UICamera.Notify(from, "OnPress", true);
+					UICamera.Notify(from, "OnDrag", (Vector2)((At(to.transform).at - At(from.transform).at) * (UnityEngine.Screen.height / 720f)));
+					UICamera.Notify(from, "OnPress", false);
+				}
+				break;
+			}
 			case "call": o.WriteLine(Call(a.Skip(1).ToList())); break;
-			default: o.WriteLine("commands: dump [path] | click <path> | input <path> <text> | call <Component>.<Method> [args] | key escape | wait <seconds> | quit"); break;
+			default: o.WriteLine("commands: dump [path] | click <path> | drag <path> <path> | input <path> <text> | call <Component>.<Method> [args] | key escape | wait <seconds> | quit"); break;
 		}
 		return true;
+	}
+
+	// Where an object stands on its root's screen, 720 high (the root being the screen), and its scale there.
+	static (Vector3 at, Vector3 scale) At(Transform t)
+	{
+		if (t.parent == null) return (Vector3.zero, Vector3.one);
+		var (at, s) = At(t.parent);
+		return (at + new Vector3(t.localPosition.x * s.x, t.localPosition.y * s.y, 0), new Vector3(s.x * t.localScale.x, s.y * t.localScale.y, 1));
 	}
 
 	// Invokes a scene script's public method as a button's saved onClick would.

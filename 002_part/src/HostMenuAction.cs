@@ -1,2 +1,4 @@
-// Placeholder to be written for real by the Mau Binh table work (issue 13).
+/// <summary>
+/// The ids PanelHostMenu calls back with, as the games read them.
+/// </summary>
 public enum HostMenuAction { SET_BLIND = 1, KICK_FROM_TABLE = 2 }

@@ -92,7 +92,7 @@ public class K2Socket1
 			
 			// First receive of the loop. Each ReceiveCallback posts the next one, so the loop
 			// continues only while callbacks complete without an exception.
-			IAsyncResult AR = mSocket.BeginReceive(_recieveBuffer, 0, _recieveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), null);
+			IAsyncResult AR = mSocket.BeginReceive(_recieveBuffer, 0, _recieveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), mSocket);
 		}
 		catch(SocketException se)
 		{
@@ -110,11 +110,16 @@ public class K2Socket1
 	}
 
 	/// <summary>
-	/// Runs on a thread-pool thread, not the Unity main thread. A zero-byte read parses nothing but
-	/// still posts the next receive.
+	/// Runs on a thread-pool thread, not the Unity main thread. A zero-byte read is the peer's close.
 	/// </summary>
 	void ReceiveCallback(IAsyncResult AR)
 	{
+		// A closed connection's last receive may end after the next connection is made: it leaves
+		// that one alone.
+		if (AR.AsyncState != mSocket)
+		{
+			return;
+		}
 		try
 		{
 			// End recieve
@@ -160,9 +165,16 @@ public class K2Socket1
 					ProcessReceiveData(buffer, 0, 0, lengthArray);
 				}
 			}
+			else
+			{
+				// Zero bytes: the peer has closed the connection.
+				mConnected = false;
+				DisconnectSocket();
+				return;
+			}
 			
 			// Start receive new data
-			IAsyncResult mAR = mSocket.BeginReceive(_recieveBuffer, 0, _recieveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), null);
+			IAsyncResult mAR = mSocket.BeginReceive(_recieveBuffer, 0, _recieveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), mSocket);
 			
 			// Blocks this callback thread for up to 3 seconds, waiting on the receive that was
 			// just posted.
@@ -440,9 +452,9 @@ public class K2Socket1
 		
 		try
 		{
-			// A socket that is readable but has zero bytes available means the peer has closed. A
-			// short 1-microsecond poll keeps this check non-blocking.
-			bool connect = !(mSocket.Poll(1, SelectMode.SelectRead) && mSocket.Available == 0);
+			// The peer's close shows as a receive of zero bytes (ReceiveCallback). A poll here would
+			// also take a live socket's incoming data, read by the pending receive, for a close.
+			bool connect = mSocket.Connected;
 			
 			if(!connect)
 			{

@@ -150,16 +150,19 @@ namespace GameServerStandIn
 			LoggedIn(s, a);
 		}
 
+		// A seat in a running hand goes over to the new connection where the game keeps it: the
+		// table (51) then answers the login, as the client's resume path reads it.
 		void LoggedIn(Session s, Account a)
 		{
+			Logout(s);
+			s.User = a;
 			foreach (var o in sessions.Where(o => o != s && o.User == a).ToList())
 			{
+				if (o.Table != null && o.Table.Game.Playing) o.Table.Game.Rejoin(o, s);
 				Logout(o);
 				o.Send(8, new CommonString { value = "Tài khoản của bạn vừa đăng nhập ở nơi khác" });
 			}
-			Logout(s);
-			s.User = a;
-			s.Send(1, new LoginResponse { user = new User { id = a.Id, username = a.Username, screenName = a.ScreenName, balance = a.Balance, gender = a.Gender, mobile = a.Mobile, level = 1, experience = "0", session = Guid.NewGuid().ToString("N") } });
+			if (s.Table == null) s.Send(1, new LoginResponse { user = new User { id = a.Id, username = a.Username, screenName = a.ScreenName, balance = a.Balance, gender = a.Gender, mobile = a.Mobile, level = 1, experience = "0", session = Guid.NewGuid().ToString("N") } });
 		}
 
 		void Logout(Session s)

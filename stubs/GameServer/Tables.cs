@@ -156,6 +156,18 @@ namespace GameServerStandIn
 				return r;
 			}
 
+			// A player logging in again (s) while seated (old) in a running hand: true when the game
+			// hands the seat over (TakeSeat) and answers the login with the table.
+			public virtual bool Rejoin(Session old, Session s) => false;
+
+			protected void TakeSeat(Session old, Session s)
+			{
+				Table.Players[Table.Players.IndexOf(old)] = s;
+				s.Table = Table;
+				s.Seat = old.Seat;
+				old.Table = null;
+			}
+
 			// A player's game state in the join reply, and the table's.
 			public virtual void Describe(Session p, GambPlayer g) { }
 			public virtual void Describe(JoinTableResponse r) { }
