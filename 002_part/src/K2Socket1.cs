@@ -92,7 +92,7 @@ public class K2Socket1
 			
 			// First receive of the loop. Each ReceiveCallback posts the next one, so the loop
 			// continues only while callbacks complete without an exception.
-			IAsyncResult AR = mSocket.BeginReceive(_recieveBuffer, 0, _recieveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), mSocket);
+			IAsyncResult AR = mSocket.BeginReceive(_recieveBuffer, 0, _recieveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), null);
 		}
 		catch(SocketException se)
 		{
@@ -114,12 +114,6 @@ public class K2Socket1
 	/// </summary>
 	void ReceiveCallback(IAsyncResult AR)
 	{
-		// A closed connection's last receive may end after the next connection is made: it leaves
-		// that one alone.
-		if (AR.AsyncState != mSocket)
-		{
-			return;
-		}
 		try
 		{
 			// End recieve
@@ -174,7 +168,7 @@ public class K2Socket1
 			}
 			
 			// Start receive new data
-			IAsyncResult mAR = mSocket.BeginReceive(_recieveBuffer, 0, _recieveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), mSocket);
+			IAsyncResult mAR = mSocket.BeginReceive(_recieveBuffer, 0, _recieveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), null);
 			
 			// Blocks this callback thread for up to 3 seconds, waiting on the receive that was
 			// just posted.

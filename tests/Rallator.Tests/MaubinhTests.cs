@@ -33,7 +33,7 @@ public class MaubinhTests : IDisposable
 
 	static string Sprite(string path) => Player.Find(path)?.GetComponent<UISprite>().spriteName;
 
-	static List<int> Hand() => Player.Find("PanelCard6h").GetComponent<CardMaubinh6h>().GetListCardIdBinh();
+	static List<int> Hand() => Player.Find("PanelCard6h")?.GetComponent<CardMaubinh6h>().GetListCardIdBinh();
 
 	static bool Effect(string sprite) => Player.Find("PanelEffect").GetComponentsInChildren<UISprite>().Any(s => s.spriteName == sprite);
 
@@ -60,22 +60,34 @@ public class MaubinhTests : IDisposable
 		bob.Next<CommonInt>(68);
 	}
 
-	// alice (the player) at a Mau Binh table of blind 100 with bob, alice sitting first (the host,
-	// bob at her 3 o'clock) unless bobFirst (bob the host, at her 9 o'clock).
-	void Seat(bool bobFirst = false, params string[] lines)
+	// A server stand-in on its own data lines, bob connected to it, the player started on it.
+	void Start(params string[] lines)
 	{
 		server = Own(lines);
+		bob = new Wire(server.Port, "bob", "bob123");
 		// The list has one server: the first (a test before may have chosen another).
 		ServerManager.GetInstance().choosenServer = 0;
 		Begin(server);
-		bob = new Wire(server.Port, "bob", "bob123");
-		if (bobFirst) JoinBob();
+	}
+
+	// alice logs in and takes table 1 of Mau Binh (blind 100).
+	static void Sit()
+	{
 		Lobby("alice", "alice123");
 		Until(() => Text("goLabelName") == "Alice");
 		Do("call GamesScene.ButtonMaubinhClick");
 		Until(() => Scene == "SceneTables" && !string.IsNullOrEmpty(Text("goTable1/LabelMoney")));
 		Do("call TablesScene.ButtonTable1Click");
 		Until(() => Scene == "SceneGame4" && Text("Avatar6h/BgrName/Label Name") == "Alice");
+	}
+
+	// alice at a Mau Binh table with bob, alice sitting first (the host, bob at her 3 o'clock)
+	// unless bobFirst (bob the host, at her 9 o'clock).
+	void Seat(bool bobFirst = false, params string[] lines)
+	{
+		Start(lines);
+		if (bobFirst) JoinBob();
+		Sit();
 		if (!bobFirst) JoinBob();
 		Until(() => Text(bobFirst ? "Avatar9h/BgrName/Label Name" : "Avatar3h/BgrName/Label Name") == "Bob");
 	}
@@ -236,5 +248,136 @@ public class MaubinhTests : IDisposable
 		Until(() => Shows("Group6/Xếp xong"));
 		Do("drag PanelCard6h/Card(Clone)#1 PanelCard6h/Card(Clone)#6");
 		Assert.Equal(hand[5], Hand()[0]);
+	}
+
+	[Fact]
+	public void CompareTurnsChisUpOnEverySeatWithKindsAndKoinThenResets()
+	{
+		Seat(false, "seed 8");
+		var bobCards = Deal();
+		var hand = Hand();
+		Click("Group6/Xếp xong");
+		bob.Send(98, Done(1, bobCards));
+		var actions = bob.Next<ListAction>(95).aAction;
+		Assert.Equal(new[] { 99, 99, 99, 95 }, actions.Select(a => a.service));
+		Play(() => Sprite("PanelCard6h/Card(Clone)#1") == "card_back");
+		Play(() => Sprite("PanelCard6h/Card(Clone)#1") == Face(hand[0]));
+		Assert.Equal(Face(hand[4]), Sprite("PanelCard6h/Card(Clone)#5"));
+		Assert.Equal("card_back", Sprite("PanelCard6h/Card(Clone)#6"));
+		Assert.Equal(Face(bobCards[0]), Sprite("PanelDeck/Card(Clone)#1"));
+		Assert.Equal("card_back", Sprite("PanelDeck/Card(Clone)#13"));
+		// alice's chi 1 is two pairs, bob's three of a kind.
+		Assert.True(Effect("mb_thu") && Effect("mb_samco"));
+		Play(() => Sprite("PanelDeck/Card(Clone)#13") == Face(bobCards[12]));
+		Assert.Equal(Face(hand[12]), Sprite("PanelCard6h/Card(Clone)#13"));
+		Assert.NotEqual(Color.white, Player.Find("PanelCard6h/Card(Clone)#1").GetComponent<UISprite>().color);
+		Assert.Equal(-100, Data<GambResultResponse>(actions[3]).lstResult.Single(r => r.username == "alice").money);
+		Play(() => Text("Avatar6h/BgrName/Label Koin") == "499.900");
+		Assert.Equal(Color.white, Player.Find("PanelCard6h/Card(Clone)#1").GetComponent<UISprite>().color);
+		Play(() => Hand().Count == 0 && Shows("Group0/Bắt đầu"));
+	}
+
+	[Fact]
+	public void SpecialHandShowsItsKindAndCardsWithoutCompare()
+	{
+		Seat(false, "seed 89");
+		var bobCards = Deal();
+		Click("Group6/Xếp xong");
+		bob.Send(98, Done(1, bobCards));
+		Assert.Equal(new[] { 97, 95 }, bob.Next<ListAction>(95).aAction.Select(a => a.service));
+		// bob holds six pairs.
+		Play(() => Effect("mb_lucphebon"));
+		Assert.Equal(bobCards.Select(Face), Enumerable.Range(1, 13).Select(i => Sprite("PanelDeck/Card(Clone)#" + i)));
+		Assert.Equal(Face(Hand()[0]), Sprite("PanelCard6h/Card(Clone)#1"));
+		Play(() => Text("Avatar6h/BgrName/Label Koin") == "499.700");
+	}
+
+	[Fact]
+	public void BinhLungLosesEveryChi()
+	{
+		Seat(false, "seed 3");
+		var bobCards = Deal();
+		Click("Group6/Xếp xong");
+		// The lowest cards in chi 1, the highest in chi 3: a wrong order.
+		bob.Send(98, Done(1, bobCards.OrderBy(c => c / 4 == 0 ? 13 : c / 4)));
+		var chis = bob.Next<ListAction>(95).aAction.Take(3).Select(Data<CommonVectorValue>).ToList();
+		Assert.All(chis, c => Assert.Equal(new[] { "bob", "21", "0", "-100" }, c.lstStringValue.Skip(4)));
+		Play(() => Effect("mb_binhlung"));
+		Play(() => Text("Avatar6h/BgrName/Label Koin") == "500.300");
+		Assert.True(Effect("mb_ansap") && Effect("mb_sapbachi"));
+	}
+
+	[Fact]
+	public void HelpOpensTheRules()
+	{
+		Seat();
+		Do("call GameMaubinh.ButtonHelpClick x");
+		Assert.NotNull(Player.Find("PanelPopup/AnchorLeft/PanelHelpMb(Clone)"));
+	}
+
+	[Fact]
+	public void HostMenuSetsTheBlindAndKicks()
+	{
+		Seat();
+		Click("Group0/Action5");
+		Do("call PanelHostMenu.ButtonSetBlindClick", "input PanelSetBlind(Clone)/goSlider 1");
+		string shown = Text("PanelSetBlind(Clone)/goLabelKoin");
+		Do("call PanelKoinSlider.ButtonOkClick");
+		long blind = bob.Next<CommonVectorValue>(70).lstIntValue[0];
+		Assert.True(blind > 100);
+		Assert.Equal(RallatorUtil.FormatCurrency(blind), shown);
+		Click("Group0/Action5");
+		Do("call PanelHostMenu.ButtonKickClick", "click \"CellSelection(Clone)#1\"");
+		Assert.Equal(1, bob.Next<CommonVectorValue>(52).lstIntValue[0]);
+		Until(() => Shown("bob đã bị kick") && Player.Find("Avatar3h") == null);
+	}
+
+	[Fact]
+	public void KickedPlayerGoesBackToTheTables()
+	{
+		Seat(bobFirst: true);
+		bob.Send(60, new CommonString { value = "alice" });
+		Until(() => Scene == "SceneTables" && Shown("Bạn bị kick khỏi bàn"));
+	}
+
+	[Fact]
+	public void JoiningMidHandShowsBacksOnPlayingSeats()
+	{
+		Start();
+		using var dave = new Wire(server.Port, "dave", "dave123");
+		dave.Send(351, new CommonString { value = "bing" });
+		dave.Next<CommonInt>(68);
+		JoinBob();
+		bob.Send(53, null);
+		dave.Next<CommonVectorValue>(53);
+		dave.Send(54, null);
+		dave.Next<CommonVectorValue>(54);
+		Sit();
+		Until(() => Shown("Bàn đang chơi. Bạn hãy đợi ít phút"));
+		Assert.Equal(26, Player.Find("PanelDeck").GetComponentsInChildren<UISprite>().Count(c => c.spriteName == "card_back"));
+		Assert.Empty(Hand());
+		Assert.False(Shows("Group0") || Shows("Group2"));
+	}
+
+	[Fact]
+	public void LoggingInAgainMidHandGivesTheCardsBack()
+	{
+		Start();
+		using var elsewhere = new Wire(server.Port, "alice", "alice123");
+		elsewhere.Send(351, new CommonString { value = "bing" });
+		elsewhere.Next<CommonInt>(68);
+		JoinBob();
+		bob.Send(53, null);
+		elsewhere.Next<CommonVectorValue>(53);
+		elsewhere.Send(54, null);
+		var cards = elsewhere.Next<CommonVectorValue>(54).lstIntValue;
+		elsewhere.Send(98, Done(1, cards));
+		elsewhere.Next<CommonVectorValue>(98);
+		Login("alice", "alice123");
+		Until(() => Scene == "SceneGame4" && Hand()?.Count == 13);
+		Assert.Equal(cards.Select(c => (int)c), Hand());
+		Assert.True(Shows("Group5/Xếp lại"));
+		Assert.Equal("Tài khoản của bạn vừa đăng nhập ở nơi khác", elsewhere.Next<CommonString>(8).value);
+		Assert.Equal(13, Player.Find("PanelDeck").GetComponentsInChildren<UISprite>().Count(c => c.spriteName == "card_back"));
 	}
 }
