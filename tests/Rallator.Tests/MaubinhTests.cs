@@ -18,7 +18,6 @@ public class MaubinhTests : IDisposable
 	GameServer server;
 	Wire bob;
 
-
 	public void Dispose()
 	{
 		bob?.Dispose();
@@ -101,6 +100,18 @@ public class MaubinhTests : IDisposable
 		var cards = bob.Next<CommonVectorValue>(54).lstIntValue;
 		Play(() => Hand().Count == 13 && Player.Find("PanelCard6h/Card(Clone)#13").transform.localPosition.y == 30);
 		return cards;
+	}
+
+	// A hand of host (a wire connection, sitting first) and bob, begun: host's cards.
+	List<long> Begun(Wire host)
+	{
+		host.Send(351, new CommonString { value = "bing" });
+		host.Next<CommonInt>(68);
+		JoinBob();
+		bob.Send(53, null);
+		host.Next<CommonVectorValue>(53);
+		host.Send(54, null);
+		return host.Next<CommonVectorValue>(54).lstIntValue;
 	}
 
 	static CommonVectorValue Done(int flag, IEnumerable<long> cards)
@@ -186,6 +197,20 @@ public class MaubinhTests : IDisposable
 		Assert.Equal("Bài không hợp lệ", bob.Next<CommonString>(64000).value);
 		bob.Send(98, Done(1, cards.Take(12)));
 		Assert.Equal("Bài không hợp lệ", bob.Next<CommonString>(64000).value);
+	}
+
+	[Fact]
+	public void LeavingMidHandEndsItForTheOneLeft()
+	{
+		server = Own();
+		bob = new Wire(server.Port, "bob", "bob123");
+		var dave = new Wire(server.Port, "dave", "dave123");
+		Begun(dave);
+		dave.Dispose();
+		Assert.Equal(new[] { 95 }, bob.Next<ListAction>(95).aAction.Select(a => a.service));
+		Assert.Equal("dave", bob.Next<CommonVectorValue>(52).lstStringValue[0]);
+		bob.Send(54, null);
+		Assert.Equal("Cần ít nhất 2 người chơi để bắt đầu", bob.Next<CommonString>(64000).value);
 	}
 
 	[Fact]
@@ -345,13 +370,7 @@ public class MaubinhTests : IDisposable
 	{
 		Start();
 		using var dave = new Wire(server.Port, "dave", "dave123");
-		dave.Send(351, new CommonString { value = "bing" });
-		dave.Next<CommonInt>(68);
-		JoinBob();
-		bob.Send(53, null);
-		dave.Next<CommonVectorValue>(53);
-		dave.Send(54, null);
-		dave.Next<CommonVectorValue>(54);
+		Begun(dave);
 		Sit();
 		Until(() => Shown("Bàn đang chơi. Bạn hãy đợi ít phút"));
 		Assert.Equal(26, Player.Find("PanelDeck").GetComponentsInChildren<UISprite>().Count(c => c.spriteName == "card_back"));
@@ -364,13 +383,7 @@ public class MaubinhTests : IDisposable
 	{
 		Start();
 		using var elsewhere = new Wire(server.Port, "alice", "alice123");
-		elsewhere.Send(351, new CommonString { value = "bing" });
-		elsewhere.Next<CommonInt>(68);
-		JoinBob();
-		bob.Send(53, null);
-		elsewhere.Next<CommonVectorValue>(53);
-		elsewhere.Send(54, null);
-		var cards = elsewhere.Next<CommonVectorValue>(54).lstIntValue;
+		var cards = Begun(elsewhere);
 		elsewhere.Send(98, Done(1, cards));
 		elsewhere.Next<CommonVectorValue>(98);
 		Login("alice", "alice123");
