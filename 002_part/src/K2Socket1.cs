@@ -169,6 +169,13 @@ public class K2Socket1
 					ProcessReceiveData(buffer, 0, 0, lengthArray);
 				}
 			}
+			else
+			{
+				// Zero bytes: the peer has closed the connection.
+				mConnected = false;
+				DisconnectSocket();
+				return;
+			}
 			
 			// Start receive new data
 			IAsyncResult mAR = mSocket.BeginReceive(_recieveBuffer, 0, _recieveBuffer.Length, 0, new AsyncCallback(ReceiveCallback), mSocket);

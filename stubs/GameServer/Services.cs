@@ -141,28 +141,29 @@ namespace GameServerStandIn
 			LoggedIn(s, a);
 		}
 
+		// A seat in a running hand goes over to the new connection where the game keeps it, from a
+		// connection still open (the game's Rejoin, which answers the login with the table, 51) or
+		// from a dropped one (the table, 51, goes first): the client's resume path reads it.
 		void LoggedIn(Session s, Account a)
 		{
+			Logout(s);
+			s.User = a;
 			foreach (var o in sessions.Where(o => o != s && o.User == a).ToList())
 			{
+				if (o.Table != null && o.Table.Game.Playing) o.Table.Game.Rejoin(o, s);
 				Logout(o);
 				o.Send(8, new CommonString { value = "Tài khoản của bạn vừa đăng nhập ở nơi khác" });
 			}
-			Logout(s);
-			s.User = a;
+			bool rejoined = s.Table != null;
 			// A seat kept for the account's dropped connection is taken back: the table goes first, as on
 			// a join (the login screen resumes it).
 			var kept = tables.SelectMany(t => t.Players).FirstOrDefault(p => p.User == a && !sessions.Contains(p));
 			if (kept != null)
 			{
-				var t = kept.Table;
-				t.Players[t.Players.IndexOf(kept)] = s;
-				s.Table = t;
-				s.Seat = kept.Seat;
-				kept.Table = null;
-				s.Send(51, JoinResponse(t, s));
+				kept.Table.Game.TakeSeat(kept, s);
+				s.Send(51, JoinResponse(s.Table, s));
 			}
-			s.Send(1, new LoginResponse { user = new User { id = a.Id, username = a.Username, screenName = a.ScreenName, balance = a.Balance, gender = a.Gender, mobile = a.Mobile, level = 1, experience = "0", session = Guid.NewGuid().ToString("N") }, unreadMsg = Unread(a), payment = Payment, version = AppVersion() });
+			if (!rejoined) s.Send(1, new LoginResponse { user = new User { id = a.Id, username = a.Username, screenName = a.ScreenName, balance = a.Balance, gender = a.Gender, mobile = a.Mobile, level = 1, experience = "0", session = Guid.NewGuid().ToString("N") }, unreadMsg = Unread(a), payment = Payment, version = AppVersion() });
 			MoneyConfig(s);
 			Later(1, () => SendPools(s)); // the slot pools, once the client has taken the login (it clears them then)
 		}
