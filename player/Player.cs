@@ -44,7 +44,7 @@ public static class Player
 	public static readonly Dictionary<string, string[]> SceneObjects = new Dictionary<string, string[]>
 	{
 		["SceneSplash"] = new[] { "AnchorTopLeft/LabelPhones", "AnchorTopLeft/LabelVersion" },
-		["SceneGames"] = new[] { "Scroll View", "SpriteAvatar" },
+		["SceneGames"] = new[] { "Scroll View", "SpriteAvatar", "PanelAllGame/ScrollGames/ButtonPoker" },
 		["SceneTables"] = new[] { "Label Game", "Scroll View" },
 		["SceneGame4"] = Table4,
 		["ScenePokerGame9"] = Table.Append("PanelAvatar").ToArray(),
@@ -90,11 +90,16 @@ public static class Player
 	}
 
 	// Saved links: the fade of a popup prefab's Box tells the popup when it is done; the table's
-	// top menu tells GameScriptFactory when its slide is done.
+	// top menu tells GameScriptFactory when its slide is done; a poker seat's PanelSit sits down.
 	static void WirePopups()
 	{
 		foreach (var r in UnityHost.Roots)
 		{
+			foreach (var seat in r.GetComponentsInChildren<AvatarPokerScript>(true))
+			{
+				var sit = seat.transform.Find("PanelSit").GetComponent<UIButton>();
+				if (sit.onClick.Count == 0) sit.onClick.Add(new EventDelegate(seat.ClickSitDown));
+			}
 			foreach (var popup in r.GetComponentsInChildren<PopupBase>())
 			{
 				var fade = popup.transform.Find("Box").GetComponent<TweenAlpha>();
@@ -157,6 +162,8 @@ public static class Player
 			return;
 		}
 		Console.WriteLine("[scene] " + scene);
+		// The lobby's poker button carries its saved id (BUTTON_GAME_POKER).
+		if (scene == "SceneGames") root.transform.Find("PanelAllGame/ScrollGames/ButtonPoker").GetComponent<ButtonBaseScript>().buttonId = 9;
 		if (!SceneNames.TryGetValue(scene, out var names)) return;
 		var script = root.GetComponent(Scenes[scene][0]);
 		foreach (var n in names) ((GameObject)Scenes[scene][0].GetField(n.field).GetValue(script)).name = n.name;

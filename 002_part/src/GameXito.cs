@@ -395,10 +395,7 @@ public class GameXito : GambCommon {
 		// mSittingPos[0], because the local player is drawn by goMyAVatar rather than by a seat
 		// avatar.
 		int pos = 0;
-		pos = srvPos - srv6hPos;
-		if (pos < 0) {
-			pos += MAX_PLAYER;
-		}
+		pos = (srvPos - srv6hPos + MAX_PLAYER) % MAX_PLAYER;
 		if (pos == 0) {
 			return goMyAVatar.transform.localPosition;
 		}
@@ -597,12 +594,8 @@ public class GameXito : GambCommon {
 		srv6hPos = srvPosOf6h; 
 		for (int i = 0; i < MAX_PLAYER; i++) {
 			// Rotates every seat so the local player's seat lands on mSittingPos[0], the bottom
-			// position. When srvPosOf6h is -1 (standing), index is i + 1, so seat 4 maps to index
-			// 5, past the end of the five entries.
-			int index = i - srvPosOf6h;
-			if (index < 0) {
-				index += MAX_PLAYER;
-			}
+			// position. When srvPosOf6h is -1 (standing), index is i + 1, and seat 4 wraps to 0.
+			int index = (i - srvPosOf6h + MAX_PLAYER) % MAX_PLAYER;
 			BasePlayer p = GetPlayer(i);
 			
 			GameObject goAvatar = GameObject.Find(PREFIX_AVATAR + i);
@@ -614,10 +607,9 @@ public class GameXito : GambCommon {
 			script.srvPos = i;
 			
 			script.MoveTo(sitPos);
-			// An empty seat is hidden here and only shown as a sit-down choice when the local
-			// player is standing.
+			// An empty seat is a sit-down choice when the local player is standing, else hidden.
 			if (p == null) {
-				script.setStatus(AvatarPokerScript.STATUS_HIDDEN);
+				script.setStatus(srv6hPos == -1 ? AvatarPokerScript.STATUS_SITTING : AvatarPokerScript.STATUS_HIDDEN);
 			}
 			mDeck.xoayUser(srv6hPos, i);
 			
@@ -1134,8 +1126,8 @@ public class GameXito : GambCommon {
 			break;
 		
 		case (int)ProtocolID.K_REQ_ROOM_INFO_RESPONSE:
-			CommonVectorValue vt5 = (CommonVectorValue)kEvent.dataObject;
-			List<long> lstVal5 = vt5.lstIntValue;
+			CommonPokerProto vt5 = (CommonPokerProto)kEvent.dataObject;
+			List<int> lstVal5 = vt5.aCard;
 			
 			foreach (PokerPlayer p in mArrPokerPlayer) {
 				AvatarScript script5 = getAvatarScript(p.serverPos);

@@ -317,10 +317,7 @@ public class XitoDeck : GambDeck
 		int vtPos = 0;//posdefault 6h
 		// This maps a server seat to a seat relative to the local player over five chairs. For
 		// example, srv6hPos 3 and srvPos 1 give -2 + 5 = 3.
-		vtPos = srvPos - srv6hPos;
-		if (vtPos < 0) {
-			vtPos = vtPos + 5;//maxchair 5 svr 0-->4
-		}
+		vtPos = (srvPos - srv6hPos + 5) % 5;//maxchair 5 svr 0-->4
 		return vtPos;
 	}
 

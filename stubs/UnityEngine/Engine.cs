@@ -108,7 +108,9 @@ namespace UnityEngine
 						else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);
 						else if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
 						{
-							if (filling.Contains(ft))
+							// A scene's own script (a table, a lobby) is no blank child: a prefab can't hold
+							// it and a scene object's saved one is an ancestor's.
+							if (filling.Contains(ft) || AssetTable.Scenes.Values.Any(l => l.Any(e => e.script == ft)))
 								for (var a = c.transform.up; a is not null && v == null; a = a.up) v = a.go.Has(ft);
 							else
 							{
