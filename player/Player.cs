@@ -44,7 +44,7 @@ public static class Player
 	public static readonly Dictionary<string, string[]> SceneObjects = new Dictionary<string, string[]>
 	{
 		["SceneSplash"] = new[] { "AnchorTopLeft/LabelPhones", "AnchorTopLeft/LabelVersion" },
-		["SceneGames"] = new[] { "Scroll View", "SpriteAvatar", "PanelAllGame/ScrollGames/ButtonPoker" },
+		["SceneGames"] = new[] { "Scroll View", "SpriteAvatar" },
 		["SceneTables"] = new[] { "Label Game", "Scroll View" },
 		["SceneGame4"] = Table4,
 		["ScenePokerGame9"] = Table.Append("PanelAvatar").ToArray(),
@@ -162,8 +162,8 @@ public static class Player
 			return;
 		}
 		Console.WriteLine("[scene] " + scene);
-		// The lobby's poker button carries its saved id (BUTTON_GAME_POKER).
-		if (scene == "SceneGames") root.transform.Find("PanelAllGame/ScrollGames/ButtonPoker").GetComponent<ButtonBaseScript>().buttonId = 9;
+		// The lobby's poker button (in GamesScene's goGame) carries its saved id, BUTTON_GAME_POKER.
+		if (scene == "SceneGames") root.GetComponent<GamesScene>().goGame.transform.Find("PanelAllGame/ScrollGames/ButtonPoker").GetComponent<ButtonBaseScript>().buttonId = 9;
 		if (!SceneNames.TryGetValue(scene, out var names)) return;
 		var script = root.GetComponent(Scenes[scene][0]);
 		foreach (var n in names) ((GameObject)Scenes[scene][0].GetField(n.field).GetValue(script)).name = n.name;

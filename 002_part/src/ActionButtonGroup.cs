@@ -5,7 +5,8 @@ using UnityEngine;
 /// The table's action buttons, on PanelGameAction under the bottom menu. Buttons are kept in
 /// groups and one group shows at a time. Each button carries a ButtonBaseScript whose buttonId is
 /// the action id, so a click hands the button to the group's callback. A button is named after
-/// its first title (an icon action after its id), so the name stays when the title changes.
+/// its first title (an icon action, or a title with a '/', after its id), so the name stays when
+/// the title changes.
 /// </summary>
 public class ActionButtonGroup : MonoBehaviour
 {
@@ -24,7 +25,7 @@ public class ActionButtonGroup : MonoBehaviour
 		float x = -(lstAction.Count - 1) * BUTTON_SPACE / 2;
 		foreach (ActionItem item in lstAction) {
 			GameObject goButton = NGUITools.AddChild (goGroup, (GameObject)Resources.Load (item.isIcon ? "ButtonActionIcon" : "ButtonAction"));
-			goButton.name = item.isIcon || item.actionName == string.Empty ? "Action" + item.actionId : item.actionName;
+			goButton.name = item.isIcon || item.actionName == string.Empty || item.actionName.Contains ("/") ? "Action" + item.actionId : item.actionName;
 			ButtonBaseScript script = goButton.GetComponent<ButtonBaseScript> ();
 			script.buttonId = item.actionId;
 			script.mTag = item.mTag;
