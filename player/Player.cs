@@ -152,11 +152,16 @@ public static class Player
 
 	// Saved links: the fade a popup prefab's ClosePopup plays tells the popup when it is done, and
 	// the popup's fields hold their objects; the table's top menu tells GameScriptFactory when its
-	// slide is done.
+	// slide is done; a poker seat's PanelSit sits down.
 	static void WirePopups()
 	{
 		foreach (var r in UnityHost.Roots)
 		{
+			foreach (var seat in r.GetComponentsInChildren<AvatarPokerScript>(true))
+			{
+				var sit = seat.transform.Find("PanelSit").GetComponent<UIButton>();
+				if (sit.onClick.Count == 0) sit.onClick.Add(new EventDelegate(seat.ClickSitDown));
+			}
 			foreach (var popup in r.GetComponentsInChildren<PopupBase>())
 			{
 				var fade = popup.transform.Find(Fades.TryGetValue(popup.GetType(), out var path) ? path : "Box").GetComponent<TweenAlpha>();
@@ -233,6 +238,8 @@ public static class Player
 		Console.WriteLine("[scene] " + scene);
 		if (SceneLists.TryGetValue(scene, out var lists))
 			foreach (var l in lists) foreach (var n in l.names) ((System.Collections.IList)Scenes[scene][0].GetField(l.field).GetValue(root.GetComponent(Scenes[scene][0]))).Add(root.transform.Find(n).gameObject);
+		// The lobby's poker button (in GamesScene's goGame) carries its saved id, BUTTON_GAME_POKER.
+		if (scene == "SceneGames") root.GetComponent<GamesScene>().goGame.transform.Find("PanelAllGame/ScrollGames/ButtonPoker").GetComponent<ButtonBaseScript>().buttonId = 9;
 		if (!SceneNames.TryGetValue(scene, out var names)) return;
 		var script = root.GetComponent(Scenes[scene][0]);
 		foreach (var n in names) ((GameObject)Scenes[scene][0].GetField(n.field).GetValue(script)).name = n.name;

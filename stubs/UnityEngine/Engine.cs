@@ -111,12 +111,13 @@ namespace UnityEngine
 						if (ft == typeof(string)) v = "";
 						else if (ft.IsArray) v = Array.CreateInstance(ft.GetElementType(), 0);
 						else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);
-						else if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !SceneScript(ft))
+						else if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
 						{
-							// A script of the same code on an ancestor is the one a prefab's saved reference to its root's script holds.
+							// A script of the same code on an ancestor is the one a prefab's saved reference to its
+							// root's script holds; a scene's own script (a table, a lobby) is never a blank child.
 							if (filling.Contains(ft) || ft.Assembly == c.GetType().Assembly)
 								for (var a = c.transform.up; a is not null && v == null; a = a.up) v = a.go.Has(ft);
-							if (v == null && !filling.Contains(ft))
+							if (v == null && !filling.Contains(ft) && !SceneScript(ft))
 							{
 								var k = c.transform.Find(f.Name);
 								v = ft == typeof(GameObject) ? k.go : ft == typeof(Transform) ? k : k.go.GetComponent(ft);
