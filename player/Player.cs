@@ -29,6 +29,7 @@ public static class Player
 		["ScenePokerGame9"] = new[] { typeof(GameScriptFactory), typeof(GameXito), typeof(GamePoker9) },
 		["SceneGame3CayChuong"] = new[] { typeof(GameBacayChuong), typeof(GameScriptFactory) },
 		["SceneGameBlackjack"] = new[] { typeof(GameBlackjack), typeof(GameScriptFactory) },
+		["SceneGameSpinBlackjack"] = new[] { typeof(GameSpinBlackjack), typeof(GameScriptFactory) },
 		["SceneGameRoulette"] = new[] { typeof(RouletteScene), typeof(GameScriptFactory) },
 		["SceneGameXocdia"] = new[] { typeof(GameXocdia), typeof(GameScriptFactory) },
 	};
@@ -52,6 +53,7 @@ public static class Player
 		["ScenePokerGame9"] = Table.Append("PanelAvatar").ToArray(),
 		["SceneGame3CayChuong"] = Table9(9).Concat(Enumerable.Range(1, 8).Select(i => "BoxPrivateBet" + i)).ToArray(),
 		["SceneGameBlackjack"] = Table9(3),
+		["SceneGameSpinBlackjack"] = Table9(3),
 		["SceneGameRoulette"] = Table9(5),
 		["SceneGameXocdia"] = Table9(9),
 		["SceneSlotRoom"] = new[] { "SlotMachine1", "SlotMachine2", "SlotMachine3" },

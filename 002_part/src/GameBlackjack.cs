@@ -808,7 +808,7 @@ public class GameBlackjack : Gamb4Scene
 			int gate = (int)lstInt[i * blockLen + 1];
 			long money = (int)lstInt[i * blockLen + 2];
 			
-			StartCoroutine(blackjackDeck.CheckPair(gate, serverPos, money));
+			StartCoroutine(blackjackDeck.CheckPair(serverPos, gate, money));
 		}
 	}
 	

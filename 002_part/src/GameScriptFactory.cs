@@ -88,6 +88,7 @@ public class GameScriptFactory : MonoBehaviour
 		case "vipbaucua":
 		case "roulette":
 		case "blackjack":
+		case "spinblackjack":
 			break;
 		case "poker":
 		case "vippoker":
@@ -234,6 +235,7 @@ public class GameScriptFactory : MonoBehaviour
 		case "roulette":
 			return uiRoot.GetComponent<RouletteScene> ();
 		case "blackjack":
+		case "spinblackjack":
 			return uiRoot.GetComponent<GameBlackjack> ();
 		default:
 			break;

@@ -6,7 +6,7 @@ public class KNetwork
 		user_leave_table = 8,
 		game_over = 14,
 		game_resume = 33,
-		blackjack_getticket = 3610,
+		blackjack_getticket = 3611,
 		blackjack_betx2 = 10049,
 		blackjack_request_action = 10050,
 		blackjack_bet = 10051,

@@ -840,7 +840,7 @@ public class TablesScene: BaseScene
 			Application.LoadLevel("ScenePokerGame9");
 			
 			
-		}else if (currentGameCode.Equals("blackjack"))
+		}else if (currentGameCode.Equals("blackjack") || currentGameCode.Equals("spinblackjack"))
 		{
 			
 			ArrayList lstPlayer = ParseListPlayer(proto, isResume);
@@ -853,7 +853,7 @@ public class TablesScene: BaseScene
 			long maxPlayer = proto.maxTo;
 			StaticData.maxPlayer = maxPlayer;
 			StaticData.time = proto.speedType;
-			Application.LoadLevel("SceneGameBlackjack");
+			Application.LoadLevel(currentGameCode.Equals("spinblackjack") ? "SceneGameSpinBlackjack" : "SceneGameBlackjack");
 			
 		}
 		else if (currentGameCode.Equals("slotmachine1") || currentGameCode.Equals("slotmachine2")
@@ -1052,7 +1052,7 @@ public class TablesScene: BaseScene
 			}
 			return lstPLayer;
 		}
-		else if ((currentGameCode.Equals("blackjack")))
+		else if ((currentGameCode.Equals("blackjack") || currentGameCode.Equals("spinblackjack")))
 		{
 			StaticData.isResume = isResume;
 			ArrayList lstPLayer = new ArrayList();

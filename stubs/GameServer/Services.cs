@@ -246,14 +246,15 @@ namespace GameServerStandIn
 			return t;
 		}
 
-		// Seats of up to four players go in the turn order 0, 9, 6, 3 (clock hours); larger tables number them 0..n-1.
-		static IEnumerable<int> Seats(int max) => max <= 4 ? new[] { 0, 9, 6, 3 }.Take(max) : Enumerable.Range(0, max);
+		// Seats of up to four players go in the turn order 0, 9, 6, 3 (clock hours); larger tables, and
+		// the games of fewer seats (Blackjack's three), number them 0..n-1.
+		static IEnumerable<int> Seats(int max, int seats = 4) => max <= 4 && seats >= 4 ? new[] { 0, 9, 6, 3 }.Take(max) : Enumerable.Range(0, max);
 
 		// The others at the table are told of the newcomer (51, the newcomer listed first), as the game has it.
 		void Sit(Session s, Table t, bool reply = true)
 		{
 			Leave(s);
-			s.Seat = Seats(t.MaxPlayer).Except(t.Players.Select(p => p.Seat)).First();
+			s.Seat = Seats(t.MaxPlayer, games.TryGetValue(t.GameCode, out var g) ? (int)g[0] : 4).Except(t.Players.Select(p => p.Seat)).First();
 			s.Table = t;
 			t.Players.Add(s);
 			if (reply) s.Send(51, JoinResponse(t));
