@@ -41,6 +41,8 @@ public static class Player
 	static readonly string[] Table4 = Table.Concat(new[] { "Avatar6h", "Avatar3h", "Avatar12h", "Avatar9h", "CardLeft3h", "CardLeft12h", "CardLeft9h",
 		"Point3H", "Point12H", "Point9H", "Point6H", "CardPhomLeft", "Hu" }).ToArray();
 	static string[] Table9(int seats) => Table.Concat(Enumerable.Range(0, seats).Select(i => "Avatar" + i)).ToArray();
+	// The gates of a betting board (BetActionScript on goGrpBet), in order.
+	static IEnumerable<string> Gates(int n) => Enumerable.Range(0, n).Select(i => "goGrpBet/Gate" + i);
 
 	// Objects of the saved scenes, under UI Root, that the scripts find by name.
 	public static readonly Dictionary<string, string[]> SceneObjects = new Dictionary<string, string[]>
@@ -52,7 +54,7 @@ public static class Player
 		["ScenePokerGame9"] = Table.Append("PanelAvatar").ToArray(),
 		["SceneGame3CayChuong"] = Table9(9).Concat(Enumerable.Range(1, 8).Select(i => "BoxPrivateBet" + i)).ToArray(),
 		["SceneGameBlackjack"] = Table9(3),
-		["SceneGameRoulette"] = Table9(5),
+		["SceneGameRoulette"] = Table9(5).Concat(Gates(23)).ToArray(),
 		["SceneGameXocdia"] = Table9(9),
 		["SceneSlotRoom"] = new[] { "SlotMachine1", "SlotMachine2", "SlotMachine3" },
 		["SceneSlotMachine"] = Names("BtnLine", 20).Concat(Names("Reel", 5)).ToArray(),

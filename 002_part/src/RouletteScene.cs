@@ -689,7 +689,7 @@ public class RouletteScene : Gamb9Scene
             {
                 GameObject koin = mLstBet[t];
                 KoinFly kf = koin.GetComponent<KoinFly>();
-                Vector2 location = GetAvatarScreenPosition(kf.mFromPlayerIndex);
+                Vector2 location = GetAvatarScreenPosition(getClientPosFromSvPos(kf.mFromPlayerIndex));
                 kf.Move(location, 0.5f, true);
                 mLstBet.Remove(koin);
             }
