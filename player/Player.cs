@@ -55,7 +55,7 @@ public static class Player
 		["SceneGame3CayChuong"] = Table9(9).Concat(Enumerable.Range(1, 8).Select(i => "BoxPrivateBet" + i)).ToArray(),
 		["SceneGameBlackjack"] = Table9(3),
 		["SceneGameRoulette"] = Table9(5).Concat(Gates(23)).ToArray(),
-		["SceneGameXocdia"] = Table9(9),
+		["SceneGameXocdia"] = Table9(9).Concat(Gates(6)).ToArray(),
 		["SceneSlotRoom"] = new[] { "SlotMachine1", "SlotMachine2", "SlotMachine3" },
 		["SceneSlotMachine"] = Names("BtnLine", 20).Concat(Names("Reel", 5)).ToArray(),
 		["SceneSlotMachineCandyCrush"] = new[] { "GroupX/X1", "GroupX/X2", "GroupX/X3", "GroupX/X5", "PanelHUD" }.Concat(Names("BtnLine", 20)).Concat(Names("Reel", 5)).ToArray(),
@@ -143,7 +143,8 @@ public static class Player
 	}
 
 	// Saved links: the fade a popup prefab's ClosePopup plays tells the popup when it is done; the
-	// table's top menu tells GameScriptFactory when its slide is done.
+	// table's top menu tells GameScriptFactory when its slide is done; the xoc dia bowl's move tells
+	// XocdiaVIew.
 	static void WirePopups()
 	{
 		foreach (var r in UnityHost.Roots)
@@ -157,6 +158,12 @@ public static class Player
 			{
 				var slide = factory.goMenu.GetComponent<TweenPosition>();
 				if (slide.onFinished.Count == 0) slide.onFinished.Add(new EventDelegate(factory.OnMenuMonveDone));
+			}
+			foreach (var table in r.GetComponentsInChildren<GameXocdia>())
+			{
+				var bowl = table.goXocdia.GetComponent<XocdiaVIew>();
+				var move = bowl.GetComponent<TweenPosition>();
+				if (move.onFinished.Count == 0) move.onFinished.Add(new EventDelegate(bowl.onTranslateDone));
 			}
 		}
 	}

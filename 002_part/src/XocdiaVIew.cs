@@ -38,8 +38,8 @@ public class XocdiaVIew : MonoBehaviour {
 		chanle_4.SetActive (false);
 	}
 	/// <summary>
-	/// point appears to be the count of white pieces, 0 to 4. Any other value keeps the previous
-	/// sprites but still shows and opens.
+	/// point is the result's code: 0 four red, 1 one white, 2 four white, 3 three white, 4 two
+	/// white. Any other value keeps the previous sprites but still shows and opens.
 	/// </summary>
 	public void ShowChanle(int point) {
 		chanle_1.SetActive (true);

@@ -13,8 +13,9 @@ public class XocxocHisItem : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Same mapping as XocdiaVIew.ShowChanle: the value is the number of white pieces, and values
-	/// outside 0 to 4 leave the sprites unchanged.
+	/// Same mapping as XocdiaVIew.ShowChanle: the value is the result's code (0 four red, 1 one
+	/// white, 2 four white, 3 three white, 4 two white), and values outside 0 to 4 leave the sprites
+	/// unchanged.
 	/// </summary>
 	public void ShowChanle(long point) {
 		switch (point) {
