@@ -42,6 +42,8 @@ public static class Player
 	static readonly string[] Table4 = Table.Concat(new[] { "Avatar6h", "Avatar3h", "Avatar12h", "Avatar9h", "CardLeft3h", "CardLeft12h", "CardLeft9h",
 		"Point3H", "Point12H", "Point9H", "Point6H", "CardPhomLeft", "Hu" }).ToArray();
 	static string[] Table9(int seats) => Table.Concat(Enumerable.Range(0, seats).Select(i => "Avatar" + i)).ToArray();
+	// The gates of a betting board (BetActionScript on goGrpBet), in order.
+	static IEnumerable<string> Gates(int n) => Enumerable.Range(0, n).Select(i => "goGrpBet/Gate" + i);
 
 	// Objects of the saved scenes, under UI Root, that the scripts find by name.
 	public static readonly Dictionary<string, string[]> SceneObjects = new Dictionary<string, string[]>
@@ -54,8 +56,8 @@ public static class Player
 		["SceneGame3CayChuong"] = Table9(9).Concat(Enumerable.Range(1, 8).Select(i => "BoxPrivateBet" + i)).ToArray(),
 		["SceneGameBlackjack"] = Table9(3),
 		["SceneGameSpinBlackjack"] = Table9(3),
-		["SceneGameRoulette"] = Table9(5),
-		["SceneGameXocdia"] = Table9(9),
+		["SceneGameRoulette"] = Table9(5).Concat(Gates(23)).ToArray(),
+		["SceneGameXocdia"] = Table9(9).Concat(Gates(6)).ToArray(),
 		["SceneSlotRoom"] = new[] { "SlotMachine1", "SlotMachine2", "SlotMachine3" },
 		["SceneSlotMachine"] = Names("BtnLine", 20).Concat(Names("Reel", 5)).ToArray(),
 		["SceneSlotMachineCandyCrush"] = new[] { "GroupX/X1", "GroupX/X2", "GroupX/X3", "GroupX/X5", "PanelHUD" }.Concat(Names("BtnLine", 20)).Concat(Names("Reel", 5)).ToArray(),
@@ -154,7 +156,7 @@ public static class Player
 
 	// Saved links: the fade a popup prefab's ClosePopup plays tells the popup when it is done, and
 	// the popup's fields hold their objects; the table's top menu tells GameScriptFactory when its
-	// slide is done; a poker seat's PanelSit sits down.
+	// slide is done; a poker seat's PanelSit sits down; the xoc dia bowl's move tells XocdiaVIew.
 	static void WirePopups()
 	{
 		foreach (var r in UnityHost.Roots)
@@ -176,6 +178,12 @@ public static class Player
 			{
 				var slide = factory.goMenu.GetComponent<TweenPosition>();
 				if (slide.onFinished.Count == 0) slide.onFinished.Add(new EventDelegate(factory.OnMenuMonveDone));
+			}
+			foreach (var table in r.GetComponentsInChildren<GameXocdia>())
+			{
+				var bowl = table.goXocdia.GetComponent<XocdiaVIew>();
+				var move = bowl.GetComponent<TweenPosition>();
+				if (move.onFinished.Count == 0) move.onFinished.Add(new EventDelegate(bowl.onTranslateDone));
 			}
 		}
 	}

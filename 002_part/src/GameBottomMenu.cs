@@ -1,14 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// The table's bottom bar (scene object GameBottomMenu): its Footer shows or hides with the menu.
+/// The table's bottom bar (scene object GameBottomMenu): its Footer (the chips, BtnX1…) shows or
+/// hides with the menu.
 /// </summary>
 public class GameBottomMenu : MonoBehaviour
 {
-	public GameObject goFooter;
-
 	public void ShowBottomMenu (bool show)
 	{
-		goFooter.SetActive (show);
+		transform.Find ("Footer").gameObject.SetActive (show);
 	}
 }
