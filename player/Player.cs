@@ -117,6 +117,7 @@ public static class Player
 			"LabelPercentTai", "LabelPercentXiu", "LabelSession", "BoxHistory", "PanelMoney" }.Select(n => "GameTaiXiu/Box/" + n).ToArray(),
 		["PanelMiniPoker"] = new[] { "Box/PanelMoney" },
 		["PanelBaucua"] = new[] { "Box/PanelMoney" },
+		["PanelConfirmBox"] = new[] { "Box/LabelTitle", "Box/LabelContent" },
 	};
 
 	// The fade a popup's ClosePopup plays, where it is not its Box's ("" = the popup's own).
