@@ -70,10 +70,16 @@ public static class Player
 		["SceneSlotMachineCandyCrush"] = new[] { ("lstGoSlot", Names("Reel", 5)) },
 	};
 
-	// Saved names of the objects behind a scene script's fields, where the scripts also find them by name.
-	public static readonly Dictionary<string, (string field, string name)[]> SceneNames = new Dictionary<string, (string, string)[]>
+	// Saved paths of the objects behind scripts' fields (below the script's object), where the scripts
+	// also find them by name or the prefab holds them elsewhere.
+	public static readonly (Type script, string field, string path)[] FieldPaths =
 	{
-		["SceneLogin"] = new[] { ("goUsername", "TextFieldUsername"), ("goPassword", "TextFieldPassword") },
+		(typeof(LoginScene), "goUsername", "TextFieldUsername"), (typeof(LoginScene), "goPassword", "TextFieldPassword"),
+		(typeof(PanelTopUp), "goInputId", "Box/MainTransfer/GroupTransfer/InputIdReceive"), (typeof(PanelTopUp), "goInputReId", "Box/MainTransfer/GroupTransfer/InputReIdReceive"),
+		(typeof(PanelTopUp), "goCardCodeXu", "goGroupXu/InputCardCode/Label"), (typeof(PanelTopUp), "goCardSeriesXu", "goGroupXu/InputCardSeries/Label"),
+		(typeof(PanelTopUp), "goCardGiftcode", "goGroupGiftcode/InputGiftcode/Label"),
+		(typeof(SymbolSpinScript), "goSymbol", "Symbol"),
+		(typeof(HomeMessageScript), "goText", "PanelClip/LabelText"),
 	};
 
 	// Prefab roots whose script the code does not add itself (it reaches them through a base class).
@@ -92,15 +98,6 @@ public static class Player
 		["PanelMission"] = typeof(PanelMission),
 		["PanelFeedback"] = typeof(PanelFeedback),
 		["PanelUpdatePhone"] = typeof(PanelUpdatePhone),
-	};
-
-	// Saved field links of popup prefabs (prefab PanelTopup: PanelTopUp): the object a field holds, by its path in the prefab.
-	public static readonly Dictionary<Type, (string field, string path)[]> PrefabLinks = new Dictionary<Type, (string, string)[]>
-	{
-		[typeof(PanelTopUp)] = new[] {
-			("goInputId", "Box/MainTransfer/GroupTransfer/InputIdReceive"), ("goInputReId", "Box/MainTransfer/GroupTransfer/InputReIdReceive"),
-			("goCardCodeXu", "goGroupXu/InputCardCode/Label"), ("goCardSeriesXu", "goGroupXu/InputCardSeries/Label"),
-			("goCardGiftcode", "goGroupGiftcode/InputGiftcode/Label") },
 	};
 
 	// Prefab children that hold scripts, as the prefabs were saved (hidden ones start hidden).
@@ -127,12 +124,6 @@ public static class Player
 		[typeof(TaixiuHistoryBoard)] = "",
 	};
 
-	// Saved names of the objects behind a prefab script's fields, where the script also finds them by name.
-	public static readonly (Type script, string field, string name)[] PrefabNames =
-	{
-		(typeof(SymbolSpinScript), "goSymbol", "Symbol"),
-	};
-
 	// Name1 .. NameN.
 	static string[] Names(string name, int n) => Enumerable.Range(1, n).Select(i => name + i).ToArray();
 
@@ -148,6 +139,8 @@ public static class Player
 		AssetTable.Scenes.Clear();
 		AssetTable.Prefabs.Clear();
 		AssetTable.Parts.Clear();
+		AssetTable.Fields.Clear();
+		foreach (var (script, field, path) in FieldPaths) AssetTable.Fields[(script.GetField(field).DeclaringType, field)] = path;
 		foreach (var s in Scenes) foreach (var t in s.Value) AssetTable.Scene(s.Key, "UI Root", t, !SavedDisabled.Contains(t));
 		foreach (var s in SceneObjects) foreach (var path in s.Value) AssetTable.Scene(s.Key, "UI Root/" + path, null);
 		foreach (var p in Prefabs) AssetTable.Prefab(p.Key, p.Value);
@@ -155,72 +148,31 @@ public static class Player
 		foreach (var p in PrefabObjects) foreach (var path in p.Value) AssetTable.Part(p.Key, path, false);
 	}
 
-	// Saved links: the fade a popup prefab's ClosePopup plays tells the popup when it is done, and
-	// the popup's fields hold their objects; the table's top menu tells GameScriptFactory when its
-	// slide is done; a poker seat's PanelSit sits down; the xoc dia bowl's move tells XocdiaVIew.
-	static void WirePopups()
-	{
-		foreach (var r in UnityHost.Roots)
-		{
-			foreach (var seat in r.GetComponentsInChildren<AvatarPokerScript>(true))
-			{
-				var sit = seat.transform.Find("PanelSit").GetComponent<UIButton>();
-				if (sit.onClick.Count == 0) sit.onClick.Add(new EventDelegate(seat.ClickSitDown));
-			}
-			foreach (var popup in r.GetComponentsInChildren<PopupBase>())
-			{
-				var fade = popup.transform.Find(Fades.TryGetValue(popup.GetType(), out var path) ? path : "Box").GetComponent<TweenAlpha>();
-				if (fade.onFinished.Count > 0) continue;
-				fade.onFinished.Add(new EventDelegate(popup.OnAlphaDone));
-				if (PrefabLinks.TryGetValue(popup.GetType(), out var links))
-					foreach (var (field, linked) in links) popup.GetType().GetField(field).SetValue(popup, popup.transform.Find(linked).gameObject);
-			}
-			foreach (var factory in r.GetComponentsInChildren<GameScriptFactory>())
-			{
-				var slide = factory.goMenu.GetComponent<TweenPosition>();
-				if (slide.onFinished.Count == 0) slide.onFinished.Add(new EventDelegate(factory.OnMenuMonveDone));
-			}
-			foreach (var table in r.GetComponentsInChildren<GameXocdia>())
-			{
-				var bowl = table.goXocdia.GetComponent<XocdiaVIew>();
-				var move = bowl.GetComponent<TweenPosition>();
-				if (move.onFinished.Count == 0) move.onFinished.Add(new EventDelegate(bowl.onTranslateDone));
-			}
-		}
-	}
-
 	// Prefabs saved with a tag.
 	static readonly (string prefab, string tag)[] Tags = { ("PopChat6H", "CHAT"), ("PopChat9H", "CHAT"), ("PopChat12H", "CHAT"), ("PopChat3H", "CHAT") };
 
-	// Saved links of the moving text lines: the lobby's home line moves its label PanelClip/LabelText,
-	// whose tween calls OnMoveDone when done; the banner's own tween calls its OnMoveDone.
-	static void WireTextLines()
-	{
-		foreach (var r in UnityHost.Roots)
-		{
-			foreach (var line in r.GetComponentsInChildren<HomeMessageScript>())
-			{
-				var text = line.transform.Find("PanelClip/LabelText").gameObject;
-				var move = text.GetComponent<TweenPosition>();
-				if (move.onFinished.Count > 0) continue;
-				line.goText = text;
-				move.onFinished.Add(new EventDelegate(line.OnMoveDone));
-			}
-			foreach (var banner in r.GetComponentsInChildren<PanelMarqueeText>())
-			{
-				var move = banner.GetComponent<TweenPosition>();
-				if (move.onFinished.Count == 0) move.onFinished.Add(new EventDelegate(banner.OnMoveDone));
-			}
-		}
-	}
+	static void Link(List<EventDelegate> list, EventDelegate.Callback call) { if (list.Count == 0) list.Add(new EventDelegate(call)); }
 
-	// The prefabs' saved names of their fields' objects.
-	static void NamePrefabs()
+	// Saved links: a poker seat's PanelSit sits down (hidden seats too); the fade a popup prefab's
+	// ClosePopup plays tells the popup when it is done; the table's top menu tells GameScriptFactory when
+	// its slide is done; the xoc dia bowl's move tells XocdiaVIew; the lobby's home line's label and the
+	// banner's tween call their OnMoveDone.
+	static void Wire()
 	{
 		foreach (var r in UnityHost.Roots)
-			foreach (var (type, field, name) in PrefabNames)
-				foreach (var script in r.GetComponentsInChildren<MonoBehaviour>().Where(c => c.GetType() == type))
-					((GameObject)type.GetField(field).GetValue(script)).name = name;
+			foreach (var b in r.GetComponentsInChildren<MonoBehaviour>(true))
+			{
+				if (b is AvatarPokerScript seat) { Link(seat.transform.Find("PanelSit").GetComponent<UIButton>().onClick, seat.ClickSitDown); continue; }
+				if (!b.gameObject.activeInHierarchy) continue;
+				switch (b)
+				{
+					case PopupBase popup: Link(popup.transform.Find(Fades.TryGetValue(popup.GetType(), out var path) ? path : "Box").GetComponent<TweenAlpha>().onFinished, popup.OnAlphaDone); break;
+					case GameScriptFactory factory: Link(factory.goMenu.GetComponent<TweenPosition>().onFinished, factory.OnMenuMonveDone); break;
+					case GameXocdia table: var bowl = table.goXocdia.GetComponent<XocdiaVIew>(); Link(bowl.GetComponent<TweenPosition>().onFinished, bowl.onTranslateDone); break;
+					case HomeMessageScript line: Link(line.goText.GetComponent<TweenPosition>().onFinished, line.OnMoveDone); break;
+					case PanelMarqueeText banner: Link(banner.GetComponent<TweenPosition>().onFinished, banner.OnMoveDone); break;
+				}
+			}
 	}
 
 	public static void Start(string name = FirstScene)
@@ -251,18 +203,13 @@ public static class Player
 			foreach (var l in lists) foreach (var n in l.names) ((System.Collections.IList)Scenes[scene][0].GetField(l.field).GetValue(root.GetComponent(Scenes[scene][0]))).Add(root.transform.Find(n).gameObject);
 		// The lobby's poker button (in GamesScene's goGame) carries its saved id, BUTTON_GAME_POKER.
 		if (scene == "SceneGames") root.GetComponent<GamesScene>().goGame.transform.Find("PanelAllGame/ScrollGames/ButtonPoker").GetComponent<ButtonBaseScript>().buttonId = 9;
-		if (!SceneNames.TryGetValue(scene, out var names)) return;
-		var script = root.GetComponent(Scenes[scene][0]);
-		foreach (var n in names) ((GameObject)Scenes[scene][0].GetField(n.field).GetValue(script)).name = n.name;
 	}
 
 	// One frame; reports a scene that the scripts loaded.
 	public static void Frame(float dt = -1)
 	{
 		UnityHost.Frame(dt);
-		WirePopups();
-		WireTextLines();
-		NamePrefabs();
+		Wire();
 		if (Application.loadedLevelName != scene || !ReferenceEquals(root, UnityHost.Roots.FirstOrDefault(r => r.name == "UI Root"))) Loaded();
 	}
 
@@ -423,7 +370,7 @@ public static class Player
 
 	static int Main(string[] args)
 	{
-		string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Rallator");
+		string data = Application.persistentDataPath;
 		for (int i = 0; i + 1 < args.Length; i++) if (args[i] == "--data") data = args[i + 1];
 		Directory.CreateDirectory(data);
 		Setup(data, Path.Combine(AppContext.BaseDirectory, "StreamingAssets"));

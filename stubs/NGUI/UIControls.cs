@@ -19,10 +19,6 @@ public class UIButton : MonoBehaviour
 
 public class UIInput : MonoBehaviour
 {
-	public static UIInput current;
-
-	public List<EventDelegate> onSubmit = new List<EventDelegate>();
-	public List<EventDelegate> onChange = new List<EventDelegate>();
 	string mValue = "";
 
 	public string value {
@@ -33,19 +29,9 @@ public class UIInput : MonoBehaviour
 			mValue = value;
 			// The field shows its text in its label, the child "Label" of a text field.
 			transform.Find("Label").GetComponent<UILabel>().text = value;
-			Fire(onChange);
 		}
 	}
 	public string text { get { return value; } set { this.value = value; } }
-
-	public void Submit() { Fire(onSubmit); }
-
-	void Fire(List<EventDelegate> list)
-	{
-		current = this;
-		EventDelegate.Execute(list);
-		current = null;
-	}
 }
 
 public class UIProgressBar : MonoBehaviour
@@ -69,15 +55,5 @@ public class UISlider : UIProgressBar { }
 public class UIPopupList : MonoBehaviour
 {
 	public List<string> items = new List<string>();
-	public List<EventDelegate> onChange = new List<EventDelegate>();
-	string mValue;
-
-	public string value {
-		get { return mValue; }
-		set {
-			if (mValue == value) return;
-			mValue = value;
-			EventDelegate.Execute(onChange);
-		}
-	}
+	public string value;
 }

@@ -25,8 +25,6 @@ public class EventDelegate
 	[NonSerialized] Callback mCallback;
 
 	public EventDelegate(Callback call) { mCallback = call; mTarget = call.Target as MonoBehaviour; mMethodName = call.Method.Name; }
-	// A parameterless method of the target script, named as a saved onClick names it.
-	public EventDelegate(MonoBehaviour target, string methodName) : this((Callback)Delegate.CreateDelegate(typeof(Callback), target, methodName)) { }
 	EventDelegate() { }
 
 	public void Execute()
@@ -67,8 +65,7 @@ public class UIEventListener : MonoBehaviour
 
 	public static UIEventListener Get(GameObject go)
 	{
-		UIEventListener l = go.GetComponent<UIEventListener>();
-		return l != null ? l : go.AddComponent<UIEventListener>();
+		return go.GetComponent<UIEventListener>();
 	}
 }
 

@@ -7,21 +7,12 @@ public class UIPanel : UIRect
 	float mAlpha = 1f;
 
 	public int depth;
-	// Size of the clipped view; zero when the panel does not clip (the view is then the screen).
-	public Vector2 clipSize;
-	public Vector2 clipOffset;
-
 	public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
-	public Vector2 GetViewSize() { return clipSize.x > 0 ? clipSize : new Vector2(Screen.width, Screen.height); }
+	// The panels do not clip, so the view is the screen.
+	public Vector2 GetViewSize() { return new Vector2(Screen.width, Screen.height); }
 	public float width { get { return GetViewSize().x; } }
 	public float height { get { return GetViewSize().y; } }
 
-	// Moves the panel and shifts its clip the other way, so the content scrolls inside the view.
-	internal void Shift(Vector3 d)
-	{
-		transform.localPosition = transform.localPosition + d;
-		clipOffset = clipOffset - new Vector2(d.x, d.y);
-	}
 }
 
 public class UIScrollView : MonoBehaviour
@@ -31,16 +22,13 @@ public class UIScrollView : MonoBehaviour
 	public OnDragNotification onDragStarted, onDragFinished;
 	UIPanel mPanel;
 	Vector3 mStartPos;
-	Vector2 mStartClip;
 	bool mDragging;
 
 	public UIPanel panel {
 		get {
 			if (mPanel == null) {
 				mPanel = GetComponent<UIPanel>();
-				if (mPanel == null) mPanel = gameObject.AddComponent<UIPanel>();
 				mStartPos = transform.localPosition;
-				mStartClip = mPanel.clipOffset;
 			}
 			return mPanel;
 		}
@@ -55,7 +43,6 @@ public class UIScrollView : MonoBehaviour
 		SpringPanel sp = GetComponent<SpringPanel>();
 		if (sp != null) sp.enabled = false;
 		transform.localPosition = mStartPos;
-		p.clipOffset = mStartClip;
 	}
 
 	void OnDrag(Vector2 delta)
@@ -64,7 +51,8 @@ public class UIScrollView : MonoBehaviour
 			mDragging = true;
 			if (onDragStarted != null) onDragStarted();
 		}
-		panel.Shift(delta);
+		UIPanel p = panel;
+		transform.localPosition = transform.localPosition + (Vector3)delta;
 	}
 
 	void OnPress(bool pressed)
@@ -83,7 +71,6 @@ public class SpringPanel : MonoBehaviour
 	public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
 	{
 		SpringPanel sp = go.GetComponent<SpringPanel>();
-		if (sp == null) sp = go.AddComponent<SpringPanel>();
 		sp.target = pos;
 		sp.strength = strength;
 		sp.enabled = true;
@@ -98,8 +85,7 @@ public class SpringPanel : MonoBehaviour
 			next = target;
 			enabled = false;
 		}
-		UIPanel p = GetComponent<UIPanel>();
-		if (p != null) p.Shift(next - pos);
-		else transform.localPosition = next;
+		GetComponent<UIPanel>();
+		transform.localPosition = next;
 	}
 }

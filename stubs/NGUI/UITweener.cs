@@ -5,26 +5,18 @@ using UnityEngine;
 public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1f;
-	public float delay;
 	public float tweenFactor;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
-	float mDir = 1f;
-	float mWait;
 
-	public void PlayForward() { Play(true); }
-	public void PlayReverse() { Play(false); }
-
-	public void Play(bool forward)
+	public void PlayForward()
 	{
-		mDir = forward ? 1f : -1f;
-		mWait = delay;
 		enabled = true;
 		Sample(tweenFactor);
 	}
 
 	public void ResetToBeginning()
 	{
-		tweenFactor = mDir < 0 ? 1f : 0f;
+		tweenFactor = 0f;
 		Sample(tweenFactor);
 	}
 
@@ -34,10 +26,9 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		if (mWait > 0f) { mWait -= Time.deltaTime; return; }
-		tweenFactor = Mathf.Clamp01(tweenFactor + (duration > 0f ? Time.deltaTime / duration : 1f) * mDir);
+		tweenFactor = Mathf.Clamp01(tweenFactor + (duration > 0f ? Time.deltaTime / duration : 1f));
 		Sample(tweenFactor);
-		if (tweenFactor != (mDir > 0 ? 1f : 0f)) return;
+		if (tweenFactor != 1f) return;
 		// Disabled first, so an onFinished handler may play the tween again.
 		enabled = false;
 		EventDelegate.Execute(onFinished);
@@ -74,7 +65,6 @@ public class TweenAlpha : UITweener
 	public static TweenAlpha Begin(GameObject go, float duration, float alpha)
 	{
 		TweenAlpha t = go.GetComponent<TweenAlpha>();
-		if (t == null) t = go.AddComponent<TweenAlpha>();
 		t.from = t.value;
 		t.to = alpha;
 		t.duration = duration;

@@ -18,6 +18,8 @@ namespace UnityEngine
 		/// <summary>A prefab's child as saved: its scripts, and whether it is saved hidden.</summary>
 		public static readonly Dictionary<string, List<(string path, bool hidden, Type[] scripts)>> Parts = new Dictionary<string, List<(string, bool, Type[])>>();
 		public static void Part(string prefab, string path, bool hidden, params Type[] scripts) { if (!Parts.TryGetValue(prefab, out var l)) Parts[prefab] = l = new List<(string, bool, Type[])>(); l.Add((path, hidden, scripts)); }
+		/// <summary>The saved path, below a script's object, of the object behind one of its fields (else the field's name).</summary>
+		public static readonly Dictionary<(Type script, string field), string> Fields = new Dictionary<(Type, string), string>();
 	}
 
 	/// <summary>The host's part of the player: scenes, frames, keys, quit.</summary>
@@ -44,7 +46,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> roots = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> all = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal class Inv { public MonoBehaviour b; public string m; public float at, rep; }
+		internal class Inv { public MonoBehaviour b; public string m; public float at; }
 		internal static readonly List<Inv> invokes = new List<Inv>();
 		internal static readonly List<(Object o, float at)> pending = new List<(Object, float)>();
 		internal static readonly Dictionary<string, GameObject> placeholders = new Dictionary<string, GameObject>();
@@ -119,7 +121,7 @@ namespace UnityEngine
 								for (var a = c.transform.up; a is not null && v == null; a = a.up) v = a.go.Has(ft);
 							if (v == null && !filling.Contains(ft) && !SceneScript(ft))
 							{
-								var k = c.transform.Find(f.Name);
+								var k = c.transform.Find(AssetTable.Fields.TryGetValue((ty, f.Name), out var saved) ? saved : f.Name);
 								v = ft == typeof(GameObject) ? k.go : ft == typeof(Transform) ? k : k.go.GetComponent(ft);
 							}
 						}
@@ -257,7 +259,7 @@ namespace UnityEngine
 			{
 				if (i.b.Gone) { invokes.Remove(i); continue; }
 				if (Time.time < i.at) continue;
-				if (i.rep > 0) i.at += i.rep; else invokes.Remove(i);
+				invokes.Remove(i);
 				Call(i.b, i.m);
 			}
 			var bs = all.ToArray();
@@ -274,7 +276,7 @@ namespace UnityEngine
 
 		internal static bool Load(string name)
 		{
-			foreach (var r in roots.ToArray()) if (!r.keep) DestroyNow(r);
+			foreach (var r in roots.ToArray()) DestroyNow(r);
 			placeholders.Clear();
 			Application.loadedLevelName = name;
 			var made = new List<GameObject>();

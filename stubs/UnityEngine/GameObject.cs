@@ -8,7 +8,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> comps = new List<Component>();
-		internal bool self = true, keep;
+		internal bool self = true;
 		internal int kind; // 0 scene, 1 prefab asset, 2 placeholder of a path GameObject.Find did not find
 		public Transform transform { get; }
 		public string tag { get; set; } = "Untagged";
@@ -51,20 +51,11 @@ namespace UnityEngine
 			foreach (var k in transform.kids.ToArray()) foreach (var g in k.go.Tree(inactive)) yield return g;
 		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Tree(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
-		public T GetComponentInChildren<T>(bool includeInactive = false)
-		{
-			var r = GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-			return r != null || !Addable(typeof(T)) ? r : GetComponent<T>();
-		}
 		public void SendMessage(string m, object v = null, SendMessageOptions o = SendMessageOptions.RequireReceiver)
 		{
 			bool got = false;
 			foreach (var b in GetComponents<MonoBehaviour>()) got |= Engine.Call(b, m, v);
 			if (!got && o == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + m + " has no receiver!");
-		}
-		public void BroadcastMessage(string m, object v = null, SendMessageOptions o = SendMessageOptions.RequireReceiver)
-		{
-			foreach (var g in Tree(false)) g.SendMessage(m, v, SendMessageOptions.DontRequireReceiver);
 		}
 
 		public static GameObject Find(string path)

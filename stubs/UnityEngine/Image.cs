@@ -12,7 +12,7 @@ namespace UnityEngine
 			int w = 0, h = 0, depth = 0, type = 0, lace = 0; byte[] pal = null, trns = null; var idat = new MemoryStream();
 			for (int p = 8; p + 8 <= d.Length;)
 			{
-				int len = d[p] << 24 | d[p + 1] << 16 | d[p + 2] << 8 | d[p + 3];
+				int len = Int(d, p);
 				string t = System.Text.Encoding.ASCII.GetString(d, p + 4, 4); int q = p + 8;
 				if (t == "IHDR") { w = Int(d, q); h = Int(d, q + 4); depth = d[q + 8]; type = d[q + 9]; lace = d[q + 12]; }
 				else if (t == "PLTE") pal = d[q..(q + len)];

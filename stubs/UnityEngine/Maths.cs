@@ -85,7 +85,7 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI, Deg2Rad = PI / 180, Rad2Deg = 180 / PI;
+		public const float PI = (float)Math.PI, Deg2Rad = PI / 180;
 		public static float Abs(float f) => Math.Abs(f);
 		public static int Abs(int f) => Math.Abs(f);
 		public static float Sin(float f) => (float)Math.Sin(f);

@@ -25,8 +25,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original);
 		public static void Destroy(Object o) => Destroy(o, 0);
 		public static void Destroy(Object o, float t) { if (o is not null) Engine.pending.Add((o, Time.time + t)); }
-		public static void DontDestroyOnLoad(Object o) { if ((o as GameObject ?? (o as Component)?.gameObject) is GameObject g) g.transform.root.gameObject.keep = true; }
-		public static T FindObjectOfType<T>() where T : Object => (T)Engine.Live(typeof(T)).FirstOrDefault();
 	}
 
 	public class Component : Object
@@ -37,7 +35,6 @@ namespace UnityEngine
 		public Transform transform => go?.transform;
 		public override string name { get => go?.name; set => go.name = value; }
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 		public void SendMessage(string m, object v = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.SendMessage(m, v, o);
 	}
 
@@ -51,13 +48,7 @@ namespace UnityEngine
 	{
 		internal bool awoken, live, started;
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-		public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
-		public void StopAllCoroutines() => Engine.coroutines.ForEach(c => { if (ReferenceEquals(c.owner, this)) c.done = true; });
-		public void Invoke(string method, float time) => InvokeRepeating(method, time, 0);
-		public void InvokeRepeating(string method, float time, float repeatRate) => Engine.invokes.Add(new Engine.Inv { b = this, m = method, at = Time.time + time, rep = repeatRate });
-		public void CancelInvoke() => Engine.invokes.RemoveAll(i => ReferenceEquals(i.b, this));
-		public void CancelInvoke(string method) => Engine.invokes.RemoveAll(i => ReferenceEquals(i.b, this) && i.m == method);
-		public bool IsInvoking(string method) => Engine.invokes.Exists(i => ReferenceEquals(i.b, this) && i.m == method);
+		public void Invoke(string method, float time) => Engine.invokes.Add(new Engine.Inv { b = this, m = method, at = Time.time + time });
 		public static void print(object message) => Debug.Log(message);
 	}
 

@@ -47,7 +47,6 @@ public static class Screen
 		ServerManager.GetInstance().mConfigLoaded = false;
 		ServerManager.GetInstance().choosenServer = 0;
 		ServerManager.GetInstance().ChangeServer(null);
-		ServerManager.GetInstance().choosenServer = 0;
 		Player.Start();
 	}
 
