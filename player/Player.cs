@@ -352,15 +352,18 @@ public static class Player
 		foreach (Transform t in go.transform) if (t.gameObject.activeSelf) Dump(t.gameObject, depth + 1, o);
 	}
 
-	// Words of a command; a word with spaces stands in double quotes.
+	// Words of a command; a word with spaces stands in double quotes, and \" stands for a double quote.
 	static List<string> Split(string line)
 	{
 		var r = new List<string>();
 		var w = new System.Text.StringBuilder();
 		bool quoted = false, any = false;
-		foreach (char c in line.Trim())
+		var s = line.Trim();
+		for (int i = 0; i < s.Length; i++)
 		{
-			if (c == '"') { quoted = !quoted; any = true; }
+			char c = s[i];
+			if (c == '\\' && i + 1 < s.Length && s[i + 1] == '"') { w.Append(s[++i]); any = true; }
+			else if (c == '"') { quoted = !quoted; any = true; }
 			else if (c == ' ' && !quoted) { if (any) r.Add(w.ToString()); w.Clear(); any = false; }
 			else { w.Append(c); any = true; }
 		}

@@ -19,8 +19,8 @@ public class RallatorContext
 	private NetEventCallback mNetEventCallback;
 
 	public string clientIp = string.Empty;
-	public string phone = string.Empty;
-	public string systemphone = string.Empty;
+	public string phone = "Mobile: 0900 000 000";
+	public string systemphone = "Mobile: 0900 000 000";
 	public string systemfacebook = string.Empty;
 	public string lastHelp;
 	public int seedCode;

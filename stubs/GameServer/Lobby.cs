@@ -142,6 +142,7 @@ namespace GameServerStandIn
 						var r = Ints(a.Balance);
 						r.lstStringValue.Add("Bạn nhận được " + Money(long.Parse(gift[1])) + " Za từ mã quà tặng " + code + ".");
 						s.Send(3525, r);
+						s.Send(25, Ints(a.Balance, 0));
 					}
 					break;
 				case 3021: // CardCashout: issuer; value, count

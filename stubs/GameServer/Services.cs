@@ -27,8 +27,19 @@ namespace GameServerStandIn
 			}
 			switch (service)
 			{
-				case 150: // RequestInitConfig
-					s.Send(150, new InitInfoResponse { smsRecoverPwd = Sms("MK"), smsDK = Sms("DK") });
+				case 150: // RequestInitConfig; a data line "recoverbyphone" leaves the recovery SMS out (the client recovers by a phone login)
+					s.Send(150, new InitInfoResponse { smsRecoverPwd = Data("recoverbyphone").Any() ? null : Sms("MK"), smsDK = Sms("DK") });
+					break;
+				case 30006: // RecoverPwd: type; username, token (the device's verified phone): a new password where it is the account's mobile
+					var rec = Read<CommonVectorValue>(body).lstStringValue;
+					if (!accounts.TryGetValue(rec[0], out var owner) || owner.Mobile != rec[1]) Error(s, "Số điện thoại không đúng với tài khoản");
+					else
+					{
+						owner.Password = rnd.Next(100000, 1000000).ToString();
+						var pwd = new CommonVectorValue();
+						pwd.lstStringValue.Add(owner.Password);
+						s.Send(30006, pwd);
+					}
 					break;
 				case 1: // LoginNormal (no body) gets a seed; TransmitAuth (username, encoded password, ...) answers it
 					if (body.Length == 0)

@@ -109,6 +109,21 @@ public class LobbyPanelTests : IDisposable
 	}
 
 	[Fact]
+	public void RecoverPasswordByPhoneLogsInWithNewPassword()
+	{
+		Begin(Own("recoverbyphone"));
+		Login("", "");
+		Do("call LoginScene.ButtonRecoverClick", "input PanelRecoverPwd/Box/TextUsername bob", "call PanelRecoverPwd.ButtonGoToClick");
+		Assert.Contains("loginByPhone(hi)", Log);
+		Do("call LoginScene.AndroidLoggedByPhone 1@@@0912345678");
+		Until(() => Shown("Số điện thoại không đúng với tài khoản"));
+		Assert.Equal("SceneLogin", Scene);
+		Do("call LoginScene.AndroidLoggedByPhone 1@@@0987654321");
+		Until(() => Scene == "SceneGames" && Text("goLabelName") == "Bob");
+		Assert.NotNull(Player.Find("PanelChangePwd"));
+	}
+
+	[Fact]
 	public void GiftCodeAddsToBalance()
 	{
 		Begin(Own());
@@ -116,6 +131,7 @@ public class LobbyPanelTests : IDisposable
 		Do("call GamesScene.ShowGameTopup", "click \"goScrollActionTopup/ButtonToggle(Clone)#4\"", "input InputGiftcode QUATANG", "call PanelTopUp.BtnUseGiftClick");
 		Until(() => Shown("Bạn nhận được 10.000 Za từ mã quà tặng QUATANG. Tài khoản hiện tại của bạn là: 510.000"));
 		Assert.Equal("510.000", Text("goLabelBlance"));
+		Until(() => Text("goLabelBalance") == "510.000");
 	}
 
 	[Fact]
