@@ -66,7 +66,8 @@ namespace GameServerStandIn
 					case 10029: CandySpin(s); break;
 					case 10015: MiniPick(s, (int)v.lstIntValue[0]); break;
 					case 10024: UseTicket(s, v.lstIntValue[0]); break;
-					case 10017: case 10018: JoinLeague(s, v.lstIntValue); break;
+					case 10017: break; // the league the spins count for: those of the machine that the player has joined
+					case 10018: JoinLeague(s, v.lstIntValue); break;
 					case 10021: LeagueInfo(s, v.lstIntValue[0]); break;
 					case 3610: Tickets(s, v.lstStringValue.FirstOrDefault() ?? ""); break;
 					default: Ranking(s, service, Math.Max(0, (int)v.lstIntValue[0]), v.lstStringValue.FirstOrDefault()); break;
@@ -449,16 +450,21 @@ namespace GameServerStandIn
 			s.Send(10021, r);
 		}
 
-		// 10017 [id] / 10018 [id, ticket]: notes the join (a league ticket given is spent).
+		// 10018 [id] / [id, ticket]: a first join takes the league's fee, or spends the league ticket given
+		// (id -1: the league of the ticket's machine); a player already in the league pays nothing more.
 		void JoinLeague(Session s, List<long> v)
 		{
-			var f = Data("league").FirstOrDefault(x => x[0] == v[0].ToString());
+			var ticket = v.Count > 1 ? OwnTickets(s).FirstOrDefault(x => x[1] == v[1].ToString() && x[5] == "1") : null;
+			var f = Data("league").FirstOrDefault(x => x[0] == v[0].ToString() || v[0] == -1 && x[1] == ticket?[2]);
 			if (f == null) Error(s, "Giải đấu không tồn tại");
 			else if (End(f) <= Now) Error(s, "Giải đấu đã kết thúc!");
+			else if (leaguePoints.ContainsKey((s.User.Id, f[0]))) return;
+			else if (ticket == null && s.User.Balance < long.Parse(f[2])) Error(s, "Bạn không đủ tiền để tham gia giải đấu");
 			else
 			{
-				if (v.Count > 1 && OwnTickets(s).Any(x => x[1] == v[1].ToString() && x[5] == "1")) spentTickets.Add((s.User.Id, v[1].ToString()));
-				if (!leaguePoints.ContainsKey((s.User.Id, f[0]))) leaguePoints[(s.User.Id, f[0])] = 0;
+				if (ticket != null) spentTickets.Add((s.User.Id, ticket[1]));
+				else s.User.Balance -= long.Parse(f[2]);
+				leaguePoints[(s.User.Id, f[0])] = 0;
 			}
 		}
 

@@ -207,6 +207,38 @@ public class SlotCandyTests : IDisposable
 		Assert.Equal(7L, StaticData.slotEventId);
 	}
 
+	// No line pays: reel 1 shows only 1s, reel 2 only 2s.
+	static readonly string[] NoWin = Strips("1", 1).Concat(Strips("2", 2)).ToArray();
+
+	[Fact]
+	public void LeagueFeeIsTakenOnTheFirstJoinOnly()
+	{
+		Candy("alice", NoWin);
+		Do("call SlotMachineCandy.ButtonLeagueClick");
+		Fast(() => Player.Find("CellLeague(Clone)") != null);
+		Do("call CellLeague.BtnActionClick", "call PanelAskTicket.BtnOkClick", "call SlotMachineCandy.ButtonLeagueClick");
+		Fast(() => Text("CellLeague(Clone)#1/goLabelJoin") == "Chơi tiếp");
+		Do("call CellLeague.BtnActionClick");
+		Spin(1);
+		Assert.Equal("470.000", Text("goLblMenuBalance"));
+	}
+
+	[Fact]
+	public void LeagueTicketFromTheTicketListJoinsTheLeagueOfItsMachineWithoutTheFee()
+	{
+		Login("bob", NoWin);
+		Do("call GamesScene.ButtonSlotMachineClick");
+		Fast(() => Scene == "SceneSlotRoom");
+		Do("call SlotRoomSene.ButtonTicketClick");
+		Fast(() => Player.Find("CellTicket(Clone)#3") != null);
+		Player.Find("CellTicket(Clone)#3").GetComponent<CellTicket>().BtnJoinClick();
+		Fast(() => Scene == "SceneSlotMachineCandyCrush" && Text("PanelAskTicket(Clone)/goLabel") == "Bạn có muốn dùng vé để tham gia giải đấu không?");
+		Do("call PanelAskTicket.BtnOkClick", "call SlotMachineCandy.ButtonLeagueClick");
+		Fast(() => Text("CellLeague(Clone)#1/goLabelJoin") == "Chơi tiếp");
+		Spin(1);
+		Assert.Equal("180.000", Text("goLblMenuBalance"));
+	}
+
 	[Fact]
 	public void RankingsListTheSpinsAndCloseGoesBackToTheGames()
 	{
