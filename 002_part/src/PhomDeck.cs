@@ -112,7 +112,7 @@ public class PhomDeck : GambDeck
 	}
 
 	/// <summary>
-	/// The own melds go from the hand to the table.
+	/// The own melds go from the hand to the table, taking in the own caught cards shown there (resume).
 	/// </summary>
 	public void Player6hHaPhom (List<List<int>> lstPhom)
 	{
@@ -122,7 +122,11 @@ public class PhomDeck : GambDeck
 			ids.Sort ();
 			Cards (mPhoms, 6).Add (ids);
 			foreach (int cardId in ids) {
-				Cards (mPhomCards, 6).Add (NewCard (cardId, Get6hCardPostion (cardId)));
+				GameObject goCard = Take (Cards (mCatchedCards, 6), cardId);
+				if (goCard == null) {
+					goCard = NewCard (cardId, Get6hCardPostion (cardId));
+				}
+				Cards (mPhomCards, 6).Add (goCard);
 			}
 			lstCardId.AddRange (ids);
 		}

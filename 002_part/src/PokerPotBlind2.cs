@@ -33,5 +33,6 @@ public class PokerPotBlind2 : MonoBehaviour
 		tween.duration = TIME_MOVE;
 		tween.ResetToBeginning ();
 		tween.PlayForward ();
+		Destroy (gameObject, TIME_MOVE);
 	}
 }

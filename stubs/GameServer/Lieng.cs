@@ -58,6 +58,7 @@ namespace GameServerStandIn
 				long koin = service == 76 ? Read<CommonInt>(body).value : 0;
 				if (!Playing || s.User.Username != Turn) Error(s, "Chưa đến lượt của bạn");
 				else if (service == 76 && koin < minimum) Error(s, "Mức tố không hợp lệ");
+				else if (service == 76 && stake[s] + koin > s.User.Balance) Error(s, "Bạn không đủ tiền để đặt cược");
 				else if (service == 78)
 				{
 					bool over = Fold(s);

@@ -294,6 +294,15 @@ namespace GameServerStandIn
 			// A player of the hand whose connection dropped keeps the seat.
 			public override bool Keeps(Session s) => Of(s) is { Left: false };
 
+			// A player who logs in again keeps the seat and the hand (the client's resume path).
+			public override bool Rejoin(Session old, Session s)
+			{
+				if (!Keeps(old)) return false;
+				TakeSeat(old, s);
+				s.Send(51, JoinResponse(Table, s));
+				return true;
+			}
+
 			// The hand as a player back at the table sees it (YOUR_CARD): the seat on turn (index of
 			// the turn order), the actions open to the player (none if not on turn), -1, the hand,
 			// -1, the pile, -1, the caught cards, -2, the laid melds split by -2; the last drop.

@@ -146,6 +146,24 @@ public class LiengTests : IDisposable
 		Assert.Equal(1, alice.Next<CommonVectorValue>(53, r => r.lstStringValue[0] == "bob").lstIntValue[0]);
 	}
 
+	// carol (2.000) has 100 in: a raise of 2.000 would take her past the balance.
+	[Fact]
+	public void RaiseOverTheBalanceIsRefused()
+	{
+		var alice = Sit("alice");
+		Join("carol");
+		Do($"click \"{Action}Group2/Sẵn sàng\"");
+		alice.Next<CommonVectorValue>(53);
+		alice.Send(54, null);
+		alice.Send(76, new CommonInt { value = 0 });
+		Until(() => Player.Find(Action + "Group5/Tố") != null);
+		Do($"click \"{Action}Group5/Tố\"");
+		Until(() => Player.Find("PanelSetBlind(Clone)") != null);
+		Do("input PanelSetBlind(Clone)/goSlider 1", "call PanelKoinSlider.ButtonOkClick");
+		Until(() => Shown("Bạn không đủ tiền để đặt cược"));
+		Assert.DoesNotContain(alice.All<CommonVectorValue>(76), r => r.lstStringValue[0] == "carol");
+	}
+
 	[Fact]
 	public void HostSetsTheBlindAndKicks()
 	{

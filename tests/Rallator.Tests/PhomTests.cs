@@ -386,6 +386,24 @@ public class PhomTests : IDisposable
 		AliceDraw();
 	}
 
+	[Fact]
+	public void SecondLoginWithTheFirstOpenGetsSeatAndHandBack()
+	{
+		server = Own("seed 14");
+		using var elsewhere = Join("alice", "alice123");
+		bob = Join("bob", "bob123");
+		bob.Send(53, null);
+		elsewhere.Next<CommonVectorValue>(53);
+		elsewhere.Send(54, null);
+		elsewhere.Next<CommonVectorValue>(54);
+		Begin(server);
+		Login("alice", "alice123");
+		Until(() => Scene == "SceneGame4" && Player.Find("PanelCard6h") != null && Hand.GetListCard().Count == 10);
+		Assert.Equal(Cs("Kd Kh As 5h Kc 7s Qh Qc Jh 8d").OrderBy(c => c), Hand.GetListCard().OrderBy(c => c));
+		Assert.Equal("Tài khoản của bạn vừa đăng nhập ở nơi khác", elsewhere.Next<CommonString>(8).value);
+		AliceDrop("As");
+	}
+
 	// The hand's rules, on an own hand of the given cards (the marked ones caught).
 	static CardDragDropScript Cards(string names, string caught = "")
 	{
