@@ -181,5 +181,6 @@ public class PokerTableTests : IDisposable
 		Assert.Equal(("Sảnh", "Đôi J +"), (Name("Avatar_0"), Name("Avatar_1")));
 		Assert.Equal((400L, 0), (end.aPots.Single().winnerMoney, end.aPots.Single().aWinnerPosition.Single()));
 		Assert.Equal(("2.200", "9.800"), (Koin("Avatar_0"), Koin("Avatar_1")));
+		Until(() => Player.Find("PanelDeck/XiToPot(Clone)") == null);
 	}
 }
