@@ -33,13 +33,7 @@ namespace GameServerStandIn
 				case 30006: // RecoverPwd: type; username, token (the device's verified phone): a new password where it is the account's mobile
 					var rec = Read<CommonVectorValue>(body).lstStringValue;
 					if (!accounts.TryGetValue(rec[0], out var owner) || owner.Mobile != rec[1]) Error(s, "Số điện thoại không đúng với tài khoản");
-					else
-					{
-						owner.Password = rnd.Next(100000, 1000000).ToString();
-						var pwd = new CommonVectorValue();
-						pwd.lstStringValue.Add(owner.Password);
-						s.Send(30006, pwd);
-					}
+					else s.Send(30006, Strs(owner.Password = rnd.Next(100000, 1000000).ToString()));
 					break;
 				case 1: // LoginNormal (no body) gets a seed; TransmitAuth (username, encoded password, ...) answers it
 					if (body.Length == 0)
