@@ -317,13 +317,15 @@ public static class Player
 		return (at + new Vector3(t.localPosition.x * s.x, t.localPosition.y * s.y, 0), new Vector3(s.x * t.localScale.x, s.y * t.localScale.y, 1));
 	}
 
-	// Invokes a scene script's public method as a button's saved onClick would.
+	// Invokes a scene script's public method as a button's saved onClick would; "Type#2" is the second active one.
 	static string Call(List<string> a)
 	{
 		if (a.Count == 0 || a[0].IndexOf('.') < 0) return "call <Component>.<Method> [args]";
 		string type = a[0].Substring(0, a[0].LastIndexOf('.')), name = a[0].Substring(a[0].LastIndexOf('.') + 1);
+		int i = type.LastIndexOf('#'), n;
+		if (i < 0 || !int.TryParse(type.Substring(i + 1), out n)) n = 1; else type = type.Substring(0, i);
 		var target = UnityHost.Roots.Where(r => r.activeSelf).SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>())
-			.FirstOrDefault(b => b.GetType().Name == type && b.gameObject.activeInHierarchy);
+			.Where(b => b.GetType().Name == type && b.gameObject.activeInHierarchy).Skip(n - 1).FirstOrDefault();
 		if (target == null) return "no active " + type;
 		var m = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
 			.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == a.Count - 1);
