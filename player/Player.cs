@@ -232,13 +232,19 @@ public static class Player
 		GameObject go = null;
 		foreach (var part in path.Split('/'))
 		{
-			int i = part.LastIndexOf('#'), n;
-			if (i < 0 || !int.TryParse(part.Substring(i + 1), out n)) { n = 1; i = part.Length; }
-			go = at.Where(g => g.name == part.Substring(0, i)).Skip(n - 1).FirstOrDefault();
+			go = Nth(at, part, g => g.name);
 			if (go == null) return null;
 			at = go.transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf);
 		}
 		return go;
+	}
+
+	// The item so named, or by "Name#n" the n-th of them.
+	static T Nth<T>(IEnumerable<T> items, string word, Func<T, string> name)
+	{
+		int i = word.LastIndexOf('#'), n;
+		if (i < 0 || !int.TryParse(word.Substring(i + 1), out n)) { n = 1; i = word.Length; }
+		return items.Where(x => name(x) == word.Substring(0, i)).Skip(n - 1).FirstOrDefault();
 	}
 
 	// A text field by its path: the part of the path below a live object stands as the prefab holds it.
@@ -322,10 +328,8 @@ public static class Player
 	{
 		if (a.Count == 0 || a[0].IndexOf('.') < 0) return "call <Component>.<Method> [args]";
 		string type = a[0].Substring(0, a[0].LastIndexOf('.')), name = a[0].Substring(a[0].LastIndexOf('.') + 1);
-		int i = type.LastIndexOf('#'), n;
-		if (i < 0 || !int.TryParse(type.Substring(i + 1), out n)) n = 1; else type = type.Substring(0, i);
-		var target = UnityHost.Roots.Where(r => r.activeSelf).SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>())
-			.Where(b => b.GetType().Name == type && b.gameObject.activeInHierarchy).Skip(n - 1).FirstOrDefault();
+		var target = Nth(UnityHost.Roots.Where(r => r.activeSelf).SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>())
+			.Where(b => b.gameObject.activeInHierarchy), type, b => b.GetType().Name);
 		if (target == null) return "no active " + type;
 		var m = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
 			.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == a.Count - 1);
