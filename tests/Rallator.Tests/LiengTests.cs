@@ -68,6 +68,20 @@ public class LiengTests : IDisposable
 		return bob;
 	}
 
+	// alice (the host, on the wire) starts a hand with the player ready and calls: the player is on turn.
+	Wire Called(string user)
+	{
+		var alice = Sit("alice");
+		Join(user);
+		Do($"click \"{Action}Group2/Sẵn sàng\"");
+		alice.Next<CommonVectorValue>(53);
+		alice.Send(54, null);
+		alice.Next<CommonVectorValue>(54);
+		alice.Send(76, new CommonInt { value = 0 });
+		Until(() => Player.Find(Action + "Group5/Theo") != null);
+		return alice;
+	}
+
 	static int[] Cards(string panel) => Player.Find(panel).GetComponentsInChildren<CardScript>().Select(c => c.cardId).ToArray();
 
 	static string Pop(string prefab) => Text($"PanelEffect/{prefab}(Clone)/goText");
@@ -128,14 +142,7 @@ public class LiengTests : IDisposable
 	[Fact]
 	public void EndShowsHandsThenBobIsReadyAgain()
 	{
-		var alice = Sit("alice");
-		Join("bob");
-		Do($"click \"{Action}Group2/Sẵn sàng\"");
-		alice.Next<CommonVectorValue>(53);
-		alice.Send(54, null);
-		alice.Next<CommonVectorValue>(54);
-		alice.Send(76, new CommonInt { value = 0 });
-		Until(() => Player.Find(Action + "Group5/Theo") != null);
+		var alice = Called("bob");
 		Do($"click \"{Action}Group5/Theo\"");
 		var bob = alice.Next<GambResultResponse>(62).lstResult.Single(r => r.username == "bob");
 		Until(() => Cards("PanelDeck").Length == 3 && Cards("PanelDeck").All(c => c >= 0));
@@ -150,13 +157,7 @@ public class LiengTests : IDisposable
 	[Fact]
 	public void RaiseOverTheBalanceIsRefused()
 	{
-		var alice = Sit("alice");
-		Join("carol");
-		Do($"click \"{Action}Group2/Sẵn sàng\"");
-		alice.Next<CommonVectorValue>(53);
-		alice.Send(54, null);
-		alice.Send(76, new CommonInt { value = 0 });
-		Until(() => Player.Find(Action + "Group5/Tố") != null);
+		var alice = Called("carol");
 		Do($"click \"{Action}Group5/Tố\"");
 		Until(() => Player.Find("PanelSetBlind(Clone)") != null);
 		Do("input PanelSetBlind(Clone)/goSlider 1", "call PanelKoinSlider.ButtonOkClick");
