@@ -264,6 +264,7 @@ public class AvatarScript : MonoBehaviour
 	/// </summary>
 	public virtual void LoadAvatarImage() {
 		SetAvatar();
+		ClearAvatar();
 		
 		if (avatarName == null || avatarName == string.Empty)
 			return;
