@@ -505,7 +505,7 @@ public class BlackjackDeck : MonoBehaviour {
 			PotView script = go.GetComponent<PotView>();
 			if(script.mGate == gate && script.mHand == hand && script.mFromPlayerIndex == postion) {
 				long newMoney = (long)(script.money * moneyWin);
-				script.SetMoney(newMoney + (long)(script.money * moneyWin));
+				script.SetMoney(newMoney + script.money);
 				if (newMoney > 0) {
 					long[] bets = ConvertMoneyToChip (newMoney);
 					for (int i = 0; i < bets.Length; i++) {

@@ -156,6 +156,15 @@ public class BlackjackTests : IDisposable
 		Until(() => Pots().SequenceEqual(new[] { "2.000" }) && Koin(0) == "199.000");
 	}
 
+	// Bob's BlackJack (A♣ 10♣) is paid 3:2: his pot shows his stake and the win.
+	[Fact]
+	public void BlackJackPotShowsStakeAndWin()
+	{
+		Join(45);
+		Deal();
+		Until(() => Pots().SequenceEqual(new[] { "2.500" }));
+	}
+
 	// Spin Blackjack opens its own scene at the same table and asks for its position (10090).
 	[Fact]
 	public void SpinBlackjackJoinsItsTable()
