@@ -748,6 +748,7 @@ public  void SuggestCardGui(List<List<int>> arrPhomOfPartner)
             }
             mLstCardGo.Insert(index + 1, go);
         }
+        cardIdOverlap = -1;
         LayoutCardList();
     }
 
