@@ -639,7 +639,9 @@ abstract public class Gamb4Scene : GambCommon {
                     Debug.Log("chat action = " + typeChat + " " + targetUsername);
                     int targetClientPos = GetClientPositionFromUsername(targetUsername);
 
-                    mEffect.AddChatAction(chatterClientPos, targetClientPos, typeChat);
+                    if (mEffect != null) {
+                        mEffect.AddChatAction(chatterClientPos, targetClientPos, typeChat);
+                    }
 
                 } else if (mEffect != null && chatterClientPos != 6) {
                     mEffect.AddChatToPos(chatterClientPos, strMsg);
