@@ -313,6 +313,8 @@ public abstract class Gamb9Scene : GambCommon{
 	//host player display
 	protected virtual void CheckShowHostIcon() {
 		foreach (GameObject go in mapClientPosToAvatar.Values) {
+			if (go == null)
+				continue;
 			AvatarScript avat = go.GetComponent<AvatarScript>();
 			avat.CheckShowHostIcon(mHostName);
 		}
@@ -332,6 +334,8 @@ public abstract class Gamb9Scene : GambCommon{
 
 		int clientPos = GetClientPositionFromUsername(username);
 		GameObject go = (GameObject) mapClientPosToAvatar [clientPos];
+		if (go == null)
+			return;
 		AvatarScript avat = go.GetComponent<AvatarScript>();
 		avat.SetReady(ready);
 	}
@@ -516,7 +520,8 @@ public abstract class Gamb9Scene : GambCommon{
 					
 					//process action
 					int otherClientPos = GetClientPositionFromUsername(strOtherUser);
-					mEffect.AddChatAction(clientPos, otherClientPos, strAction);
+					if (mEffect != null)
+						mEffect.AddChatAction(clientPos, otherClientPos, strAction);
 				}
 				//chat normal
 				else{
