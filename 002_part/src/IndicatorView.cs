@@ -15,7 +15,9 @@ public class IndicatorView : MonoBehaviour
 
 		void Start ()
 		{
-				mCurrent = -1;
+				if (mLstItem.Count == 0) {
+						mCurrent = -1;
+				}
 		}
 
 		public void AddItem (int number, int focus)
