@@ -26,14 +26,20 @@ public class Logger
 				AndroidJavaClass uPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 				AndroidJavaObject activity = uPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
 
-				activity.Call ("runOnUiThread", new AndroidJavaRunnable (this.runLogEventOnUiThread));
+				string msg = this.logmsg;
+				activity.Call ("runOnUiThread", new AndroidJavaRunnable (() => this.LogEventOnUiThread (msg)));
 		}
 		
 		void runLogEventOnUiThread ()
 		{
+				LogEventOnUiThread (this.logmsg);
+		}
+
+		private void LogEventOnUiThread (string msg)
+		{
 				using (AndroidJavaObject bridge = new AndroidJavaObject ("com.game.selsalin.daiza.UnityPlayerActivity")) {
 						if (bridge != null) {
-								bridge.Call ("logEvent", new object[]{this.logmsg});
+								bridge.Call ("logEvent", new object[]{msg});
 						}
 				}
 		}
