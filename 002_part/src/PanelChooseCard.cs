@@ -18,6 +18,8 @@ public class PanelChooseCard : PopupBase
 
     private bool isClose = false;
     private bool isChoose = false;
+    private string card1CheckSprite = null;
+    private string card2CheckSprite = null;
 
 
     /// <summary>
@@ -47,6 +49,16 @@ public class PanelChooseCard : PopupBase
 
         // Clears the previous choice so both cards can be clicked again for a new pair.
         isChoose = false;
+        card1.GetComponent<UIButton>().enabled = true;
+        card2.GetComponent<UIButton>().enabled = true;
+        if (card1CheckSprite != null)
+        {
+            card1Check.GetComponent<UISprite>().spriteName = card1CheckSprite;
+        }
+        if (card2CheckSprite != null)
+        {
+            card2Check.GetComponent<UISprite>().spriteName = card2CheckSprite;
+        }
 
         TweenAlpha.Begin(card1, 0.2f, 1);
         TweenAlpha.Begin(card2, 0.2f, 1);
@@ -67,6 +79,7 @@ public class PanelChooseCard : PopupBase
             mScence.cardIdHide = card2S.cardId;
             card1.GetComponent<UIButton>().enabled = false;
             card2.GetComponent<UIButton>().enabled = false;
+            card1CheckSprite = card1Check.GetComponent<UISprite>().spriteName;
             card1Check.GetComponent<UISprite>().spriteName = "img_check";
         }
     }
@@ -85,6 +98,7 @@ public class PanelChooseCard : PopupBase
             mScence.cardIdHide = card1S.cardId;
             card1.GetComponent<UIButton>().enabled = false;
             card2.GetComponent<UIButton>().enabled = false;
+            card2CheckSprite = card2Check.GetComponent<UISprite>().spriteName;
             card2Check.GetComponent<UISprite>().spriteName = "img_check";
         }
     }
