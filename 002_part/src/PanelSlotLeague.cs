@@ -63,7 +63,7 @@ public class PanelSlotLeague : PopupBase
         second += Time.deltaTime;
         if (second >= 1)
         {
-            timeremaining -= 1000;
+            timeremaining = Math.Max(0, timeremaining - 1000);
             ShowTime();
             second = 0;
         }
