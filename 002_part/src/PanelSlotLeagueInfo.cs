@@ -19,6 +19,7 @@ public class PanelSlotLeagueInfo : PopupBase
     public GameObject goProgress;
 
     List<GameObject> mLstTop = new List<GameObject>();
+    List<GameObject> mLstGift = new List<GameObject>();
     
 
     private long id;
@@ -62,7 +63,7 @@ public class PanelSlotLeagueInfo : PopupBase
         second += Time.deltaTime;
         if (second >= 1)
         {
-            timeremaining -= 1000;
+            timeremaining = Math.Max(0, timeremaining - 1000);
             ShowTime();
             second = 0;
         }
@@ -209,6 +210,12 @@ public class PanelSlotLeagueInfo : PopupBase
 
         float _y = pH / 2 - H / 2;
 
+        foreach (var old in mLstGift)
+        {
+            Destroy(old);
+        }
+        mLstGift.Clear();
+
         for (int i = 0; i < awards.Count; i++)
         {
             if (awards[i] > 0)
@@ -218,6 +225,7 @@ public class PanelSlotLeagueInfo : PopupBase
                 obj = NGUITools.AddChild(goScrollGift, (GameObject)prefab);
                 obj.transform.localPosition = new Vector2(_x, _y);
                 obj.GetComponent<CellRank>().SetInfo(i + 1, awards[i]);
+                mLstGift.Add(obj);
 
                 _y -= H;
             }
@@ -228,6 +236,11 @@ public class PanelSlotLeagueInfo : PopupBase
 
     public void SetLstTop(List<SlotMachineTopPlayer> lstTop)
     {
+        foreach (var old in mLstTop)
+        {
+            Destroy(old);
+        }
+        mLstTop.Clear();
         foreach (var player in lstTop)
         {
             var prefab = Resources.Load("SlotMachine/AvatarSlotTop", typeof(UnityEngine.Object));
