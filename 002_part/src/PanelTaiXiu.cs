@@ -310,7 +310,10 @@ public class PanelTaiXiu : PopupBase
 			mLabelTimeNextGame.GetComponent<UILabel>().text = string.Empty + mDeltaSmallTime / 1000;
 		}
 		// Set on every frame while the panel is active; ButtonCloseClick clears it.
-		RallatorContext.GetInstance().isOnTaixiu = true;
+		if (!mDestroy)
+		{
+			RallatorContext.GetInstance().isOnTaixiu = true;
+		}
 	}
 
 	/// <summary>
@@ -723,7 +726,7 @@ public class PanelTaiXiu : PopupBase
 		mMiniBalanceXu = proto.lstIntValue[14];
 		mMinBetXu = proto.lstIntValue[15];
 		long balance = proto.lstIntValue[16];
-		if (proto.lstIntValue.Count >= 32)
+		if (proto.lstIntValue.Count >= 33)
 		{
 			// Pairs of (chip value, ticket count) for the 8 chips start at field 17, in the same
 			// order as the chip buttons.
