@@ -397,8 +397,14 @@ public class PanelTopUp : PopupBase
 			else if(tag.Equals(ACTION_TRANSFER_HISTORY))
 			{
 				goGroupTransferHistory.SetActive(true);
-				// Each visit to the history tab requests page 0 again; SetDataHistory appends the
-				// rows to those already shown.
+				// Each visit to the history tab requests page 0 again; rows already shown are
+				// removed first so SetDataHistory starts a fresh list.
+				foreach(GameObject item in mLstGoTransferHistory)
+				{
+					Destroy(item);
+				}
+				mLstGoTransferHistory.Clear();
+				mLstTransferHistory.Clear();
 				RallatorContext.GetInstance().session.ListTransferXu(0);
 			}
 		}
