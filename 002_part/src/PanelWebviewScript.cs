@@ -46,14 +46,18 @@ public class PanelWebviewScript : PopupBase {
 				(msg) =>
 				{
 			Debug.Log(string.Format("CallFromJS[{0}]", msg));
-			status.text = msg;
-			status.GetComponent<Animation>().Play();
+			if (status != null) {
+				status.text = msg;
+				status.GetComponent<Animation>().Play();
+			}
 		},false,"Mozilla/5.0 (iPhone; CPU iPhone OS 7_1_2 like Mac OS X) AppleWebKit/537.51.2 (KHTML, like Gecko) Version/7.0 Mobile/11D257 Safari/9537.53",
               (msg) =>
 				{
 			Debug.Log(string.Format("CallOnError[{0}]", msg));
-			status.text = msg;
-			status.GetComponent<Animation>().Play();
+			if (status != null) {
+				status.text = msg;
+				status.GetComponent<Animation>().Play();
+			}
 		},
 			(msg) =>
 				{
@@ -92,6 +96,7 @@ public class PanelWebviewScript : PopupBase {
 				} else {
 					result = System.IO.File.ReadAllBytes(src);
 				}
+				System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(dst));
 				System.IO.File.WriteAllBytes(dst, result);
 				// The page loads only after the .html copy has been written.
 				if (ext == ".html") {
