@@ -308,9 +308,9 @@ public class PokerHandChecker
 				}
 			}
 		}
-		// Any single adjacent pair counts, whatever its rank; Check only reaches this after the
-		// stronger hands fail.
-		if (firstTime == 1) {
+		// A single adjacent pair counts only if it is jacks or better (jack, queen, king or ace);
+		// Check only reaches this after the stronger hands fail.
+		if (firstTime == 1 && (lstRs [0] / 4 == 0 || lstRs [0] / 4 >= 10)) {
 			return lstRs;
 		}
 		return null;

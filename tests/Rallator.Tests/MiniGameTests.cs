@@ -168,6 +168,7 @@ public class MiniGameTests : IDisposable
 	[InlineData(new[] { 20, 21, 22, 4, 48 }, PokerHandChecker.POKER_THREE_OF_A_KIND)]
 	[InlineData(new[] { 0, 1, 48, 49, 20 }, PokerHandChecker.POKER_TWO_PAIR)]
 	[InlineData(new[] { 40, 41, 4, 20, 33 }, PokerHandChecker.POKER_ONE_PAIR)]
+	[InlineData(new[] { 4, 5, 20, 33, 48 }, null)]
 	[InlineData(new[] { 1, 5, 22, 33, 48 }, null)]
 	[InlineData(new[] { 4, 8, 12, 48, 1 }, null)]
 	public void PokerHandsRank(int[] cards, string hand)

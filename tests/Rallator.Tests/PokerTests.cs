@@ -162,7 +162,8 @@ public class PokerTableTests : IDisposable
 	[Fact]
 	public void ShowdownNamesHandsAndPaysThePot()
 	{
-		// Seed 13: alice 5♥ 6♣, bob 5♣ 3♣; the board 2♠ 4♥ 7♥ 8♠ 4♦: her straight beats his pair.
+		// Seed 13: alice 5♥ 6♣, bob 5♣ 3♣; the board 2♠ 4♥ 7♥ 8♠ 4♦: her straight beats his pair of fours,
+		// which, below jacks, is not named: his check stays shown.
 		Deal("seed 13");
 		bob.Send(507, null);
 		for (int street = 0; street < 4; street++)
@@ -178,7 +179,7 @@ public class PokerTableTests : IDisposable
 		var end = bob.Next<ListSmallPotProto>(513);
 		Until(() => Shown("Ván bài sẽ bắt đầu trong giây lát."));
 		Assert.DoesNotContain(-1, Cards);
-		Assert.Equal(("Sảnh", "Đôi J +"), (Name("Avatar_0"), Name("Avatar_1")));
+		Assert.Equal(("Sảnh", "Bỏ tố"), (Name("Avatar_0"), Name("Avatar_1")));
 		Assert.Equal((400L, 0), (end.aPots.Single().winnerMoney, end.aPots.Single().aWinnerPosition.Single()));
 		Assert.Equal(("2.200", "9.800"), (Koin("Avatar_0"), Koin("Avatar_1")));
 		Until(() => Player.Find("PanelDeck/XiToPot(Clone)") == null);
