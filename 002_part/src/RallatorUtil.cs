@@ -345,6 +345,10 @@ public class RallatorUtil{
 			List<long> lstDefault = new List<long>(new long[]{500,2000,5000,10000,30000,50000,100000,150000,200000});
 			return lstDefault;
 		}
+		if(lstBlind == null)
+		{
+			return null;
+		}
 
 		List<long> ret = null;
 		List<List<long>> lstListInt = new List<List<long>>();
