@@ -114,9 +114,9 @@ public class SlotRoom : MonoBehaviour {
 		if (mMoneyOnHu > 0) {
 			goHu.SetActive (true);
 			mMoneyHu = money;
-			// On the first value the counter starts 5000 below it, so it visibly rises; later
-			// calls continue from the shown value.
-			if (mLastHu == 0) {
+			// On the first value, or when the value drops below the shown one, the counter starts
+			// 5000 below it, so it visibly rises; later calls continue from the shown value.
+			if (mLastHu == 0 || mLastHu > money) {
 				mLastHu = money - 5000;
 			}
 			mHuMoneyRun = money - mLastHu;
@@ -143,11 +143,12 @@ public class SlotRoom : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// mCurrentEvent is not reset here; it must stay inside the new list's range, because
+	/// mCurrentEvent is reset here so it stays inside the new list's range, because
 	/// SetEventInfo indexes with it.
 	/// </summary>
 	public void SetLstEvent(List<SlotEvent> lst){
 		mLstEvent = lst;
+		mCurrentEvent = 0;
 		if (mLstEvent != null && mLstEvent.Count > 0) {
 			goLeague.SetActive (true);
 			goLeague.transform.Find ("Notify/Label").GetComponent<UILabel> ().text = mLstEvent.Count+string.Empty;
