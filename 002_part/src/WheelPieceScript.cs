@@ -66,6 +66,9 @@ public class WheelPieceScript : MonoBehaviour
 		/// </summary>
 		public void Blink ()
 		{
+				if (!onBlink) {
+						spriteBgr = GetComponent<UI2DSprite> ().sprite2D;
+				}
 				onBlink = true;
 				blinkElapsed = 0f;
 				intervalBlinkElapsed = 0f;
