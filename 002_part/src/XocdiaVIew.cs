@@ -38,8 +38,8 @@ public class XocdiaVIew : MonoBehaviour {
 		chanle_4.SetActive (false);
 	}
 	/// <summary>
-	/// point is the result's code: 0 four red, 1 one white, 2 four white, 3 three white, 4 two
-	/// white. Any other value keeps the previous sprites but still shows and opens.
+	/// point is the count of white pieces, 0 to 4. Any other value keeps the previous sprites but
+	/// still shows and opens.
 	/// </summary>
 	public void ShowChanle(int point) {
 		chanle_1.SetActive (true);
@@ -63,8 +63,8 @@ public class XocdiaVIew : MonoBehaviour {
 			break;
 
 		case 2:
-			chanle_1.GetComponent<UISprite> ().spriteName = "xd_white";
-			chanle_2.GetComponent<UISprite> ().spriteName = "xd_white";
+			chanle_1.GetComponent<UISprite> ().spriteName = "xd_red";
+			chanle_2.GetComponent<UISprite> ().spriteName = "xd_red";
 			chanle_3.GetComponent<UISprite> ().spriteName = "xd_white";
 			chanle_4.GetComponent<UISprite> ().spriteName = "xd_white";
 			break;
@@ -77,8 +77,8 @@ public class XocdiaVIew : MonoBehaviour {
 			break;
 
 		case 4:
-			chanle_1.GetComponent<UISprite> ().spriteName = "xd_red";
-			chanle_2.GetComponent<UISprite> ().spriteName = "xd_red";
+			chanle_1.GetComponent<UISprite> ().spriteName = "xd_white";
+			chanle_2.GetComponent<UISprite> ().spriteName = "xd_white";
 			chanle_3.GetComponent<UISprite> ().spriteName = "xd_white";
 			chanle_4.GetComponent<UISprite> ().spriteName = "xd_white";
 			break;
@@ -149,6 +149,7 @@ public class XocdiaVIew : MonoBehaviour {
 			break;
 		case STATE_CLOSE:
 			transform.localPosition = mClosePoint;
+			nextTo = mClosePoint;
 			break;
 		}
 	}
@@ -190,6 +191,7 @@ public class XocdiaVIew : MonoBehaviour {
 		if (!mOnMove) {
 			// If a move is in progress, onTranslateDone snaps the bowl to closed when it ends.
 			transform.localPosition = mClosePoint;
+			nextTo = mClosePoint;
 		}
 	}
 }
