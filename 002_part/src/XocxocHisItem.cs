@@ -13,9 +13,8 @@ public class XocxocHisItem : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Same mapping as XocdiaVIew.ShowChanle: the value is the result's code (0 four red, 1 one
-	/// white, 2 four white, 3 three white, 4 two white), and values outside 0 to 4 leave the sprites
-	/// unchanged.
+	/// Same mapping as XocdiaVIew.ShowChanle: the value is the number of white pieces, and values
+	/// outside 0 to 4 leave the sprites unchanged.
 	/// </summary>
 	public void ShowChanle(long point) {
 		switch (point) {
@@ -36,8 +35,8 @@ public class XocxocHisItem : MonoBehaviour {
 			break;
 
 		case 2:
-			gameObject.transform.Find("xd_1").gameObject.GetComponent<UISprite> ().spriteName = "ConViTrang";
-			gameObject.transform.Find("xd_2").gameObject.GetComponent<UISprite> ().spriteName = "ConViTrang";
+			gameObject.transform.Find("xd_1").gameObject.GetComponent<UISprite> ().spriteName = "ConViDo";
+			gameObject.transform.Find("xd_2").gameObject.GetComponent<UISprite> ().spriteName = "ConViDo";
 			gameObject.transform.Find("xd_3").gameObject.GetComponent<UISprite> ().spriteName = "ConViTrang";
 			gameObject.transform.Find("xd_4").gameObject.GetComponent<UISprite> ().spriteName = "ConViTrang";
 			break;
@@ -50,8 +49,8 @@ public class XocxocHisItem : MonoBehaviour {
 			break;
 
 		case 4:
-			gameObject.transform.Find("xd_1").gameObject.GetComponent<UISprite> ().spriteName = "ConViDo";
-			gameObject.transform.Find("xd_2").gameObject.GetComponent<UISprite> ().spriteName = "ConViDo";
+			gameObject.transform.Find("xd_1").gameObject.GetComponent<UISprite> ().spriteName = "ConViTrang";
+			gameObject.transform.Find("xd_2").gameObject.GetComponent<UISprite> ().spriteName = "ConViTrang";
 			gameObject.transform.Find("xd_3").gameObject.GetComponent<UISprite> ().spriteName = "ConViTrang";
 			gameObject.transform.Find("xd_4").gameObject.GetComponent<UISprite> ().spriteName = "ConViTrang";
 			break;
