@@ -9,8 +9,7 @@ using Object = UnityEngine.Object;
 /// with six doors on goGrpBet (0 Chẵn, 1 Lẻ, 2 Tứ tử trắng, 3 Tứ tử đỏ, 4 Ba trắng một đỏ, 5 Một
 /// trắng ba đỏ) and the bowl on goXocdia. The bank is the house's (StaticData.host -1) or a player's:
 /// when the bets close that host calls (Cân cửa, Đuổi chẵn, Đuổi lẻ) or sells the lighter door to the
-/// others (PanelXocdiaMuaCua). A result's code: 0 four red, 1 one white, 2 four white, 3 three white,
-/// 4 two white.
+/// others (PanelXocdiaMuaCua). A result's code is its count of white coins, 0 to 4.
 /// </summary>
 public class GameXocdia : Gamb9Scene
 {
@@ -34,7 +33,7 @@ public class GameXocdia : Gamb9Scene
 	private const int ACTION_DUOI_CHAN = 8;
 	private const int ACTION_DUOI_LE = 9;
 
-	private static readonly string[] RESULT_SPRITES = { "xd_tutudenchan", "xd_batham_le", "xd_tututrangchan", "xd_batrang_le", "xd_xapdoi_chan" };
+	private static readonly string[] RESULT_SPRITES = { "xd_tutudenchan", "xd_batham_le", "xd_xapdoi_chan", "xd_batrang_le", "xd_tututrangchan" };
 	private static readonly string[] CALL_SPRITES = { "xd_caican", "xd_duoichan", "xd_duoile" };
 
 	private int TIME_BET = 28;
@@ -443,7 +442,7 @@ public class GameXocdia : Gamb9Scene
 	}
 
 	/// <summary>
-	/// Whether a door wins on the code: 0 Chẵn on 0/2/4, 1 Lẻ on 1/3, 2 Tứ tử trắng on 2, 3 Tứ tử
+	/// Whether a door wins on the code: 0 Chẵn on 0/2/4, 1 Lẻ on 1/3, 2 Tứ tử trắng on 4, 3 Tứ tử
 	/// đỏ on 0, 4 Ba trắng một đỏ on 3, 5 Một trắng ba đỏ on 1.
 	/// </summary>
 	public bool CheckGateWin (int code, int door)
@@ -454,7 +453,7 @@ public class GameXocdia : Gamb9Scene
 		case 1:
 			return code == 1 || code == 3;
 		case 2:
-			return code == 2;
+			return code == 4;
 		case 3:
 			return code == 0;
 		case 4:

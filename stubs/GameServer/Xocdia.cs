@@ -1,7 +1,7 @@
 // Stand-in for the game server: the Xoc dia table, the Roulette table's rounds (Roulette.cs) on six
 // doors: 0 Chẵn, 1 Lẻ, 2 four white, 3 four red, 4 three white one red, 5 one white three red. Four
-// coins are tossed: code 0 four red, 1 one white, 2 four white, 3 three white, 4 two white. A door
-// returns the stake × 16/ways (its ways of the 16 tosses). The bank is the house's, or a player's who
+// coins are tossed: the code is the count of white ones. A door returns the stake × 16/ways (its
+// ways of the 16 tosses). The bank is the house's, or a player's who
 // took it between rounds (208, a balance of 1000 blinds) until giving it up (210) or leaving: that
 // host stakes nothing and pays the nets. When the bets close the host calls (205, 206: 1 Cân cửa,
 // 2 Đuổi chẵn, 3 Đuổi lẻ; a chased door's stakes go back) or sells the lighter door's gap (203) to
@@ -35,9 +35,9 @@ namespace GameServerStandIn
 				r.olpCurrentQuestionNumber = host?.Seat ?? -1;
 			}
 
-			protected override int Draw() => new[] { 0, 1, 4, 3, 2 }[Enumerable.Range(0, 4).Count(_ => Server.deal.Next(2) == 1)];
+			protected override int Draw() => Enumerable.Range(0, 4).Count(_ => Server.deal.Next(2) == 1);
 
-			static bool Wins(int code, int door) => door switch { 0 => code % 2 == 0, 1 => code % 2 == 1, 2 => code == 2, 3 => code == 0, 4 => code == 3, _ => code == 1 };
+			static bool Wins(int code, int door) => door switch { 0 => code % 2 == 0, 1 => code % 2 == 1, 2 => code == 4, 3 => code == 0, 4 => code == 3, _ => code == 1 };
 
 			protected override long Pays(int door, int code, long stake) => door < 2 && call == door + 2 ? stake : Wins(code, door) ? stake * 16 / Ways[door] : 0;
 

@@ -27,7 +27,7 @@ public class XocdiaTests : IDisposable
 	static int Seed(params int[] codes) => Enumerable.Range(0, 100000).First(n =>
 	{
 		var r = new System.Random(n);
-		return codes.All(c => new[] { 0, 1, 4, 3, 2 }[Enumerable.Range(0, 4).Count(_ => r.Next(2) == 1)] == c);
+		return codes.All(c => Enumerable.Range(0, 4).Count(_ => r.Next(2) == 1) == c);
 	});
 
 	void Serve(string times, params int[] codes) => own = Own("xocdia " + times, "seed " + Seed(codes));
@@ -42,16 +42,32 @@ public class XocdiaTests : IDisposable
 
 	static GambPlayerResult Result(Wire w, string user) => w.Next<GambResultResponse>(62).lstResult.Single(r => r.username == user);
 
-	// A door wins on the codes its coins make: Chẵn on 0/2/4, Lẻ on 1/3, four white on 2, four red
+	// A door wins on the codes its coins make: Chẵn on 0/2/4, Lẻ on 1/3, four white on 4, four red
 	// on 0, three white on 3, one white on 1.
 	[Fact]
 	public void DoorsWinOnTheirCodes()
 	{
 		var table = new GameObject("UI Root").AddComponent<GameXocdia>();
-		int[][] wins = { new[] { 0, 2, 4 }, new[] { 1, 3 }, new[] { 2 }, new[] { 0 }, new[] { 3 }, new[] { 1 } };
+		int[][] wins = { new[] { 0, 2, 4 }, new[] { 1, 3 }, new[] { 4 }, new[] { 0 }, new[] { 3 }, new[] { 1 } };
 		for (int door = 0; door < 6; door++)
 			for (int code = 0; code < 5; code++)
 				Assert.Equal(wins[door].Contains(code), table.CheckGateWin(code, door));
+		UnityHost.Reset();
+	}
+
+	// The bowl and a history cell show as many white coins as the code counts.
+	[Fact]
+	public void BowlAndHistoryShowTheWhiteCoins()
+	{
+		var bowl = new GameObject("goXocdia").AddComponent<XocdiaVIew>();
+		var cell = new GameObject("xocdia_his").AddComponent<XocxocHisItem>();
+		for (int code = 0; code < 5; code++)
+		{
+			bowl.ShowChanle(code);
+			cell.ShowChanle(code);
+			Assert.Equal(code, new[] { bowl.chanle_1, bowl.chanle_2, bowl.chanle_3, bowl.chanle_4 }.Count(c => c.GetComponent<UISprite>().spriteName == "xd_white"));
+			Assert.Equal(code, Enumerable.Range(1, 4).Count(i => cell.transform.Find("xd_" + i).GetComponent<UISprite>().spriteName == "ConViTrang"));
+		}
 		UnityHost.Reset();
 	}
 
