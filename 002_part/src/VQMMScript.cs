@@ -130,6 +130,7 @@ public class VQMMScript : PopupBase {
 				a = 0;
 				w0 = w;
 				x0 = mCurrentAngle;
+				t = deltaTime;
 			}
 
 			// Position uses x0 + w0·t + a·t²/2, with x0 and w0 rebased whenever a changes.

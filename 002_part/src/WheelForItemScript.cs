@@ -70,6 +70,7 @@ public class WheelForItemScript : MonoBehaviour {
                 a = 0;
                 w0 = w;
                 x0 = mCurrentAngle;
+                t = deltaTime;
             }
             mCurrentAngle = x0 + w0 * t + a*t*t/2;
             goWheel.transform.rotation = Quaternion.Euler(0,0,mCurrentAngle);
