@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 using static Screen;
 
-// The table framework's jobs (issue 10): seats, chat, ready, host menu, top menu, leaving, 9 seats.
+// The table framework's jobs: seats, chat, ready, host menu, top menu, leaving, 9 seats.
 // The player runs in-process; the other players are wire connections to the same server stand-in.
 [Collection("RallatorContext")]
 public class TableTests : IDisposable
