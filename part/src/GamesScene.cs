@@ -198,15 +198,15 @@ public class GamesScene : BaseScene
 		// Experience is read as a 0 to 100 percentage for the level bar. If parsing fails, it
 		// falls back to 30. short.Parse throws on null, empty, non-numeric or out-of-range text,
 		// and the catch swallows all of these.
-		int num = 30;
+		int experience = 30;
 		try
 		{
-			num = short.Parse(RallatorContext.GetInstance().mInfo.experience);
+			experience = short.Parse(RallatorContext.GetInstance().mInfo.experience);
 		}
 		catch (Exception)
 		{
 		}
-		goProcessLevel.GetComponent<UIProgressBar>().value = (float)num / 100f;
+		goProcessLevel.GetComponent<UIProgressBar>().value = experience / 100f;
 		int gender = RallatorContext.GetInstance().mInfo.gender;
 		if (gender == 1)
 		{
@@ -219,13 +219,13 @@ public class GamesScene : BaseScene
 		string imageAvatarName = RallatorContext.GetInstance().mInfo.imageAvatarName;
 		StartCoroutine(RallatorUtil.LoadImage(goTexttureAvatar, imageAvatarName));
 		goLabelPhone.GetComponent<UILabel>().text = RallatorContext.GetInstance().systemphone;
-		HomeMessageScript component = goHomeMess.GetComponent<HomeMessageScript>();
+		HomeMessageScript homeMessage = goHomeMess.GetComponent<HomeMessageScript>();
 		List<string> messages = new List<string>
 		{
 			"Chào mừng bạn đến với Solleno",
 			"Chúc mừng ABC đã ABC"
 		};
-		component.AddMessage(messages);
+		homeMessage.AddMessage(messages);
 		if (RallatorContext.GetInstance().isOnSvTestOrSm)
 		{
 			goBottomMenu.SetActive(false);
@@ -241,26 +241,26 @@ public class GamesScene : BaseScene
 		// Root" is missing.
 		if (RallatorContext.GetInstance().mInfo.gender == 0 && RallatorContext.GetInstance().session.mConnected)
 		{
-			GameObject gameObject = GameObject.Find("UI Root");
-			if (gameObject == null)
+			GameObject goRoot = GameObject.Find("UI Root");
+			if (goRoot == null)
 			{
 				return;
 			}
-			UnityEngine.Object original = Resources.Load("PanelGender", typeof(UnityEngine.Object));
-			GameObject gameObject2 = NGUITools.AddChild(gameObject, (GameObject)original);
-			gameObject2.name = "PanelGender";
-			gameObject2.GetComponent<PanelSelectGender>().SetListener(this);
+			UnityEngine.Object prefab = Resources.Load("PanelGender", typeof(UnityEngine.Object));
+			GameObject goPanel = NGUITools.AddChild(goRoot, (GameObject)prefab);
+			goPanel.name = "PanelGender";
+			goPanel.GetComponent<PanelSelectGender>().SetListener(this);
 		}
 		else if (!RallatorContext.GetInstance().isOnSvTestOrSm && 
 			(RallatorContext.GetInstance().mInfo.user.mobile == null || RallatorContext.GetInstance().mInfo.user.mobile.Equals(string.Empty)))
 		{
-			GameObject gameObject3 = GameObject.Find("UI Root");
-			if (gameObject3 == null)
+			GameObject goRoot = GameObject.Find("UI Root");
+			if (goRoot == null)
 			{
 				return;
 			}
-			UnityEngine.Object original2 = Resources.Load("PanelUpdatePhone", typeof(UnityEngine.Object));
-			GameObject gameObject4 = NGUITools.AddChild(gameObject3, (GameObject)original2);
+			UnityEngine.Object prefab = Resources.Load("PanelUpdatePhone", typeof(UnityEngine.Object));
+			GameObject goPanel = NGUITools.AddChild(goRoot, (GameObject)prefab);
 		}
 		InitSlotMachine();
 		InitGame();
@@ -274,29 +274,29 @@ public class GamesScene : BaseScene
 		{
 			// Find returns null when the path is missing. In that case .gameObject throws before
 			// the null check below is reached.
-			GameObject gameObject = base.gameObject.transform.Find("AnchorCenter/PanelSlotGame/SlotMachine" + i).gameObject;
-			SlotRoom component = gameObject.GetComponent<SlotRoom>();
+			GameObject goRoom = base.gameObject.transform.Find("AnchorCenter/PanelSlotGame/SlotMachine" + i).gameObject;
+			SlotRoom slotRoom = goRoom.GetComponent<SlotRoom>();
 			switch (i)
 			{
 			case 1:
-				component.Init("slotmachine1");
+				slotRoom.Init("slotmachine1");
 				break;
 			case 2:
-				component.Init("slotmachine2");
+				slotRoom.Init("slotmachine2");
 				break;
 			case 3:
-				component.Init("slotmachine3");
+				slotRoom.Init("slotmachine3");
 				break;
 			}
-			if (gameObject != null)
+			if (goRoom != null)
 			{
-				lstRoom.Add(gameObject);
+				lstRoom.Add(goRoom);
 			}
 		}
-		GameObject gameObject2 = base.gameObject.transform.Find("AnchorCenter/PanelAllGame/ScrollGames/ButtonSlotMachineCandy").gameObject;
-		SlotRoom component2 = gameObject2.GetComponent<SlotRoom>();
-		component2.Init("slotmachinepuzzle");
-		lstRoom.Add(gameObject2);
+		GameObject goPuzzleRoom = base.gameObject.transform.Find("AnchorCenter/PanelAllGame/ScrollGames/ButtonSlotMachineCandy").gameObject;
+		SlotRoom puzzleRoom = goPuzzleRoom.GetComponent<SlotRoom>();
+		puzzleRoom.Init("slotmachinepuzzle");
+		lstRoom.Add(goPuzzleRoom);
 		// Jackpot values are read for each room right after all rooms are registered. A room with
 		// no HuInfo shows 0.
 		SetHuInfo();
@@ -324,46 +324,46 @@ public class GamesScene : BaseScene
 		}
 		else if (RallatorContext.GetInstance().mInfo.gender == 0 && RallatorContext.GetInstance().session.mConnected)
 		{
-			GameObject gameObject = GameObject.Find("UI Root");
-			if (gameObject == null)
+			GameObject goRoot = GameObject.Find("UI Root");
+			if (goRoot == null)
 			{
 				return;
 			}
-			UnityEngine.Object original = Resources.Load("PanelGender", typeof(UnityEngine.Object));
-			GameObject gameObject2 = NGUITools.AddChild(gameObject, (GameObject)original);
-			gameObject2.name = "PanelGender";
+			UnityEngine.Object prefab = Resources.Load("PanelGender", typeof(UnityEngine.Object));
+			GameObject goPanel = NGUITools.AddChild(goRoot, (GameObject)prefab);
+			goPanel.name = "PanelGender";
 		}
 	}
 
 	public void showPopupUpdatePhone()
 	{
-		GameObject gameObject = GameObject.Find("UI Root");
-		if (gameObject == null)
+		GameObject goRoot = GameObject.Find("UI Root");
+		if (goRoot == null)
 		{
 			return;
 		}
-		UnityEngine.Object original = Resources.Load("PanelUpdatePhone", typeof(UnityEngine.Object));
-		GameObject gameObject2 = NGUITools.AddChild(gameObject, (GameObject)original);
+		UnityEngine.Object prefab = Resources.Load("PanelUpdatePhone", typeof(UnityEngine.Object));
+		GameObject goPanel = NGUITools.AddChild(goRoot, (GameObject)prefab);
 	}
 
 	private void SetAvatar()
 	{
-		GameObject gameObject = GameObject.Find("SpriteAvatar");
-		if (gameObject == null)
+		GameObject goAvatar = GameObject.Find("SpriteAvatar");
+		if (goAvatar == null)
 		{
 			return;
 		}
 		if (RallatorContext.GetInstance().mInfo.gender == 0)
 		{
-			gameObject.GetComponent<UISprite>().spriteName = "avatar_none";
+			goAvatar.GetComponent<UISprite>().spriteName = "avatar_none";
 		}
 		else if (RallatorContext.GetInstance().mInfo.gender == 1)
 		{
-			gameObject.GetComponent<UISprite>().spriteName = "avatar_boy";
+			goAvatar.GetComponent<UISprite>().spriteName = "avatar_boy";
 		}
 		else if (RallatorContext.GetInstance().mInfo.gender == 2)
 		{
-			gameObject.GetComponent<UISprite>().spriteName = "avatar_girl";
+			goAvatar.GetComponent<UISprite>().spriteName = "avatar_girl";
 		}
 	}
 
@@ -475,62 +475,61 @@ public class GamesScene : BaseScene
 
 	private void SetHuInfo()
 	{
-		foreach (GameObject current in lstRoom)
+		foreach (GameObject goRoom in lstRoom)
 		{
-			SlotRoom component = current.GetComponent<SlotRoom>();
-			string gamecode = component.gamecode;
+			SlotRoom slotRoom = goRoom.GetComponent<SlotRoom>();
+			string gamecode = slotRoom.gamecode;
 			HuInfo huByGamecode = RallatorUtil.GetHuByGamecode(gamecode);
 			if (huByGamecode != null)
 			{
-				component.SetHuInfo(huByGamecode.money);
+				slotRoom.SetHuInfo(huByGamecode.money);
 			}
 			else
 			{
-				component.SetHuInfo(0L);
+				slotRoom.SetHuInfo(0L);
 			}
 		}
 	}
 
 	private void CreateScrollGame()
 	{
-		GameObject gameObject = GameObject.Find("Scroll View");
-		float num = 1280f - W_BORDER;
-		Debug.Log("--- width scroll :" + num);
+		GameObject goScrollView = GameObject.Find("Scroll View");
+		float scrollWidth = 1280f - W_BORDER;
+		Debug.Log("--- width scroll :" + scrollWidth);
 		// Buttons are laid out in two rows: the first half of lstGame goes on the top row and the
 		// rest below, with an odd count putting the extra button on the top row. For example, 5
 		// games give 3 on top and 2 below.
-		int num2;
+		int firstRowCount;
 		if (lstGame.Count % 2 == 0)
 		{
-			num2 = lstGame.Count / 2;
+			firstRowCount = lstGame.Count / 2;
 		}
 		else
 		{
-			num2 = lstGame.Count / 2 + 1;
+			firstRowCount = lstGame.Count / 2 + 1;
 		}
-		float num3 = 0f;
-		float num4 = 0f;
-		float num5 = -75f;
-		float num6 = -140f;
-		UIScrollView component = gameObject.GetComponent<UIScrollView>();
-		int num7 = 0;
+		float yBtn = 0f;
+		float xBtn = 0f;
+		float yRow = -75f;
+		UIScrollView scrollView = goScrollView.GetComponent<UIScrollView>();
+		int buttonCount = 0;
 		lstGameButton.Clear();
-		startingScrollPosition = component.panel.cachedTransform.localPosition;
+		startingScrollPosition = scrollView.panel.cachedTransform.localPosition;
 		// Row start x: the content width is 1280 - W_BORDER = 1140, so the first centre is -570 +
 		// 125 = -445, half a 250-wide button in from the left edge.
-		num4 = -num / 2f + 125f;
+		xBtn = -scrollWidth / 2f + 125f;
 		maxLengthScroll = 0f;
-		foreach (GameInfo current in lstGame)
+		foreach (GameInfo game in lstGame)
 		{
-			num3 = num5;
+			yBtn = yRow;
 			maxLengthScroll += 250f;
-			AddGameButton(current.gamecode, current.spritename, current.id, num4, num3);
-			num4 += 250f;
-			num7++;
-			if (num7 == num2)
+			AddGameButton(game.gamecode, game.spritename, game.id, xBtn, yBtn);
+			xBtn += 250f;
+			buttonCount++;
+			if (buttonCount == firstRowCount)
 			{
-				num5 += 200f;
-				num4 = -num / 2f + 125f;
+				yRow += 200f;
+				xBtn = -scrollWidth / 2f + 125f;
 			}
 		}
 		// maxLengthScroll is the width of one row, since all buttons were summed across two rows.
@@ -539,19 +538,19 @@ public class GamesScene : BaseScene
 
 	public void AddGameButton(string gamecode, string spriteName, int btnId, float xBtn, float yBtn)
 	{
-		UnityEngine.Object original = Resources.Load("ButtonGame", typeof(UnityEngine.Object));
-		GameObject gameObject = null;
+		UnityEngine.Object prefab = Resources.Load("ButtonGame", typeof(UnityEngine.Object));
+		GameObject goButton = null;
 		ButtonBaseScript buttonBaseScript = null;
-		GameObject gameObject2 = GameObject.Find("Scroll View");
-		gameObject = NGUITools.AddChild(gameObject2, (GameObject)original);
-		buttonBaseScript = gameObject.GetComponent<ButtonBaseScript>();
+		GameObject goScrollView = GameObject.Find("Scroll View");
+		goButton = NGUITools.AddChild(goScrollView, (GameObject)prefab);
+		buttonBaseScript = goButton.GetComponent<ButtonBaseScript>();
 		buttonBaseScript.SetSprite(spriteName);
 		buttonBaseScript.buttonId = btnId;
 		buttonBaseScript.callback = new ButtonBaseCallback(ButtonGameClick);
 		buttonBaseScript.SetPostion(new Vector2(xBtn, yBtn));
-		ButtonGameScript component = gameObject.GetComponent<ButtonGameScript>();
-		component.gamecode = gamecode;
-		lstGameButton.Add(gameObject);
+		ButtonGameScript buttonGameScript = goButton.GetComponent<ButtonGameScript>();
+		buttonGameScript.gamecode = gamecode;
+		lstGameButton.Add(goButton);
 	}
 
 	private IEnumerator OpenFacebookPage()
@@ -683,13 +682,13 @@ public class GamesScene : BaseScene
 		{
 			return;
 		}
-		GameObject gameObject = GameObject.Find("UI Root");
-		if (gameObject == null)
+		GameObject goRoot = GameObject.Find("UI Root");
+		if (goRoot == null)
 		{
 			return;
 		}
-		UnityEngine.Object original = Resources.Load("PanelTopUp", typeof(UnityEngine.Object));
-		NGUITools.AddChild(gameObject, (GameObject)original);
+		UnityEngine.Object prefab = Resources.Load("PanelTopUp", typeof(UnityEngine.Object));
+		NGUITools.AddChild(goRoot, (GameObject)prefab);
 	}
 
 	public void ButtonmCoinClick()
@@ -704,27 +703,25 @@ public class GamesScene : BaseScene
 
 	public void ButtonGameClick(GameObject go)
 	{
-		ButtonBaseScript component = go.GetComponent<ButtonBaseScript>();
-		if (component == null)
+		ButtonBaseScript buttonBaseScript = go.GetComponent<ButtonBaseScript>();
+		if (buttonBaseScript == null)
 		{
 			return;
 		}
-		string text = null;
-		ArrayList arrayList = new ArrayList();
-		ArrayList arrayList2 = new ArrayList();
+		string gamecode = null;
 		// The ids match the BUTTON_* constants. Full variants (10, 20, 30, 50, 60) map to the same
-		// code as their base game. Ids 120 to 122 load a ranking scene and leave text null, so the
+		// code as their base game. Ids 120 to 122 load a ranking scene and leave gamecode null, so the
 		// table scene is skipped.
-		switch (component.buttonId)
+		switch (buttonBaseScript.buttonId)
 		{
 		case 111:
-			text = "baucua";
+			gamecode = "baucua";
 			break;
 		case 100:
-			text = "xocdia";
+			gamecode = "xocdia";
 			break;
 		case 110:
-			text = "xito";
+			gamecode = "xito";
 			break;
 		case 120:
 			ShowLoadingBox();
@@ -739,76 +736,76 @@ public class GamesScene : BaseScene
 			Application.LoadLevel("SceneTopLevel");
 			break;
 		case 1:
-			text = "phom";
+			gamecode = "phom";
 			break;
 		case 2:
-			text = "tienlenmn";
+			gamecode = "tienlenmn";
 			break;
 		case 3:
-			text = "tienlenmndc";
+			gamecode = "tienlenmndc";
 			break;
 		case 4:
-			text = "bacay";
+			gamecode = "bacay";
 			break;
 		case 5:
-			text = "lieng";
+			gamecode = "lieng";
 			break;
 		case 6:
-			text = "sam";
+			gamecode = "sam";
 			break;
 		case 7:
-			text = "bing";
+			gamecode = "bing";
 			break;
 		case 8:
-			text = "bacaychuong";
+			gamecode = "bacaychuong";
 			break;
 		case 9:
-			text = "poker";
+			gamecode = "poker";
 			break;
 		case 10:
-			text = "phom";
+			gamecode = "phom";
 			break;
 		case 11:
-			text = "solophom";
+			gamecode = "solophom";
 			break;
 		case 20:
-			text = "tienlenmn";
+			gamecode = "tienlenmn";
 			break;
 		case 21:
-			text = "solotienlenmn";
+			gamecode = "solotienlenmn";
 			break;
 		case 22:
-			text = "tienlenmnnhatantat";
+			gamecode = "tienlenmnnhatantat";
 			break;
 		case 30:
-			text = "tienlenmndc";
+			gamecode = "tienlenmndc";
 			break;
 		case 31:
-			text = "solotienlenmndc";
+			gamecode = "solotienlenmndc";
 			break;
 		case 50:
-			text = "lieng";
+			gamecode = "lieng";
 			break;
 		case 51:
-			text = "lieng9p";
+			gamecode = "lieng9p";
 			break;
 		case 60:
-			text = "sam";
+			gamecode = "sam";
 			break;
 		case 61:
-			text = "solosam";
+			gamecode = "solosam";
 			break;
 		}
-		if (text != null)
+		if (gamecode != null)
 		{
 			// When the player has a VIP balance, the "vip" variant of the game code is used. That
 			// happens only if the "vip"-prefixed code is not in the disable list. For example,
 			// "phom" becomes "vipphom".
-			if (RallatorContext.GetInstance().mInfo.balanceVip > 0L && !RallatorContext.GetInstance().lstDisableGame.Contains("vip" + text))
+			if (RallatorContext.GetInstance().mInfo.balanceVip > 0L && !RallatorContext.GetInstance().lstDisableGame.Contains("vip" + gamecode))
 			{
-				text = "vip" + text;
+				gamecode = "vip" + gamecode;
 			}
-			RallatorContext.GetInstance().mInfo.currentGameCode = text;
+			RallatorContext.GetInstance().mInfo.currentGameCode = gamecode;
 			Application.LoadLevel("SceneTables");
 		}
 	}
@@ -846,13 +843,13 @@ public class GamesScene : BaseScene
 			// Slide messages are kept in RallatorContext.lstHomeMsg as well as shown now, so they
 			// outlive this scene.
 			RallatorContext.GetInstance().lstHomeMsg.AddRange(slideMessageFromCode);
-			HomeMessageScript component = goHomeMess.GetComponent<HomeMessageScript>();
-			component.AddMessage(slideMessageFromCode);
+			HomeMessageScript homeMessage = goHomeMess.GetComponent<HomeMessageScript>();
+			homeMessage.AddMessage(slideMessageFromCode);
 			break;
 		}
 		case 20006:
 		{
-			CommonVectorValue commonVectorValue = (CommonVectorValue)kEvent.dataObject;
+			CommonVectorValue proto = (CommonVectorValue)kEvent.dataObject;
 			SetMoreConfigData();
 			break;
 		}
@@ -861,33 +858,33 @@ public class GamesScene : BaseScene
 			break;
 		case 31:
 		{
-			CommonVectorValue commonVectorValue2 = (CommonVectorValue)kEvent.dataObject;
-			List<string> lstStringValue = commonVectorValue2.lstStringValue;
+			CommonVectorValue proto = (CommonVectorValue)kEvent.dataObject;
+			List<string> lstStringValue = proto.lstStringValue;
 			// The mission reply holds 3 strings per entry (title and two content lines). Integer
 			// division drops any trailing 1 or 2 strings, and with fewer than 3 strings no panel
 			// opens.
-			int num = lstStringValue.Count / 3;
-			if (num > 0)
+			int missionCount = lstStringValue.Count / 3;
+			if (missionCount > 0)
 			{
-				List<ServerMessage> list = new List<ServerMessage>();
-				for (int i = 0; i < num; i++)
+				List<ServerMessage> messages = new List<ServerMessage>();
+				for (int i = 0; i < missionCount; i++)
 				{
 					string title = lstStringValue[i * 3];
-					string s = lstStringValue[i * 3 + 1];
-					string s2 = lstStringValue[i * 3 + 2];
-					string content = string.Format("- {0} \n\n- {1}", s, s2);
-					ServerMessage item = new ServerMessage(0L, title, content);
-					list.Add(item);
+					string line1 = lstStringValue[i * 3 + 1];
+					string line2 = lstStringValue[i * 3 + 2];
+					string content = string.Format("- {0} \n\n- {1}", line1, line2);
+					ServerMessage message = new ServerMessage(0L, title, content);
+					messages.Add(message);
 				}
-				GameObject gameObject = GameObject.Find("UI Root");
-				if (gameObject == null)
+				GameObject goRoot = GameObject.Find("UI Root");
+				if (goRoot == null)
 				{
 					return;
 				}
-				UnityEngine.Object original = Resources.Load("PanelServerMessage", typeof(UnityEngine.Object));
-				GameObject gameObject2 = NGUITools.AddChild(gameObject, (GameObject)original);
-				PanelServerMessage component2 = gameObject2.GetComponent<PanelServerMessage>();
-				component2.SetListServerMessage("Nhiệm vụ", list);
+				UnityEngine.Object prefab = Resources.Load("PanelServerMessage", typeof(UnityEngine.Object));
+				GameObject goPanel = NGUITools.AddChild(goRoot, (GameObject)prefab);
+				PanelServerMessage panel = goPanel.GetComponent<PanelServerMessage>();
+				panel.SetListServerMessage("Nhiệm vụ", messages);
 			}
 			break;
 		}
@@ -909,11 +906,11 @@ public class GamesScene : BaseScene
 		List<long> lstIntValue = proto.lstIntValue;
 		List<string> lstStringValue = proto.lstStringValue;
 		string msg = lstStringValue[0];
-		long num = lstIntValue[0];
+		long balance = lstIntValue[0];
 		// lstIntValue[0] is the new balance and lstStringValue[0] is the message. Both lists must
 		// be non-empty. The event is then re-dispatched as 3525 so that listeners see the gift
 		// too.
-		SetBalance(num);
+		SetBalance(balance);
 		ShowMessageBox(msg + " Tài khoản hiện tại của bạn là: " + RallatorUtil.FormatCurrency(RallatorContext.GetInstance().mInfo.balance));
 		MessageDispatch(new KEvent(3525, proto));
 	}
@@ -921,21 +918,21 @@ public class GamesScene : BaseScene
 	private void SlotMachineGetConfig(CommonVectorValue proto)
 	{
 		List<long> lstIntValue = proto.lstIntValue;
-		int num = 3;
-		int num2 = 3;
+		int valuesPerRoom = 3;
+		int roomCount = 3;
 		// Needs at least 3 rooms and 9 values. With fewer it returns early and leaves every room
 		// as it was, so no partial update happens. Only the first three rooms (SlotMachine1..3)
 		// are configured here; the puzzle room's ticket price comes from SetMoreConfigData.
-		if (lstRoom.Count < 3 || lstIntValue.Count < 3 * num2)
+		if (lstRoom.Count < 3 || lstIntValue.Count < 3 * roomCount)
 		{
 			return;
 		}
-		for (int i = 0; i < num2; i++)
+		for (int i = 0; i < roomCount; i++)
 		{
-			long blind = lstIntValue[i * num];
-			long item = lstIntValue[i * num + 1];
-			long ticketPrice = lstIntValue[i * num + 2];
-			lstRoom[i].GetComponent<SlotRoom>().SetBlind(blind, item);
+			long blind = lstIntValue[i * valuesPerRoom];
+			long maxBlind = lstIntValue[i * valuesPerRoom + 1];
+			long ticketPrice = lstIntValue[i * valuesPerRoom + 2];
+			lstRoom[i].GetComponent<SlotRoom>().SetBlind(blind, maxBlind);
 			lstRoom[i].GetComponent<SlotRoom>().SetTicketInfo(ticketPrice);
 		}
 	}
@@ -949,23 +946,23 @@ public class GamesScene : BaseScene
 		Debug.Log("SlotMachineGetEvents =" + RallatorUtil.ListStringToString(proto.lstStringValue));
 		// dateend is compared against Unix epoch milliseconds in UTC. An event that has already
 		// ended keeps remaintime at its default because it is never assigned.
-		DateTime value = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-		long num = (long)(DateTime.UtcNow - value).TotalMilliseconds;
-		int num2 = 4;
-		int num3 = 3;
-		for (int i = 0; i < lstIntValue.Count / num2; i++)
+		DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+		long nowMs = (long)(DateTime.UtcNow - epoch).TotalMilliseconds;
+		int intsPerEvent = 4;
+		int stringsPerEvent = 3;
+		for (int i = 0; i < lstIntValue.Count / intsPerEvent; i++)
 		{
 			SlotEvent slotEvent = new SlotEvent();
-			slotEvent.gamecode = lstStringValue[i * num3];
-			slotEvent.image = lstStringValue[i * num3 + 1];
-			slotEvent.web = lstStringValue[i * num3 + 2];
-			slotEvent.type = lstIntValue[i * num2];
-			slotEvent.id = lstIntValue[i * num2 + 1];
-			slotEvent.dateend = lstIntValue[i * num2 + 2];
-			slotEvent.percent = lstIntValue[i * num2 + 3];
-			if (slotEvent.dateend > num)
+			slotEvent.gamecode = lstStringValue[i * stringsPerEvent];
+			slotEvent.image = lstStringValue[i * stringsPerEvent + 1];
+			slotEvent.web = lstStringValue[i * stringsPerEvent + 2];
+			slotEvent.type = lstIntValue[i * intsPerEvent];
+			slotEvent.id = lstIntValue[i * intsPerEvent + 1];
+			slotEvent.dateend = lstIntValue[i * intsPerEvent + 2];
+			slotEvent.percent = lstIntValue[i * intsPerEvent + 3];
+			if (slotEvent.dateend > nowMs)
 			{
-				slotEvent.remaintime = slotEvent.dateend - num;
+				slotEvent.remaintime = slotEvent.dateend - nowMs;
 			}
 			// mLstEvent is never cleared. If the event reply arrives a second time, the events are
 			// appended again and show up twice.
@@ -977,27 +974,27 @@ public class GamesScene : BaseScene
 			goMainEvent.SetActive(true);
 		}
 		goMainEvent.GetComponent<BoxEventScript>().SetListEvent(mLstEvent);
-		List<SlotEvent> list = new List<SlotEvent>();
-		List<SlotEvent> list2 = new List<SlotEvent>();
-		List<SlotEvent> list3 = new List<SlotEvent>();
-		List<SlotEvent> list4 = new List<SlotEvent>();
-		foreach (SlotEvent current in mLstEvent)
+		List<SlotEvent> lstEvent1 = new List<SlotEvent>();
+		List<SlotEvent> lstEvent2 = new List<SlotEvent>();
+		List<SlotEvent> lstEvent3 = new List<SlotEvent>();
+		List<SlotEvent> lstEventPuzzle = new List<SlotEvent>();
+		foreach (SlotEvent slotEvent in mLstEvent)
 		{
-			if (current.gamecode.Equals("slotmachine1"))
+			if (slotEvent.gamecode.Equals("slotmachine1"))
 			{
-				list.Add(current);
+				lstEvent1.Add(slotEvent);
 			}
-			if (current.gamecode.Equals("slotmachine2"))
+			if (slotEvent.gamecode.Equals("slotmachine2"))
 			{
-				list2.Add(current);
+				lstEvent2.Add(slotEvent);
 			}
-			if (current.gamecode.Equals("slotmachine3"))
+			if (slotEvent.gamecode.Equals("slotmachine3"))
 			{
-				list3.Add(current);
+				lstEvent3.Add(slotEvent);
 			}
-			if (current.gamecode.Equals("slotmachinepuzzle"))
+			if (slotEvent.gamecode.Equals("slotmachinepuzzle"))
 			{
-				list4.Add(current);
+				lstEventPuzzle.Add(slotEvent);
 			}
 		}
 		Debug.Log("SLOT EVENT = " + lstRoom.Count);
@@ -1006,10 +1003,10 @@ public class GamesScene : BaseScene
 		// of lists here must match it.
 		if (lstRoom.Count == 4)
 		{
-			lstRoom[0].GetComponent<SlotRoom>().SetLstEvent(list);
-			lstRoom[1].GetComponent<SlotRoom>().SetLstEvent(list2);
-			lstRoom[2].GetComponent<SlotRoom>().SetLstEvent(list3);
-			lstRoom[3].GetComponent<SlotRoom>().SetLstEvent(list4);
+			lstRoom[0].GetComponent<SlotRoom>().SetLstEvent(lstEvent1);
+			lstRoom[1].GetComponent<SlotRoom>().SetLstEvent(lstEvent2);
+			lstRoom[2].GetComponent<SlotRoom>().SetLstEvent(lstEvent3);
+			lstRoom[3].GetComponent<SlotRoom>().SetLstEvent(lstEventPuzzle);
 		}
 	}
 
@@ -1026,11 +1023,11 @@ public class GamesScene : BaseScene
 		// guarded by Count checks, but 0 to 2 and lstStringMoreConfig[0] are read unguarded.
 		if (lstMoreConfig.Count > 4)
 		{
-			long num = lstMoreConfig[4];
-			if (num > 0L)
+			long ticketCount = lstMoreConfig[4];
+			if (ticketCount > 0L)
 			{
 				goTicketNotify.SetActive(true);
-				goTicketNotify.transform.Find("Label").GetComponent<UILabel>().text = num + string.Empty;
+				goTicketNotify.transform.Find("Label").GetComponent<UILabel>().text = ticketCount + string.Empty;
 			}
 			else
 			{
@@ -1071,31 +1068,31 @@ public class GamesScene : BaseScene
 
 	public void FriendDispatch(KEvent kEvent)
 	{
-		GameObject gameObject = GameObject.Find("PanelFriend");
-		if (gameObject != null)
+		GameObject goPanel = GameObject.Find("PanelFriend");
+		if (goPanel != null)
 		{
-			PanelFriendScript component = gameObject.GetComponent<PanelFriendScript>();
-			component.Dispatch(kEvent);
+			PanelFriendScript panel = goPanel.GetComponent<PanelFriendScript>();
+			panel.Dispatch(kEvent);
 		}
 	}
 
 	public void CashoutDispatch(KEvent kEvent)
 	{
-		GameObject gameObject = GameObject.Find("PanelTopup");
-		if (gameObject != null)
+		GameObject goPanel = GameObject.Find("PanelTopup");
+		if (goPanel != null)
 		{
-			PanelTopUp component = gameObject.GetComponent<PanelTopUp>();
-			component.Dispatch(kEvent);
+			PanelTopUp panel = goPanel.GetComponent<PanelTopUp>();
+			panel.Dispatch(kEvent);
 		}
 	}
 
 	public void AndroidReceiveUploadedAvatar(string data)
 	{
-		GameObject gameObject = GameObject.Find("PanelMyInfo");
-		if (gameObject != null)
+		GameObject goPanel = GameObject.Find("PanelMyInfo");
+		if (goPanel != null)
 		{
-			PanelMyInfoScript component = gameObject.GetComponent<PanelMyInfoScript>();
-			component.AndroidReceiveUploadedAvatar(data);
+			PanelMyInfoScript panel = goPanel.GetComponent<PanelMyInfoScript>();
+			panel.AndroidReceiveUploadedAvatar(data);
 		}
 	}
 
@@ -1113,13 +1110,13 @@ public class GamesScene : BaseScene
 		if (!RallatorContext.GetInstance().isOnSvTestOrSm && 
 			(RallatorContext.GetInstance().mInfo.user.mobile == null || RallatorContext.GetInstance().mInfo.user.mobile.Equals(string.Empty)))
 		{
-			GameObject gameObject = GameObject.Find("UI Root");
-			if (gameObject == null)
+			GameObject goRoot = GameObject.Find("UI Root");
+			if (goRoot == null)
 			{
 				return;
 			}
-			UnityEngine.Object original = Resources.Load("PanelUpdatePhone", typeof(UnityEngine.Object));
-			GameObject gameObject2 = NGUITools.AddChild(gameObject, (GameObject)original);
+			UnityEngine.Object prefab = Resources.Load("PanelUpdatePhone", typeof(UnityEngine.Object));
+			GameObject goPanel = NGUITools.AddChild(goRoot, (GameObject)prefab);
 		}
 	}
 
@@ -1239,11 +1236,11 @@ public class GamesScene : BaseScene
 
 	public override void ShowPanelMarqueeText(string text)
 	{
-		HomeMessageScript component = goHomeMess.GetComponent<HomeMessageScript>();
-		List<string> list = new List<string>();
-		list.Add(text);
-		List<string> messages = list;
-		component.AddPiorityMessage(messages);
+		HomeMessageScript homeMessage = goHomeMess.GetComponent<HomeMessageScript>();
+		List<string> lstMessage = new List<string>();
+		lstMessage.Add(text);
+		List<string> messages = lstMessage;
+		homeMessage.AddPiorityMessage(messages);
 	}
 
 	private void OnEnable()
