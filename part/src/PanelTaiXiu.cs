@@ -244,52 +244,52 @@ public class PanelTaiXiu : PopupBase
 	/// </summary>
 	public void Init()
 	{
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box").gameObject, "TaixiuAtlas", "TaiXiuBG");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/ButtonClose").gameObject, "TaixiuAtlas", "bt_Close");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/PanelMain/Taixiu/Taixiu Xucxac").gameObject, "TaixiuXucxacAtlas", "Thuong_37");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/PanelMain/Taixiu/Taixiu Xucxac/XX1").gameObject, "TaixiuAtlas", "taixiu_6");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/PanelMain/Taixiu/Taixiu Xucxac/XX2").gameObject, "TaixiuAtlas", "taixiu_6");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/PanelMain/Taixiu/Taixiu Xucxac/XX3").gameObject, "TaixiuAtlas", "taixiu_6");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/LabelTai").gameObject, "TaixiuAtlas", "Name_Tai");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/LabelXiu").gameObject, "TaixiuAtlas", "Name_Xiu");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonNumber").gameObject, "TaixiuAtlas", "bt_To");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonAccept").gameObject, "TaixiuAtlas", "bt_To");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonCancel").gameObject, "TaixiuAtlas", "bt_Huy");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX1").gameObject, "TaixiuAtlas", "SoChan");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX5").gameObject, "TaixiuAtlas", "SoChan");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX10").gameObject, "TaixiuAtlas", "SoChan");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX50").gameObject, "TaixiuAtlas", "SoChan");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX10000").gameObject, "TaixiuAtlas", "SoChan");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX1000").gameObject, "TaixiuAtlas", "SoChan");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX500").gameObject, "TaixiuAtlas", "SoChan");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX100").gameObject, "TaixiuAtlas", "SoChan");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonQuick").gameObject, "TaixiuAtlas", "bt_To");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonAccept").gameObject, "TaixiuAtlas", "bt_To");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonCancel").gameObject, "TaixiuAtlas", "bt_Huy");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN1").gameObject, "TaixiuAtlas", "SoTuDien");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN2").gameObject, "TaixiuAtlas", "SoTuDien");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN3").gameObject, "TaixiuAtlas", "SoTuDien");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN4").gameObject, "TaixiuAtlas", "SoTuDien");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN5").gameObject, "TaixiuAtlas", "SoTuDien");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN6").gameObject, "TaixiuAtlas", "SoTuDien");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN7").gameObject, "TaixiuAtlas", "SoTuDien");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN8").gameObject, "TaixiuAtlas", "SoTuDien");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN9").gameObject, "TaixiuAtlas", "SoTuDien");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN0").gameObject, "TaixiuAtlas", "SoTuDien");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN000").gameObject, "TaixiuAtlas", "SoTuDien");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/BoxTimeSmall").gameObject, "MiniGameAtlas", "taixiu_dia");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/BoxFunction/ButtonTop").gameObject, "TaixiuAtlas", "bt_Top");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/BoxFunction/ButtonInfo").gameObject, "TaixiuAtlas", "bt_LichSu");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/BoxFunction/ButtonHelp").gameObject, "TaixiuAtlas", "bt_HuongDan");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/BoxFunction/ButtonThongke").gameObject, "TaixiuAtlas", "bt_Event");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("GameTaiXiu/Box/BoxFunction/BoxEvent/ButtonTopEvent").gameObject, "TaixiuAtlas", "bt_Event");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box").gameObject, "TaixiuAtlas", "TaiXiuBG");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/ButtonClose").gameObject, "TaixiuAtlas", "bt_Close");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/PanelMain/Taixiu/Taixiu Xucxac").gameObject, "TaixiuXucxacAtlas", "Thuong_37");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/PanelMain/Taixiu/Taixiu Xucxac/XX1").gameObject, "TaixiuAtlas", "taixiu_6");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/PanelMain/Taixiu/Taixiu Xucxac/XX2").gameObject, "TaixiuAtlas", "taixiu_6");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/PanelMain/Taixiu/Taixiu Xucxac/XX3").gameObject, "TaixiuAtlas", "taixiu_6");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/LabelTai").gameObject, "TaixiuAtlas", "Name_Tai");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/LabelXiu").gameObject, "TaixiuAtlas", "Name_Xiu");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonNumber").gameObject, "TaixiuAtlas", "bt_To");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonAccept").gameObject, "TaixiuAtlas", "bt_To");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonCancel").gameObject, "TaixiuAtlas", "bt_Huy");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX1").gameObject, "TaixiuAtlas", "SoChan");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX5").gameObject, "TaixiuAtlas", "SoChan");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX10").gameObject, "TaixiuAtlas", "SoChan");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX50").gameObject, "TaixiuAtlas", "SoChan");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX10000").gameObject, "TaixiuAtlas", "SoChan");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX1000").gameObject, "TaixiuAtlas", "SoChan");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX500").gameObject, "TaixiuAtlas", "SoChan");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupQuick/ButtonX100").gameObject, "TaixiuAtlas", "SoChan");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonQuick").gameObject, "TaixiuAtlas", "bt_To");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonAccept").gameObject, "TaixiuAtlas", "bt_To");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonCancel").gameObject, "TaixiuAtlas", "bt_Huy");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN1").gameObject, "TaixiuAtlas", "SoTuDien");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN2").gameObject, "TaixiuAtlas", "SoTuDien");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN3").gameObject, "TaixiuAtlas", "SoTuDien");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN4").gameObject, "TaixiuAtlas", "SoTuDien");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN5").gameObject, "TaixiuAtlas", "SoTuDien");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN6").gameObject, "TaixiuAtlas", "SoTuDien");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN7").gameObject, "TaixiuAtlas", "SoTuDien");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN8").gameObject, "TaixiuAtlas", "SoTuDien");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN9").gameObject, "TaixiuAtlas", "SoTuDien");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN0").gameObject, "TaixiuAtlas", "SoTuDien");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/GroupNumber/ButtonN000").gameObject, "TaixiuAtlas", "SoTuDien");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/BoxTimeSmall").gameObject, "MiniGameAtlas", "taixiu_dia");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/BoxFunction/ButtonTop").gameObject, "TaixiuAtlas", "bt_Top");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/BoxFunction/ButtonInfo").gameObject, "TaixiuAtlas", "bt_LichSu");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/BoxFunction/ButtonHelp").gameObject, "TaixiuAtlas", "bt_HuongDan");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/BoxFunction/ButtonThongke").gameObject, "TaixiuAtlas", "bt_Event");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("GameTaiXiu/Box/BoxFunction/BoxEvent/ButtonTopEvent").gameObject, "TaixiuAtlas", "bt_Event");
 	}
 
 	private void Update()
 	{
-		float num = Time.deltaTime;
+		float frameTime = Time.deltaTime;
 		// Timers are kept in milliseconds. The frame time is in seconds, scaled and truncated.
-		mDeltaTime -= (long)(num * 1000f);
+		mDeltaTime -= (long)(frameTime * 1000f);
 		if (mDeltaTime > 0)
 		{
 			// Only whole seconds are shown without padding, so 7500 ms shows as "00:7".
@@ -304,7 +304,7 @@ public class PanelTaiXiu : PopupBase
 				mLabelTime.GetComponent<UILabel>().color = Color.white;
 			}
 		}
-		mDeltaSmallTime -= (long)(num * 1000f);
+		mDeltaSmallTime -= (long)(frameTime * 1000f);
 		if (mDeltaSmallTime > 0)
 		{
 			mLabelTimeNextGame.GetComponent<UILabel>().text = string.Empty + mDeltaSmallTime / 1000;
@@ -367,8 +367,8 @@ public class PanelTaiXiu : PopupBase
 	public void SetPercent()
 	{
 		// An empty pot shows 50/50 so that no division by zero occurs.
-		long num = mTotalMoneyTaiXu + mTotalMoneyXiuXu;
-		if (num == 0L)
+		long total = mTotalMoneyTaiXu + mTotalMoneyXiuXu;
+		if (total == 0L)
 		{
 			goProgress.GetComponent<UIProgressBar>().value = 0.5f;
 			GameObject.Find("GameTaiXiu/Box/LabelPercentTai").GetComponent<UILabel>().text = 50 + "%";
@@ -378,10 +378,10 @@ public class PanelTaiXiu : PopupBase
 		{
 			// Integer division truncates before the cast. For example, Tai 1 and Xiu 2 give 100 /
 			// 3 = 33, and Xiu shows 100 - 33 = 67, so the two labels always add up to 100.
-			float num2 = (float)(mTotalMoneyTaiXu * 100 / num);
-			goProgress.GetComponent<UIProgressBar>().value = num2 / 100f;
-			GameObject.Find("GameTaiXiu/Box/LabelPercentTai").GetComponent<UILabel>().text = (int)num2 + "%";
-			GameObject.Find("GameTaiXiu/Box/LabelPercentXiu").GetComponent<UILabel>().text = 100 - (int)num2 + "%";
+			float percentTai = (float)(mTotalMoneyTaiXu * 100 / total);
+			goProgress.GetComponent<UIProgressBar>().value = percentTai / 100f;
+			GameObject.Find("GameTaiXiu/Box/LabelPercentTai").GetComponent<UILabel>().text = (int)percentTai + "%";
+			GameObject.Find("GameTaiXiu/Box/LabelPercentXiu").GetComponent<UILabel>().text = 100 - (int)percentTai + "%";
 		}
 	}
 
@@ -398,45 +398,45 @@ public class PanelTaiXiu : PopupBase
 			break;
 		case 23802:
 		{
-			CommonVectorValue commonVectorValue4 = (CommonVectorValue)kEvent.dataObject;
-			GameObject gameObject = GameObject.Find("UI Root");
+			CommonVectorValue proto = (CommonVectorValue)kEvent.dataObject;
+			GameObject goRoot = GameObject.Find("UI Root");
 			// The popup is created only when a "UI Root" object exists; otherwise the event is
 			// dropped.
-			if (!(gameObject == null))
+			if (!(goRoot == null))
 			{
-				UnityEngine.Object original = Resources.Load("PanelTaixiuMyHistory", typeof(UnityEngine.Object));
-				GameObject gameObject2 = NGUITools.AddChild(gameObject, (GameObject)original);
-				PanelTaixiuMyHistoryScript component = gameObject2.GetComponent<PanelTaixiuMyHistoryScript>();
-				component.SetData(commonVectorValue4.lstIntValue, commonVectorValue4.lstStringValue);
+				UnityEngine.Object prefab = Resources.Load("PanelTaixiuMyHistory", typeof(UnityEngine.Object));
+				GameObject goPanel = NGUITools.AddChild(goRoot, (GameObject)prefab);
+				PanelTaixiuMyHistoryScript script = goPanel.GetComponent<PanelTaixiuMyHistoryScript>();
+				script.SetData(proto.lstIntValue, proto.lstStringValue);
 			}
 			break;
 		}
 		case 325:
 		{
-			CommonVectorValue commonVectorValue5 = (CommonVectorValue)kEvent.dataObject;
-			GameObject gameObject3 = GameObject.Find("UI Root");
-			if (!(gameObject3 == null))
+			CommonVectorValue proto = (CommonVectorValue)kEvent.dataObject;
+			GameObject goRoot = GameObject.Find("UI Root");
+			if (!(goRoot == null))
 			{
-				UnityEngine.Object original2 = Resources.Load("PanelTaixiuThongke", typeof(UnityEngine.Object));
-				GameObject gameObject4 = NGUITools.AddChild(gameObject3, (GameObject)original2);
+				UnityEngine.Object prefab = Resources.Load("PanelTaixiuThongke", typeof(UnityEngine.Object));
+				GameObject goPanel = NGUITools.AddChild(goRoot, (GameObject)prefab);
 				// The fixed name lets SetHistory find this panel with GameObject.Find and push new
 				// results into it.
-				gameObject4.name = "PanelTaixiuThongke";
-				PanelTaixiuThongkeScript component2 = gameObject4.GetComponent<PanelTaixiuThongkeScript>();
-				component2.SetData(commonVectorValue5.lstIntValue);
+				goPanel.name = "PanelTaixiuThongke";
+				PanelTaixiuThongkeScript script = goPanel.GetComponent<PanelTaixiuThongkeScript>();
+				script.SetData(proto.lstIntValue);
 			}
 			break;
 		}
 		case 3524:
 		{
-			CommonVectorValue commonVectorValue3 = (CommonVectorValue)kEvent.dataObject;
-			GameObject gameObject7 = GameObject.Find("UI Root");
-			if (!(gameObject7 == null))
+			CommonVectorValue proto = (CommonVectorValue)kEvent.dataObject;
+			GameObject goRoot = GameObject.Find("UI Root");
+			if (!(goRoot == null))
 			{
-				UnityEngine.Object original6 = Resources.Load("PanelTaixiuTop", typeof(UnityEngine.Object));
-				GameObject gameObject8 = NGUITools.AddChild(gameObject7, (GameObject)original6);
-				PanelTaixiuTopScript component4 = gameObject8.GetComponent<PanelTaixiuTopScript>();
-				component4.SetData(commonVectorValue3.lstIntValue, commonVectorValue3.lstStringValue);
+				UnityEngine.Object prefab = Resources.Load("PanelTaixiuTop", typeof(UnityEngine.Object));
+				GameObject goPanel = NGUITools.AddChild(goRoot, (GameObject)prefab);
+				PanelTaixiuTopScript script = goPanel.GetComponent<PanelTaixiuTopScript>();
+				script.SetData(proto.lstIntValue, proto.lstStringValue);
 			}
 			break;
 		}
@@ -444,21 +444,21 @@ public class PanelTaiXiu : PopupBase
 			break;
 		case 246:
 		{
-			CommonVectorValue commonVectorValue = (CommonVectorValue)kEvent.dataObject;
+			CommonVectorValue proto = (CommonVectorValue)kEvent.dataObject;
 			// Layout: field 0 is the side the bet was placed on (1 for Tai), field 6 is the new
 			// balance, and fields 7 onward are ticket counts per chip. ticketX holds 8 entries, so
 			// at most 8 counts may follow.
-			long num = commonVectorValue.lstIntValue[0];
-			UnityEngine.Debug.Log("TAIXIU_DAT_CUA=" + RallatorUtil.ListLongToString(commonVectorValue.lstIntValue));
-			long balance = commonVectorValue.lstIntValue[6];
+			long side = proto.lstIntValue[0];
+			UnityEngine.Debug.Log("TAIXIU_DAT_CUA=" + RallatorUtil.ListLongToString(proto.lstIntValue));
+			long balance = proto.lstIntValue[6];
 			SetBalance(balance);
-			int num2 = commonVectorValue.lstIntValue.Count - 7;
-			for (int l = 0; l < num2; l++)
+			int ticketCount = proto.lstIntValue.Count - 7;
+			for (int i = 0; i < ticketCount; i++)
 			{
-				ticketX[l] = commonVectorValue.lstIntValue[7 + l];
+				ticketX[i] = proto.lstIntValue[7 + i];
 			}
 			InitQuick();
-			if (num == 1)
+			if (side == 1)
 			{
 				mBettingTaiXu = 0L;
 				mLabelBetTai.GetComponent<UILabel>().text = TEXT_DAT_CUA;
@@ -483,8 +483,8 @@ public class PanelTaiXiu : PopupBase
 			// betting event.
 			mState = 3;
 			GambPlayerResult gambPlayerResult = (GambPlayerResult)kEvent.dataObject;
-			TaixiuView component3 = taixiu.GetComponent<TaixiuView>();
-			component3.Shake();
+			TaixiuView view = taixiu.GetComponent<TaixiuView>();
+			view.Shake();
 			mBoxSmallTime.SetActive(true);
 			mLabelTime.SetActive(false);
 			StartCoroutine(OpenDelay(1f));
@@ -511,15 +511,15 @@ public class PanelTaiXiu : PopupBase
 		}
 		case 319:
 		{
-			CommonVectorValue commonVectorValue2 = (CommonVectorValue)kEvent.dataObject;
+			CommonVectorValue proto = (CommonVectorValue)kEvent.dataObject;
 			mHistory = new List<TaixiuHistory>();
 			// Entries come in (round, result) pairs. A trailing odd value is ignored by the
 			// division.
-			for (int i = 0; i < commonVectorValue2.lstIntValue.Count / 2; i++)
+			for (int i = 0; i < proto.lstIntValue.Count / 2; i++)
 			{
 				TaixiuHistory taixiuHistory = new TaixiuHistory();
-				taixiuHistory.countvan = commonVectorValue2.lstIntValue[i * 2];
-				taixiuHistory.result = commonVectorValue2.lstIntValue[i * 2 + 1];
+				taixiuHistory.countvan = proto.lstIntValue[i * 2];
+				taixiuHistory.result = proto.lstIntValue[i * 2 + 1];
 				mHistory.Add(taixiuHistory);
 			}
 			UnityEngine.Debug.Log("TAIXIU_HISTORY===" + mHistory.Count);
@@ -580,62 +580,62 @@ public class PanelTaiXiu : PopupBase
 			{
 				for (int i = 0; i < gosHistory.Count; i++)
 				{
-					GameObject gameObject = gosHistory[i];
-					TaiuxiuHistoryScript component = gameObject.GetComponent<TaiuxiuHistoryScript>();
-					component.SetTai((int)mHistory[i].result);
-					component.UnFocus();
-					component.StopAnim();
+					GameObject goItem = gosHistory[i];
+					TaiuxiuHistoryScript item = goItem.GetComponent<TaiuxiuHistoryScript>();
+					item.SetTai((int)mHistory[i].result);
+					item.UnFocus();
+					item.StopAnim();
 				}
 				if (gosHistory.Count > 0)
 				{
-					GameObject gameObject2 = gosHistory[gosHistory.Count - 1];
-					TaiuxiuHistoryScript component2 = gameObject2.GetComponent<TaiuxiuHistoryScript>();
-					component2.Focus();
-					component2.RunAnim();
+					GameObject goItem = gosHistory[gosHistory.Count - 1];
+					TaiuxiuHistoryScript item = goItem.GetComponent<TaiuxiuHistoryScript>();
+					item.Focus();
+					item.RunAnim();
 				}
 			}
 		}
 		else
 		{
-			GameObject gameObject3 = GameObject.Find("GameTaiXiu/Box/BoxHistory");
-			int num = 15;
-			float num2 = 0f;
-			int num3 = 35;
-			float num4 = 0f;
+			GameObject goBoxHistory = GameObject.Find("GameTaiXiu/Box/BoxHistory");
+			int firstX = 15;
+			float x = 0f;
+			int spacing = 35;
+			float gap = 0f;
 			for (int j = gosHistory.Count; j < mHistory.Count; j++)
 			{
-				UnityEngine.Object original = Resources.Load("TaixiuHistory", typeof(UnityEngine.Object));
-				GameObject gameObject4 = NGUITools.AddChild(gameObject3, (GameObject)original);
-				gameObject4.name = "ItemTaixiuHistory";
-				// num4 is 0, so items sit at x = 15 + j * 35. For example, the fourth item (j = 3)
+				UnityEngine.Object prefab = Resources.Load("TaixiuHistory", typeof(UnityEngine.Object));
+				GameObject goItem = NGUITools.AddChild(goBoxHistory, (GameObject)prefab);
+				goItem.name = "ItemTaixiuHistory";
+				// gap is 0, so items sit at x = 15 + j * 35. For example, the fourth item (j = 3)
 				// sits at 120.
-				num2 = (float)(num + j * num3) + (float)j * num4 / 2f;
-				TaiuxiuHistoryScript component3 = gameObject4.GetComponent<TaiuxiuHistoryScript>();
-				component3.SetPosition(new Vector2(num2, 0f));
-				component3.SetTai((int)mHistory[j].result);
-				gosHistory.Add(gameObject4);
+				x = (firstX + j * spacing) + j * gap / 2f;
+				TaiuxiuHistoryScript item = goItem.GetComponent<TaiuxiuHistoryScript>();
+				item.SetPosition(new Vector2(x, 0f));
+				item.SetTai((int)mHistory[j].result);
+				gosHistory.Add(goItem);
 			}
 			foreach (GameObject gos in gosHistory)
 			{
-				TaiuxiuHistoryScript component4 = gos.GetComponent<TaiuxiuHistoryScript>();
-				component4.UnFocus();
-				component4.StopAnim();
+				TaiuxiuHistoryScript item = gos.GetComponent<TaiuxiuHistoryScript>();
+				item.UnFocus();
+				item.StopAnim();
 			}
 			// Only the last item, the newest result, is focused and animated.
 			if (gosHistory.Count > 0)
 			{
-				GameObject gameObject5 = gosHistory[gosHistory.Count - 1];
-				TaiuxiuHistoryScript component5 = gameObject5.GetComponent<TaiuxiuHistoryScript>();
-				component5.Focus();
-				component5.GetComponent<TaiuxiuHistoryScript>().RunAnim();
+				GameObject goItem = gosHistory[gosHistory.Count - 1];
+				TaiuxiuHistoryScript item = goItem.GetComponent<TaiuxiuHistoryScript>();
+				item.Focus();
+				item.GetComponent<TaiuxiuHistoryScript>().RunAnim();
 			}
 		}
 		// Forwards the newest result, the packed dice, to the statistics popup when it is open.
-		GameObject gameObject6 = GameObject.Find("PanelTaixiuThongke");
-		if (gameObject6 != null)
+		GameObject goPanel = GameObject.Find("PanelTaixiuThongke");
+		if (goPanel != null)
 		{
-			PanelTaixiuThongkeScript component6 = gameObject6.GetComponent<PanelTaixiuThongkeScript>();
-			component6.AddResult(mLastPoint);
+			PanelTaixiuThongkeScript script = goPanel.GetComponent<PanelTaixiuThongkeScript>();
+			script.AddResult(mLastPoint);
 		}
 	}
 
@@ -645,12 +645,12 @@ public class PanelTaiXiu : PopupBase
 	/// </summary>
 	protected long GetPoint(long point)
 	{
-		long num = point;
-		long num2 = num % 10;
-		num /= 10L;
-		long num3 = num % 10;
-		long num4 = num / 10;
-		return num2 + num3 + num4;
+		long rest = point;
+		long ones = rest % 10;
+		rest /= 10L;
+		long tens = rest % 10;
+		long hundreds = rest / 10;
+		return ones + tens + hundreds;
 	}
 
 	/// <summary>
@@ -659,12 +659,12 @@ public class PanelTaiXiu : PopupBase
 	/// </summary>
 	protected bool IsTai(long point)
 	{
-		long num = point;
-		long num2 = num % 10;
-		num /= 10L;
-		long num3 = num % 10;
-		long num4 = num / 10;
-		return num2 + num3 + num4 >= 11;
+		long rest = point;
+		long ones = rest % 10;
+		rest /= 10L;
+		long tens = rest % 10;
+		long hundreds = rest / 10;
+		return ones + tens + hundreds >= 11;
 	}
 
 	/// <summary>
@@ -706,12 +706,12 @@ public class PanelTaiXiu : PopupBase
 		datestart = proto.lstIntValue[2];
 		dateend = proto.lstIntValue[3];
 		SetEventInfo();
-		long num = proto.lstIntValue[4];
+		long packedTime = proto.lstIntValue[4];
 		// Field 4 packs two values: the thousands and up are the bet time in seconds, and the last
 		// three digits are the wait time. For example, 60015 gives a bet time of 60 and a wait of
 		// 15, so the wait must stay below 1000.
-		mBetTime = num / 1000;
-		mWaitTime = num % 1000;
+		mBetTime = packedTime / 1000;
+		mWaitTime = packedTime % 1000;
 		mCountVan = proto.lstIntValue[5];
 		mCountUserTaiXu = proto.lstIntValue[6];
 		mCountUserXiuXu = proto.lstIntValue[7];
@@ -1054,16 +1054,16 @@ public class PanelTaiXiu : PopupBase
 		{
 			ticketXUsed[bet]++;
 		}
-		long num = 0L;
+		long ticketValue = 0L;
 		for (int i = 0; i < ticketXUsed.Length; i++)
 		{
-			num += ticketXUsed[i] * betX[i];
+			ticketValue += ticketXUsed[i] * betX[i];
 		}
 		// The value covered by counted tickets is taken off before comparing with the balance. For
 		// example, with 5000 already staked, a 1000 chip and 1000 covered by tickets, 5000 must
 		// not exceed the balance.
 		long current = (mSelectBet == 2) ? mBettingXiuXu : mBettingTaiXu;
-		if (current + betX[bet] - num > RallatorContext.GetInstance().mInfo.balance)
+		if (current + betX[bet] - ticketValue > RallatorContext.GetInstance().mInfo.balance)
 		{
 			ShowToastMessage("Bạn không đủ tiền để đặt!");
 			return;
@@ -1106,17 +1106,16 @@ public class PanelTaiXiu : PopupBase
 		// The list is built once. Its order must match the betX and ticketX indices 0 to 7.
 		if (mLstBtnX == null || mLstBtnX.Count == 0)
 		{
-			PanelTaiXiu panelTaiXiu = this;
-			List<GameObject> obj = new List<GameObject>();
-			obj.Add(goBtnX1);
-			obj.Add(goBtnX5);
-			obj.Add(goBtnX10);
-			obj.Add(goBtnX50);
-			obj.Add(goBtnX100);
-			obj.Add(goBtnX500);
-			obj.Add(goBtnX1K);
-			obj.Add(goBtnX10K);
-			panelTaiXiu.mLstBtnX = obj;
+			List<GameObject> buttons = new List<GameObject>();
+			buttons.Add(goBtnX1);
+			buttons.Add(goBtnX5);
+			buttons.Add(goBtnX10);
+			buttons.Add(goBtnX50);
+			buttons.Add(goBtnX100);
+			buttons.Add(goBtnX500);
+			buttons.Add(goBtnX1K);
+			buttons.Add(goBtnX10K);
+			mLstBtnX = buttons;
 		}
 		for (int i = 0; i < mLstBtnX.Count; i++)
 		{
@@ -1155,14 +1154,14 @@ public class PanelTaiXiu : PopupBase
 
 	public void ButtonTopEventClick()
 	{
-		GameObject gameObject = GameObject.Find("UI Root");
-		if (!(gameObject == null))
+		GameObject goRoot = GameObject.Find("UI Root");
+		if (!(goRoot == null))
 		{
-			UnityEngine.Object original = Resources.Load("Popup/PanelTaixiuTopEvent", typeof(UnityEngine.Object));
-			GameObject gameObject2 = NGUITools.AddChild(gameObject, (GameObject)original);
-			gameObject2.name = "PanelTaixiuTopEvent";
-			PanelTaixiuTopEvent component = gameObject2.GetComponent<PanelTaixiuTopEvent>();
-			component.SetTime(datestart, dateend);
+			UnityEngine.Object prefab = Resources.Load("Popup/PanelTaixiuTopEvent", typeof(UnityEngine.Object));
+			GameObject goPanel = NGUITools.AddChild(goRoot, (GameObject)prefab);
+			goPanel.name = "PanelTaixiuTopEvent";
+			PanelTaixiuTopEvent script = goPanel.GetComponent<PanelTaixiuTopEvent>();
+			script.SetTime(datestart, dateend);
 		}
 	}
 
@@ -1171,28 +1170,28 @@ public class PanelTaiXiu : PopupBase
 		UnityEngine.Debug.Log("----------add money =" + koin);
 		// Positive amounts use the yellow label; zero or negative amounts use the grey one.
 		string name = (koin <= 0) ? "LabelKoinGrey" : "LabelKoinYellow2";
-		GameObject gameObject = GameObject.Find("GameTaiXiu/Box/PanelMoney").gameObject;
-		UnityEngine.Object original = Resources.Load(name, typeof(UnityEngine.Object));
-		GameObject gameObject2 = NGUITools.AddChild(gameObject, (GameObject)original);
-		LabelKoinScript component = gameObject2.GetComponent<LabelKoinScript>();
-		component.SetKoin(koin);
-		float x = 0f;
-		float x2 = 0f;
-		float num = -30f;
-		float num2 = 60f;
+		GameObject goPanelMoney = GameObject.Find("GameTaiXiu/Box/PanelMoney").gameObject;
+		UnityEngine.Object prefab = Resources.Load(name, typeof(UnityEngine.Object));
+		GameObject goLabel = NGUITools.AddChild(goPanelMoney, (GameObject)prefab);
+		LabelKoinScript label = goLabel.GetComponent<LabelKoinScript>();
+		label.SetKoin(koin);
+		float startX = 0f;
+		float endX = 0f;
+		float startY = -30f;
+		float endY = 60f;
 		// The amount label floats from y = -30 to y = 60 inside the money panel.
-		Vector2 pos = new Vector2(x, num);
-		Vector2 pos2 = new Vector2(x2, num2);
-		component.Move(pos, pos2);
+		Vector2 startPos = new Vector2(startX, startY);
+		Vector2 endPos = new Vector2(endX, endY);
+		label.Move(startPos, endPos);
 	}
 
 	public void OnProgressChange()
 	{
-		int num = 387;
+		int width = 387;
 		float value = goProgress.GetComponent<UIProgressBar>().value;
 		// Moves the clip edge with the Tai share. For example, 0.5 gives (int)(193.5 - 387) =
 		// -193, and a full bar gives 0.
-		panelClip.rightAnchor.absolute = (int)(value * num - num);
+		panelClip.rightAnchor.absolute = (int)(value * width - width);
 	}
 
 	/// <summary>
@@ -1201,12 +1200,12 @@ public class PanelTaiXiu : PopupBase
 	/// </summary>
 	public override void OnAlphaDone()
 	{
-		TweenAlpha component = base.gameObject.transform.Find("GameTaiXiu/Box").GetComponent<TweenAlpha>();
-		component.ResetToBeginning();
-		component.value = 1f;
+		TweenAlpha tween = gameObject.transform.Find("GameTaiXiu/Box").GetComponent<TweenAlpha>();
+		tween.ResetToBeginning();
+		tween.value = 1f;
 		if (mDestroy)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 
@@ -1216,10 +1215,10 @@ public class PanelTaiXiu : PopupBase
 	public override void ClosePopup()
 	{
 		mDestroy = true;
-		TweenAlpha component = base.gameObject.transform.Find("GameTaiXiu/Box").GetComponent<TweenAlpha>();
-		component.from = 1f;
-		component.to = 0f;
-		component.duration = 0.3f;
-		component.PlayForward();
+		TweenAlpha tween = gameObject.transform.Find("GameTaiXiu/Box").GetComponent<TweenAlpha>();
+		tween.from = 1f;
+		tween.to = 0f;
+		tween.duration = 0.3f;
+		tween.PlayForward();
 	}
 }
