@@ -23,87 +23,86 @@ public class PanelTaixiuThongkeScript : PopupBase
 
     public void SetThongke1(List<long> lstLong)
     {
-        List<List<long>> list = new List<List<long>>();
-        long num = 0L;
+        List<List<long>> columns = new List<List<long>>();
         foreach (long item in lstLong)
         {
-            if (list.Count == 0)
+            if (columns.Count == 0)
             {
-                List<long> list2 = new List<long>();
-                list2.Add(item);
-                list.Add(list2);
+                List<long> newColumn = new List<long>();
+                newColumn.Add(item);
+                columns.Add(newColumn);
             }
             else
             {
-                List<long> list3 = list[list.Count - 1];
+                List<long> lastColumn = columns[columns.Count - 1];
                 // A result extends the last column only while it has the same Tài/Xỉu type and
                 // fewer than ROW items, so a long streak wraps into several columns.
-                if (GetType(item) == GetType(list3))
+                if (GetType(item) == GetType(lastColumn))
                 {
-                    if (list3.Count >= ROW)
+                    if (lastColumn.Count >= ROW)
                     {
-                        List<long> list4 = new List<long>();
-                        list4.Add(item);
-                        list.Add(list4);
+                        List<long> newColumn = new List<long>();
+                        newColumn.Add(item);
+                        columns.Add(newColumn);
                     }
                     else
                     {
-                        list3.Add(item);
+                        lastColumn.Add(item);
                     }
                 }
                 else
                 {
-                    List<long> list5 = new List<long>();
-                    list5.Add(item);
-                    list.Add(list5);
+                    List<long> newColumn = new List<long>();
+                    newColumn.Add(item);
+                    columns.Add(newColumn);
                 }
             }
         }
-        int num2 = 0;
+        int firstIndex = 0;
         // Only the newest 25 columns are drawn, and the totals below count only those drawn
         // results, so they can differ from the dot-grid totals.
-        if (list.Count >= 25)
+        if (columns.Count >= 25)
         {
-            num2 = list.Count - 25;
+            firstIndex = columns.Count - 25;
         }
-        float num3 = 15f;
-        float num4 = 15f;
-        float num5 = num3;
-        float num6 = num4;
-        float num7 = 30f;
-        float num8 = 30f;
-        int num9 = 0;
-        int num10 = 0;
-        for (int i = num2; i < list.Count; i++)
+        float startX = 15f;
+        float startY = 15f;
+        float x = startX;
+        float y = startY;
+        float cellWidth = 30f;
+        float cellHeight = 30f;
+        int countXiu = 0;
+        int countTai = 0;
+        for (int i = firstIndex; i < columns.Count; i++)
         {
-            List<long> list6 = list[i];
-            for (int j = 0; j < list6.Count; j++)
+            List<long> column = columns[i];
+            for (int j = 0; j < column.Count; j++)
             {
-                GameObject gameObject = NGUITools.AddChild(goBoxThongke1, (GameObject)Resources.Load("TaixiuHistory2", typeof(Object)));
+                GameObject goItem = NGUITools.AddChild(goBoxThongke1, (GameObject)Resources.Load("TaixiuHistory2", typeof(Object)));
                 // Y steps down before placing, so a column's first item sits at 15 - 30 = -15.
-                num6 -= num7;
-                gameObject.transform.localPosition = new Vector2(num5, num6);
-                gameObject.name = "TaixiuHistory";
-                goes.Add(gameObject);
-                TaiuxiuHistoryScript component = gameObject.GetComponent<TaiuxiuHistoryScript>();
-                component.SetTai((int)list6[j]);
-                component.SetPoint((int)list6[j]);
-                if (GetPoint(list6[j]) >= 11)
+                y -= cellWidth;
+                goItem.transform.localPosition = new Vector2(x, y);
+                goItem.name = "TaixiuHistory";
+                goes.Add(goItem);
+                TaiuxiuHistoryScript itemScript = goItem.GetComponent<TaiuxiuHistoryScript>();
+                itemScript.SetTai((int)column[j]);
+                itemScript.SetPoint((int)column[j]);
+                if (GetPoint(column[j]) >= 11)
                 {
-                    num10++;
+                    countTai++;
                 }
                 else
                 {
-                    num9++;
+                    countXiu++;
                 }
             }
-            num5 += num7;
-            num6 = num4;
+            x += cellWidth;
+            y = startY;
         }
-        Transform transform = base.transform.Find("Box/LabelTai1/Label");
-        Transform transform2 = base.transform.Find("Box/LabelXiu1/Label");
-        transform.GetComponent<UILabel>().text = "Tài " + num10;
-        transform2.GetComponent<UILabel>().text = "Xỉu " + num9;
+        Transform labelTai = transform.Find("Box/LabelTai1/Label");
+        Transform labelXiu = transform.Find("Box/LabelXiu1/Label");
+        labelTai.GetComponent<UILabel>().text = "Tài " + countTai;
+        labelXiu.GetComponent<UILabel>().text = "Xỉu " + countXiu;
     }
 
     private int GetType(long v)
@@ -127,56 +126,56 @@ public class PanelTaixiuThongkeScript : PopupBase
 
     protected long GetPoint(long point)
     {
-        long num = point;
+        long rest = point;
         // Sums the three decimal digits of the result, for example 345 gives 5 + 4 + 3 = 12, which
         // counts as Tài since it is 11 or more.
-        long num2 = num % 10;
-        num /= 10;
-        long num3 = num % 10;
-        long num4 = num / 10;
-        return num2 + num3 + num4;
+        long ones = rest % 10;
+        rest /= 10;
+        long tens = rest % 10;
+        long hundreds = rest / 10;
+        return ones + tens + hundreds;
     }
 
     public void SetData(List<long> lstLong)
     {
         values = lstLong;
-        float num = 15f;
-        float num2 = 15f;
-        float num3 = num;
-        float num4 = num2;
-        float num5 = 30f;
-        float num6 = 30f;
-        int num7 = 0;
-        int num8 = 0;
+        float startX = 15f;
+        float startY = 15f;
+        float x = startX;
+        float y = startY;
+        float cellWidth = 30f;
+        float cellHeight = 30f;
+        int row = 0;
+        int countXiu = 0;
         for (int i = 0; i < lstLong.Count; i++)
         {
-            GameObject gameObject = NGUITools.AddChild(goBoxThongke, (GameObject)Resources.Load("TaixiuHistory2", typeof(Object)));
-            gameObject.name = "TaixiuHistory";
-            goes.Add(gameObject);
+            GameObject goItem = NGUITools.AddChild(goBoxThongke, (GameObject)Resources.Load("TaixiuHistory2", typeof(Object)));
+            goItem.name = "TaixiuHistory";
+            goes.Add(goItem);
             // Dots fill columns of 4 top to bottom, then move 30 to the right.
-            if (num7 < 4)
+            if (row < 4)
             {
-                num4 -= num5;
+                y -= cellWidth;
             }
-            gameObject.transform.localPosition = new Vector2(num3, num4);
+            goItem.transform.localPosition = new Vector2(x, y);
             if (GetPoint(lstLong[i]) < 11)
             {
-                gameObject.GetComponent<UISprite>().spriteName = "DotXiu";
-                num8++;
+                goItem.GetComponent<UISprite>().spriteName = "DotXiu";
+                countXiu++;
             }
-            num7++;
-            if (num7 == 4)
+            row++;
+            if (row == 4)
             {
-                num7 = 0;
-                num3 += num5;
-                num4 = num2;
+                row = 0;
+                x += cellWidth;
+                y = startY;
             }
         }
-        Transform transform = base.transform.Find("Box/LabelTai/Label");
-        Transform transform2 = base.transform.Find("Box/LabelXiu/Label");
+        Transform labelTai = transform.Find("Box/LabelTai/Label");
+        Transform labelXiu = transform.Find("Box/LabelXiu/Label");
         // Tài is derived as every result that is not Xỉu.
-        transform.GetComponent<UILabel>().text = "Tài " + (lstLong.Count - num8);
-        transform2.GetComponent<UILabel>().text = "Xỉu " + num8;
+        labelTai.GetComponent<UILabel>().text = "Tài " + (lstLong.Count - countXiu);
+        labelXiu.GetComponent<UILabel>().text = "Xỉu " + countXiu;
         SetThongke1(lstLong);
     }
 
