@@ -201,15 +201,15 @@ public class BaucuasvScript : PopupBase
 	/// </summary>
 	private void Start()
 	{
-		List<GameObject> list = new List<GameObject>();
-		list.Add(this.betHuou);
-		list.Add(this.betBau);
-		list.Add(this.betGa);
-		list.Add(this.betCa);
-		list.Add(this.betCua);
-		list.Add(this.betTom);
+		List<GameObject> gates = new List<GameObject>();
+		gates.Add(this.betHuou);
+		gates.Add(this.betBau);
+		gates.Add(this.betGa);
+		gates.Add(this.betCa);
+		gates.Add(this.betCua);
+		gates.Add(this.betTom);
 
-		this.mLstGate = list;
+		this.mLstGate = gates;
 	}
 
 	private void OnEnable()
@@ -252,7 +252,7 @@ public class BaucuasvScript : PopupBase
 	private void Update()
 	{
 		float deltaTime = Time.deltaTime;
-		this.runTime -= (float)((long)(deltaTime * 1000f));
+		this.runTime -= (long)(deltaTime * 1000f);
 
 		if (this.runTime > 0f)
 		{
@@ -291,18 +291,18 @@ public class BaucuasvScript : PopupBase
 				break;
 
 			case EventID.CLIENT_BAUCUA_HISTORY:
-				CommonVectorValue commonVectorValue = (CommonVectorValue)kEvent.dataObject;
-				GameObject gameObject = GameObject.Find("UI Root");
+				CommonVectorValue proto = (CommonVectorValue)kEvent.dataObject;
+				GameObject goRoot = GameObject.Find("UI Root");
 
-				if (gameObject == null)
+				if (goRoot == null)
 				{
 					return;
 				}
 
-				UnityEngine.Object @object = Resources.Load("PanelBaucuasvMyHistory", typeof(UnityEngine.Object));
-				GameObject gameObject2 = NGUITools.AddChild(gameObject, (GameObject)@object);
-				BaucuasvMyHistoryScript component = gameObject2.GetComponent<BaucuasvMyHistoryScript>();
-				component.SetBaucuaData(commonVectorValue.lstIntValue);
+				UnityEngine.Object prefab = Resources.Load("PanelBaucuasvMyHistory", typeof(UnityEngine.Object));
+				GameObject goPanel = NGUITools.AddChild(goRoot, (GameObject)prefab);
+				BaucuasvMyHistoryScript myHistoryScript = goPanel.GetComponent<BaucuasvMyHistoryScript>();
+				myHistoryScript.SetBaucuaData(proto.lstIntValue);
 				break;
 
 			case EventID.CLIENT_BAU_CUA_LAST_BET:
@@ -368,9 +368,9 @@ public class BaucuasvScript : PopupBase
 	{
 		if (reset)
 		{
-			foreach (GameObject current in this.mLstGate)
+			foreach (GameObject goGate in this.mLstGate)
 			{
-				current.transform.Find("LabelX").gameObject.GetComponent<UILabel>().text = string.Empty;
+				goGate.transform.Find("LabelX").gameObject.GetComponent<UILabel>().text = string.Empty;
 			}
 		}
 		else
@@ -378,11 +378,11 @@ public class BaucuasvScript : PopupBase
 		{
 			for (int i = 0; i < this.lstBonus.Count / 2; i++)
 			{
-				GameObject gameObject = this.mLstGate[this.lstBonus[i * 2 + 1]];
+				GameObject goGate = this.mLstGate[this.lstBonus[i * 2 + 1]];
 
 				if (this.lstBonus[i * 2] > 1)
 				{
-					gameObject.transform.Find("LabelX").gameObject.GetComponent<UILabel>().text = "X " + this.lstBonus[i * 2];
+					goGate.transform.Find("LabelX").gameObject.GetComponent<UILabel>().text = "X " + this.lstBonus[i * 2];
 				}
 			}
 		}
@@ -390,17 +390,17 @@ public class BaucuasvScript : PopupBase
 
 	private void BaucuaTop(CommonVectorValue proto)
 	{
-		GameObject gameObject = GameObject.Find("UI Root");
+		GameObject goRoot = GameObject.Find("UI Root");
 
-		if (gameObject == null)
+		if (goRoot == null)
 		{
 			return;
 		}
 
-		UnityEngine.Object @object = Resources.Load("PanelTaixiuTop", typeof(UnityEngine.Object));
-		GameObject gameObject2 = NGUITools.AddChild(gameObject, (GameObject)@object);
-		PanelTaixiuTopScript component = gameObject2.GetComponent<PanelTaixiuTopScript>();
-		component.SetData(proto.lstIntValue, proto.lstStringValue);
+		UnityEngine.Object prefab = Resources.Load("PanelTaixiuTop", typeof(UnityEngine.Object));
+		GameObject goPanel = NGUITools.AddChild(goRoot, (GameObject)prefab);
+		PanelTaixiuTopScript topScript = goPanel.GetComponent<PanelTaixiuTopScript>();
+		topScript.SetData(proto.lstIntValue, proto.lstStringValue);
 	}
 
 	/// <summary>
@@ -411,40 +411,40 @@ public class BaucuasvScript : PopupBase
 	/// </summary>
 	private void AddHistory(List<long> points)
 	{
-		List<long> list = new List<long>();
+		List<long> reversedPoints = new List<long>();
 
 		if (points != null && points.Count > 0)
 		{
 			// The points are reversed before they are laid out.
 			for (int i = points.Count - 1; i >= 0; i--)
 			{
-				list.Add(points[i]);
+				reversedPoints.Add(points[i]);
 			}
 		}
 
-		int num = 240;
-		int num2 = 50;
-		int num3 = points.Count * num2;
+		int stripWidth = 240;
+		int cellWidth = 50;
+		int shift = points.Count * cellWidth;
 		
-		foreach (GameObject current in this.goHistory)
+		foreach (GameObject goCell in this.goHistory)
 		{
-			current.transform.localPosition = new Vector3(current.transform.localPosition.x - (float)num3, current.transform.localPosition.y, 0f);
+			goCell.transform.localPosition = new Vector3(goCell.transform.localPosition.x - shift, goCell.transform.localPosition.y, 0f);
 		}
 
-		int num4 = -num3 + num / 2 - num2 / 2;
-		int num5 = 0;
-		int num6 = this.goHistory.Count + 1;
+		int x = -shift + stripWidth / 2 - cellWidth / 2;
+		int y = 0;
+		int cellNumber = this.goHistory.Count + 1;
 		
-		foreach (long current2 in list)
+		foreach (long point in reversedPoints)
 		{
-			num4 += num2;
-			UnityEngine.Object object2 = Resources.Load("RowlHistorySicbo", typeof(UnityEngine.Object));
-			GameObject gameObject = NGUITools.AddChild(this.goScrollHistory, (GameObject)object2);
-			CellHistoryScript component = gameObject.GetComponent<CellHistoryScript>();
-			component.setPointSicbo((int)current2, num6);
-			gameObject.transform.localPosition = new Vector3((float)num4, (float)num5, 0f);
-			this.goHistory.Add(gameObject);
-			num6++;
+			x += cellWidth;
+			UnityEngine.Object prefab = Resources.Load("RowlHistorySicbo", typeof(UnityEngine.Object));
+			GameObject goCell = NGUITools.AddChild(this.goScrollHistory, (GameObject)prefab);
+			CellHistoryScript cellScript = goCell.GetComponent<CellHistoryScript>();
+			cellScript.setPointSicbo((int)point, cellNumber);
+			goCell.transform.localPosition = new Vector3(x, y, 0f);
+			this.goHistory.Add(goCell);
+			cellNumber++;
 		}
 	}
 
@@ -460,7 +460,7 @@ public class BaucuasvScript : PopupBase
 		this.lstBonus = new List<int>();
 		this.lstBonus.AddRange(result.lstCardId);
 		this.SetBonus(false);
-		this.runTime = (long)this.waittime * 1000L;
+		this.runTime = this.waittime * 1000L;
 		DiaView dscript = this.goDia.GetComponent<DiaView>();
 		dscript.mOnMove = false;
 		dscript.ShakeBaucua();
@@ -487,26 +487,26 @@ public class BaucuasvScript : PopupBase
 		this.FillBetData();
 		yield return new WaitForSeconds(3.5f);
 		this.SetBalance(this.miniBalance);
-		List<long> list = new List<long>();
-		list.Add((long)point);
-		this.AddHistory(list);
+		List<long> points = new List<long>();
+		points.Add(point);
+		this.AddHistory(points);
 		this.AddKoinEffectToPos(diffMoney);
 	}
 
 	public void AddKoinEffectToPos(long koin)
 	{
 		string prefabName = (koin > 0L) ? "LabelKoinYellow2" : "LabelKoinGrey";
-		GameObject gameObject = GameObject.Find("Box/PanelMoney").gameObject;
-		UnityEngine.Object @object = UnityEngine.Resources.Load(prefabName, typeof(UnityEngine.Object));
-		GameObject gameObject2 = NGUITools.AddChild(gameObject, (GameObject)@object);
-		LabelKoinScript component = gameObject2.GetComponent<LabelKoinScript>();
-		component.SetKoin(koin);
+		GameObject goPanelMoney = GameObject.Find("Box/PanelMoney").gameObject;
+		UnityEngine.Object prefab = UnityEngine.Resources.Load(prefabName, typeof(UnityEngine.Object));
+		GameObject goKoin = NGUITools.AddChild(goPanelMoney, (GameObject)prefab);
+		LabelKoinScript koinScript = goKoin.GetComponent<LabelKoinScript>();
+		koinScript.SetKoin(koin);
 		// The coin label rises from (70, -50) to (70, 120) inside Box/PanelMoney.
-		float num = 70f;
-		float num2 = 70f;
-		float num3 = -50f;
-		float num4 = 120f;
-		component.Move(new Vector2(num, num3), new Vector2(num2, num4));
+		float fromX = 70f;
+		float toX = 70f;
+		float fromY = -50f;
+		float toY = 120f;
+		koinScript.Move(new Vector2(fromX, fromY), new Vector2(toX, toY));
 	}
 
 	/// <summary>
@@ -515,15 +515,15 @@ public class BaucuasvScript : PopupBase
 	/// </summary>
 	public void BaucuaBetConfirm()
 	{
-		List<long> list = new List<long>();
+		List<long> bets = new List<long>();
 
 		for (int i = 0; i < this.myBet.Length; i++)
 		{
-			list.Add((long)i);
-			list.Add(this.myBet[i]);
+			bets.Add(i);
+			bets.Add(this.myBet[i]);
 		}
 
-		RallatorContext.GetInstance().session.BaucuasvBet(this.ticketXUsed, list);
+		RallatorContext.GetInstance().session.BaucuasvBet(this.ticketXUsed, bets);
 	}
 
 	/// <summary>
@@ -534,9 +534,9 @@ public class BaucuasvScript : PopupBase
 	{
 		List<long> lstIntValue = proto.lstIntValue;
 		this.blind = lstIntValue[0];
-		long num = lstIntValue[1];
-		this.goSession.GetComponent<UILabel>().text = "# " + num;
-		this.runTime = (long)this.bettime * 1000L;
+		long sessionNumber = lstIntValue[1];
+		this.goSession.GetComponent<UILabel>().text = "# " + sessionNumber;
+		this.runTime = this.bettime * 1000L;
 		this.goBat.SetActive(true);
 		this.goBat.GetComponent<BauCuaView>().HideViBC();
 		this.goBat.GetComponent<BauCuaView>().Close();
@@ -612,7 +612,7 @@ public class BaucuasvScript : PopupBase
 		}
 		else if (this.lastAction == 23352 && this.deltaTime > 2000)
 		{
-			Vector2 pos = (Vector2)this.goBat.transform.localPosition;
+			Vector2 pos = this.goBat.transform.localPosition;
 			this.goBat.GetComponent<BauCuaView>().setPosition(pos);
 			this.goBat.GetComponent<BauCuaView>().ShowResult(this.result);
 			this.goBat.SetActive(false);
@@ -630,13 +630,12 @@ public class BaucuasvScript : PopupBase
 	{
 		if (this.mLstBtnBet.Count == 0)
 		{
-			BaucuasvScript baucuasvScript = this;
-			List<GameObject> list = new List<GameObject>();
-			list.Add(this.mPotX1);
-			list.Add(this.mPotX5);
-			list.Add(this.mPotX10);
-			list.Add(this.mPotX50);
-			baucuasvScript.mLstBtnBet = list;
+			List<GameObject> betButtons = new List<GameObject>();
+			betButtons.Add(this.mPotX1);
+			betButtons.Add(this.mPotX5);
+			betButtons.Add(this.mPotX10);
+			betButtons.Add(this.mPotX50);
+			this.mLstBtnBet = betButtons;
 		}
 
 		for (int i = 0; i < this.mLstBtnBet.Count; i++)
@@ -699,13 +698,13 @@ public class BaucuasvScript : PopupBase
 	private void BaucuaLastBet(CommonVectorValue proto)
 	{
 		List<long> lstIntValue = proto.lstIntValue;
-		long num = lstIntValue[0];
+		long multiplier = lstIntValue[0];
 
 		if (lstIntValue.Count >= 7)
 		{
 			for (int i = 1; i < 7; i++)
 			{
-				this.myBet[i - 1] += lstIntValue[i] * num;
+				this.myBet[i - 1] += lstIntValue[i] * multiplier;
 			}
 		}
 
