@@ -239,8 +239,8 @@ public class BlackjackDeck : MonoBehaviour {
 		int step = 2;
 		float OFFSET_Y_INS = 180;
 		for(int i = 0; i < lstLong.Count / step; i++) {
-			Object temp = Resources.Load(prefabPath, typeof(Object));
-			GameObject go = NGUITools.AddChild(gameObject, (GameObject)temp);
+			Object prefab = Resources.Load(prefabPath, typeof(Object));
+			GameObject go = NGUITools.AddChild(gameObject, (GameObject)prefab);
 			PotView script = go.GetComponent<PotView>();
 			script.SetPosition(playerPos);
 			script.mFromPlayerIndex = position;
@@ -286,8 +286,8 @@ public class BlackjackDeck : MonoBehaviour {
 			}
 		}
 		if(pPot == null) {
-			Object temp = Resources.Load(prefabPath, typeof(Object));
-			pPot = NGUITools.AddChild(gameObject, (GameObject)temp);
+			Object prefab = Resources.Load(prefabPath, typeof(Object));
+			pPot = NGUITools.AddChild(gameObject, (GameObject)prefab);
 			PotView script = pPot.GetComponent<PotView>();
 			script.SetPosition(playerPos);
 			script.mFromPlayerIndex = position;
@@ -417,34 +417,34 @@ public class BlackjackDeck : MonoBehaviour {
 	/// 0..2 or the store throws.
 	/// </summary>
 	public List<int>[] GetCardsToInsurance(int position) {
-		List<int>[] lst = new List<int>[]{ new List<int>(), new List<int>(), new List<int>()};
+		List<int>[] cardsByGate = new List<int>[]{ new List<int>(), new List<int>(), new List<int>()};
 		foreach(GameObject go in mLstPotBet) {
 			PotView script = go.GetComponent<PotView>();
 			if(script.mFromPlayerIndex == position) {
 				int gate = script.mGate;
-				List<int> list = new List<int>();
+				List<int> cards = new List<int>();
 				int type = listener.GetGatePositionFromServerPos(gate);
 				switch (type) {
 				case 0:
-					foreach(GameObject go2 in mLstCardGate0Hand0) {
-						list.Add(go2.GetComponent<CardScript>().cardId);
+					foreach(GameObject goCard in mLstCardGate0Hand0) {
+						cards.Add(goCard.GetComponent<CardScript>().cardId);
 					}
 					break;
 				case 1:
-					foreach(GameObject go2 in mLstCardGate1Hand0) {
-						list.Add(go2.GetComponent<CardScript>().cardId);
+					foreach(GameObject goCard in mLstCardGate1Hand0) {
+						cards.Add(goCard.GetComponent<CardScript>().cardId);
 					}
 					break;
 				case 2:
-					foreach(GameObject go2 in mLstCardGate2Hand0) {
-						list.Add(go2.GetComponent<CardScript>().cardId);
+					foreach(GameObject goCard in mLstCardGate2Hand0) {
+						cards.Add(goCard.GetComponent<CardScript>().cardId);
 					}
 					break;
 				}
-				lst [gate] = list;
+				cardsByGate [gate] = cards;
 			}
 		}
-		return lst;
+		return cardsByGate;
 	}
 
 	/// <summary>
@@ -631,16 +631,16 @@ public class BlackjackDeck : MonoBehaviour {
 	public void ChangePosHand(int gate, int focusHand) {
 		mCurrentGate = gate;
 		mCurrentHand = focusHand;
-		List<GameObject> list = GetListCard (gate, 0);
+		List<GameObject> lstCardHand0 = GetListCard (gate, 0);
 		Vector2 newPos = GetGatePosOfCard (gate, 0, focusHand);
-		foreach (GameObject go in list) {
+		foreach (GameObject go in lstCardHand0) {
 			if(focusHand == 0) {
 				go.GetComponent<CardScript> ().SetScaleTo (CARD_SCALE_NORMAL);
 			} else {
 				go.GetComponent<CardScript> ().SetScaleTo (CARD_SCALE_SMALL);
 			}
 		}
-		LayoutCard (list, newPos, true, false, true);
+		LayoutCard (lstCardHand0, newPos, true, false, true);
 		foreach(GameObject go in mLstBoardPoint) {
 			BoardPointView script = go.GetComponent<BoardPointView>();
 			if(script.mGate == gate && script.mHand == 0) {
@@ -650,16 +650,16 @@ public class BlackjackDeck : MonoBehaviour {
 			}
 		}
 
-		List<GameObject> list2 = GetListCard (gate, 1);
-		Vector2 newPos2 = GetGatePosOfCard (gate, 1, focusHand);
-		foreach (GameObject go in list2) {
+		List<GameObject> lstCardHand1 = GetListCard (gate, 1);
+		Vector2 newPosHand1 = GetGatePosOfCard (gate, 1, focusHand);
+		foreach (GameObject go in lstCardHand1) {
 			if(focusHand == 1) {
 				go.GetComponent<CardScript> ().SetScaleTo (CARD_SCALE_NORMAL);
 			} else {
 				go.GetComponent<CardScript> ().SetScaleTo (CARD_SCALE_SMALL);
 			}
 		}
-		LayoutCard (list2, newPos2, true, false, true);
+		LayoutCard (lstCardHand1, newPosHand1, true, false, true);
 	}
 
 	//type 0: hand 1,type 2: hand 2
@@ -673,13 +673,13 @@ public class BlackjackDeck : MonoBehaviour {
 				mCurrentHand = hand;
 			}
 		}
-		List<GameObject> list = GetListCard (gate, hand);
-		if (list != null) {
+		List<GameObject> lstCard = GetListCard (gate, hand);
+		if (lstCard != null) {
 			float yOffset = 0;
 			Vector2 pos = GetGatePosOfCard(gate, hand, hand);
 			// The marker sits just past the last card. Example: 3 cards give 2 * 35.6 + 5 = 76.2
 			// to the right of the first card.
-			float xOffset =  (list.Count - 1) * OFFSET_X + 5;
+			float xOffset =  (lstCard.Count - 1) * OFFSET_X + 5;
 			GameObject posFocus = null;
 			foreach(GameObject go in mLstFocus) {
 				// Every marker is hidden first, so at most one matching marker stays active.
@@ -691,8 +691,8 @@ public class BlackjackDeck : MonoBehaviour {
 				}
 			}
 			if(posFocus == null) {
-				Object temp = Resources.Load("Blackjack/BlackjackFocus", typeof(Object));
-				posFocus = NGUITools.AddChild(gameObject, (GameObject)temp);
+				Object prefab = Resources.Load("Blackjack/BlackjackFocus", typeof(Object));
+				posFocus = NGUITools.AddChild(gameObject, (GameObject)prefab);
 				BlackjackFocus script = posFocus.GetComponent<BlackjackFocus>();
 				script.mGate = gate;
 				script.mHand = hand;
@@ -743,8 +743,8 @@ public class BlackjackDeck : MonoBehaviour {
 		}
 		if(addIfNot) {
 			string prefabStr = "PotView";
-			Object temp = Resources.Load(prefabStr, typeof(Object));
-			GameObject go = NGUITools.AddChild(gameObject, (GameObject)temp);
+			Object prefab = Resources.Load(prefabStr, typeof(Object));
+			GameObject go = NGUITools.AddChild(gameObject, (GameObject)prefab);
 			PotView script = go.GetComponent<PotView>();
 			script.mFromPlayerIndex = position;
 			Vector2 pos = GetPotDonePostion(position);
@@ -767,8 +767,8 @@ public class BlackjackDeck : MonoBehaviour {
 		}
 		if(addIfNot) {
 			string prefabStr = "PotView";
-			Object temp = Resources.Load(prefabStr, typeof(Object));
-			GameObject go = NGUITools.AddChild(gameObject, (GameObject)temp);
+			Object prefab = Resources.Load(prefabStr, typeof(Object));
+			GameObject go = NGUITools.AddChild(gameObject, (GameObject)prefab);
 			PotView script = go.GetComponent<PotView>();
 			script.mFromPlayerIndex = position;
 			script.mGate = gate;
@@ -858,8 +858,8 @@ public class BlackjackDeck : MonoBehaviour {
 				}
 			}
 			if (board == null) {
-				Object temp = Resources.Load ("Blackjack/BoardPointView", typeof(Object));
-				board = NGUITools.AddChild (gameObject, (GameObject)temp);
+				Object prefab = Resources.Load ("Blackjack/BoardPointView", typeof(Object));
+				board = NGUITools.AddChild (gameObject, (GameObject)prefab);
 				BoardPointView script = board.GetComponent<BoardPointView> ();
 				script.mGate = gate;
 				script.mHand = hand;
@@ -965,8 +965,8 @@ public class BlackjackDeck : MonoBehaviour {
 		}
 
 		foreach (int card in cards) {
-			Object temp = Resources.Load("Card_BJ", typeof(Object));
-			GameObject go = NGUITools.AddChild(gameObject, (GameObject)temp);
+			Object prefab = Resources.Load("Card_BJ", typeof(Object));
+			GameObject go = NGUITools.AddChild(gameObject, (GameObject)prefab);
 			CardScript script = go.GetComponent<CardScript>();
 			script.SetCardId(card);
 			if (hand == 1) {
@@ -1002,8 +1002,8 @@ public class BlackjackDeck : MonoBehaviour {
 		}
 
 		foreach (int card in cards) {
-			Object temp = Resources.Load("Card_BJ", typeof(Object));
-			GameObject go = NGUITools.AddChild(gameObject, (GameObject)temp);
+			Object prefab = Resources.Load("Card_BJ", typeof(Object));
+			GameObject go = NGUITools.AddChild(gameObject, (GameObject)prefab);
 			CardScript script = go.GetComponent<CardScript>();
 			script.SetCardId(-1);
 			script.flipTo = card;
@@ -1175,17 +1175,17 @@ public class BlackjackDeck : MonoBehaviour {
 				yOffset = 10;
 			}
 		}
-		Vector2[] v = new Vector2[3] {gatePos - new Vector2 (0, yOffset), gatePos - new Vector2 (xOffset, yOffset), gatePos - new Vector2 (-xOffset, yOffset)};
-		Vector2[] v1 = new Vector2[3] {gatePos - new Vector2 (65, -130), gatePos - new Vector2 (95, -130), gatePos - new Vector2 (35, -130)};
+		Vector2[] slotsHand0 = new Vector2[3] {gatePos - new Vector2 (0, yOffset), gatePos - new Vector2 (xOffset, yOffset), gatePos - new Vector2 (-xOffset, yOffset)};
+		Vector2[] slotsHand1 = new Vector2[3] {gatePos - new Vector2 (65, -130), gatePos - new Vector2 (95, -130), gatePos - new Vector2 (35, -130)};
 		int pos = position - gate;
 		//0-0, 1-1, 2-2, 3-0, -1-2, -2-1
 		if (pos < 0) {
 			pos = pos + 3;
 		}
 		if (hand == 0) {
-			return v [pos];
+			return slotsHand0 [pos];
 		} else {
-			return v1 [pos];
+			return slotsHand1 [pos];
 		}
 	}
 
@@ -1257,23 +1257,23 @@ public class BlackjackDeck : MonoBehaviour {
 	/// Chip sprite for a ConvertMoneyToChip index. Indexes outside 0..3 fall back to chip_5.
 	/// </summary>
 	protected string GetKoinType(int type) {
-		string str = "chip_5";
+		string spriteName = "chip_5";
 		switch(type) 
 		{
 		case 0:
-			str = "chip_x1";
+			spriteName = "chip_x1";
 			break;
 		case 1:
-			str = "chip_x2";
+			spriteName = "chip_x2";
 			break;
 		case 2:
-			str = "chip_x3";
+			spriteName = "chip_x3";
 			break;
 		case 3:
-			str = "chip_x4";
+			spriteName = "chip_x4";
 			break;
 		}
-		return str;
+		return spriteName;
 	}
 
     /// <summary>
@@ -1303,8 +1303,8 @@ public class BlackjackDeck : MonoBehaviour {
     /// A seat counts as split when hand 1 holds any card.
     /// </summary>
     private bool IsSplit(int gate) {
-		List<GameObject> lst = GetListCard (gate, 1);
-        if(lst == null || lst.Count <= 0) {
+		List<GameObject> lstCard = GetListCard (gate, 1);
+        if(lstCard == null || lstCard.Count <= 0) {
             return false;
         }
 		return true;
