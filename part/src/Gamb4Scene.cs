@@ -93,11 +93,11 @@ abstract public class Gamb4Scene : GambCommon {
         goPhomCardLeft.SetActive(false);
 
         if (goBoxBottomMenu != null) {
-            GameObject obj = NGUITools.AddChild(goBoxBottomMenu);
-            obj.name = "PanelGameAction";
-            UIPanel panel = obj.AddComponent<UIPanel>();
+            GameObject goActionPanel = NGUITools.AddChild(goBoxBottomMenu);
+            goActionPanel.name = "PanelGameAction";
+            UIPanel panel = goActionPanel.AddComponent<UIPanel>();
             panel.depth = DEPTH_ACTION_PANEL;
-            mActionBtnGroup = obj.AddComponent<ActionButtonGroup>();
+            mActionBtnGroup = goActionPanel.AddComponent<ActionButtonGroup>();
         }
         // Codes not listed below keep this 15 second turn time.
         float timeDuration = 15f;
@@ -371,8 +371,8 @@ abstract public class Gamb4Scene : GambCommon {
             }
         }
 
-        UnityEngine.Object obj = Resources.Load(panel, typeof(UnityEngine.Object));
-        GameObject goHostMenu = NGUITools.AddChild(goAnchorRight, (GameObject)obj);
+        UnityEngine.Object objHostMenu = Resources.Load(panel, typeof(UnityEngine.Object));
+        GameObject goHostMenu = NGUITools.AddChild(goAnchorRight, (GameObject)objHostMenu);
         PanelHostMenu script = goHostMenu.GetComponent<PanelHostMenu>();
         script.ChangeQuickPlayState(mQuickPlay);
         script.callback = new PanelHostMenu.HostMenuClickDelegate(ButtonActionHostClick);
@@ -482,8 +482,8 @@ abstract public class Gamb4Scene : GambCommon {
 
     protected void SelectionSetPlayerClick(object tag) {
         // The tag is the int set on the player-count options.
-        int num = (int)tag;
-        RallatorContext.GetInstance().session.SetNumPlayer(num);
+        int numPlayer = (int)tag;
+        RallatorContext.GetInstance().session.SetNumPlayer(numPlayer);
     }
 
     protected void SelectionKickPlayerClick(object tag) {
@@ -578,10 +578,10 @@ abstract public class Gamb4Scene : GambCommon {
         base.OnDispatch(kEvent);
         switch (kEvent.eventId) {
             case 32:
-                rallator.proto.CommonVectorValue xn = (rallator.proto.CommonVectorValue)kEvent.dataObject;
+                rallator.proto.CommonVectorValue balanceProto = (rallator.proto.CommonVectorValue)kEvent.dataObject;
                 // Index 0 is the balance and index 1 the VIP balance.
-                long bala = xn.lstIntValue[0];
-                long balavip = xn.lstIntValue[1];
+                long bala = balanceProto.lstIntValue[0];
+                long balavip = balanceProto.lstIntValue[1];
                 Debug.Log("Balance = " + bala + "  " + balavip);
                 RallatorContext.GetInstance().mInfo.balance = bala;
                 RallatorContext.GetInstance().mInfo.balanceVip = balavip;
@@ -595,23 +595,23 @@ abstract public class Gamb4Scene : GambCommon {
                 ShowToastMessage(msgString.value);
             break;
             case 11:
-                rallator.proto.CommonVectorValue obj0 = (rallator.proto.CommonVectorValue) kEvent.dataObject;
-                List<long> list0 = obj0.lstIntValue;
-                List<string> list1 = obj0.lstStringValue;
+                rallator.proto.CommonVectorValue readyProto = (rallator.proto.CommonVectorValue) kEvent.dataObject;
+                List<long> listReady = readyProto.lstIntValue;
+                List<string> listUsername = readyProto.lstStringValue;
                 // The loop count comes from the int list, so the username list must be at least as
                 // long. A value of 1 means ready.
-                long count0 = list0.Count;
-                for (int i = 0; i < count0; ++i) {
-                    string username = list1[i];
-                    int ready = (int)list0[i];
+                long countReady = listReady.Count;
+                for (int i = 0; i < countReady; ++i) {
+                    string username = listUsername[i];
+                    int ready = (int)listReady[i];
                     PlayerChangeReadyStatus(username, ready == 1 ? true : false);
                 }
             break;
             case 29:
-                rallator.proto.CommonVectorValue obj1 = (rallator.proto.CommonVectorValue) kEvent.dataObject;
-                List<long> list3 = obj1.lstIntValue;
-                long turnPos = list3[0];
-                long numTime = list3[1];
+                rallator.proto.CommonVectorValue modeProto = (rallator.proto.CommonVectorValue) kEvent.dataObject;
+                List<long> listMode = modeProto.lstIntValue;
+                long turnPos = listMode[0];
+                long numTime = listMode[1];
                 // Index 0 is the mode, where 1 means quick play and anything else normal; index 1
                 // is the seconds per turn, which also resets every avatar timer.
                 if (turnPos == 1) {
@@ -624,10 +624,10 @@ abstract public class Gamb4Scene : GambCommon {
                 SetAvatarRunTime(numTime);
             break;
             case 16:
-                rallator.proto.CommonVectorValue obj = (rallator.proto.CommonVectorValue) kEvent.dataObject;
-                List<string> list = obj.lstStringValue;
-                string chatter = list[0];
-                string strMsg = list[1];
+                rallator.proto.CommonVectorValue chatProto = (rallator.proto.CommonVectorValue) kEvent.dataObject;
+                List<string> listChat = chatProto.lstStringValue;
+                string chatter = listChat[0];
+                string strMsg = listChat[1];
                 int chatterClientPos = GetClientPositionFromUsername(chatter);
 
                 // Chat actions look like "Action_kiss@user1": typeChat keeps the "Action_" prefix
@@ -656,22 +656,22 @@ abstract public class Gamb4Scene : GambCommon {
         }
         // Zero returns early, so yellow is used for gains and grey for losses.
         string prefebName = koin >= 0 ? "LabelKoinYellow" : "LabelKoinGrey";
-        UnityEngine.Object obj = Resources.Load(prefebName, typeof(UnityEngine.Object));
-        GameObject goKoinLabel = NGUITools.AddChild(base.gameObject, (GameObject)obj);
+        UnityEngine.Object objKoinLabel = Resources.Load(prefebName, typeof(UnityEngine.Object));
+        GameObject goKoinLabel = NGUITools.AddChild(base.gameObject, (GameObject)objKoinLabel);
         LabelKoinScript script = goKoinLabel.GetComponent<LabelKoinScript>();
         script.SetKoin(koin);
 
-        Vector2 v = GetAvatarScreenPosition(clientPos);
-        float initX = v.x;
+        Vector2 avatarPos = GetAvatarScreenPosition(clientPos);
+        float initX = avatarPos.x;
         float finalX = initX;
         // The label rises from 80 below the avatar to 80 above it, with x fixed.
-        float initY = v.y - 80;
-        float finalY = v.y + 80;
+        float initY = avatarPos.y - 80;
+        float finalY = avatarPos.y + 80;
         float minSpace = 10f;
         
-        Vector2 getSkit = script.GetLabelSize();
-        float labelWidth = getSkit.x;
-        float labelHeight = getSkit.y;
+        Vector2 labelSize = script.GetLabelSize();
+        float labelWidth = labelSize.x;
+        float labelHeight = labelSize.y;
         
         // Positions are clamped to a virtual screen 720 high and 720 × aspect wide, centred on 0,
         // keeping a 10 unit margin.
