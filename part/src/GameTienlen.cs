@@ -136,13 +136,13 @@ public class GameTienlen : Gamb4Scene
 		mDeck = go.AddComponent<TienlenDeck>();
 		mDeck.GetAvatarScreenPos = GetAvatarScreenPosition;
 		
-		GameObject go2 = NGUITools.AddChild(goRoot);
-		go2.name = "PanelCard6h";
+		GameObject goPanelCard6h = NGUITools.AddChild(goRoot);
+		goPanelCard6h.name = "PanelCard6h";
 		
-		UIPanel uiPanel2 = go2.AddComponent<UIPanel>();
-		uiPanel2.depth = 0;
+		UIPanel uiPanelCard6h = goPanelCard6h.AddComponent<UIPanel>();
+		uiPanelCard6h.depth = 0;
 	
-		mCard6h = go2.AddComponent<CardDragDropScript>();
+		mCard6h = goPanelCard6h.AddComponent<CardDragDropScript>();
         
         mCard6h.SetModeTienlen();
 		
@@ -150,13 +150,13 @@ public class GameTienlen : Gamb4Scene
 
 		
 		// Create Effect Panel
-		GameObject go4 = NGUITools.AddChild(goRoot);
-		go4.name = "PanelEffect";
+		GameObject goPanelEffect = NGUITools.AddChild(goRoot);
+		goPanelEffect.name = "PanelEffect";
 		
-		UIPanel uiPanel4 = go4.AddComponent<UIPanel>();
-		uiPanel4.depth = DEPTH_EFFECT;
+		UIPanel uiPanelEffect = goPanelEffect.AddComponent<UIPanel>();
+		uiPanelEffect.depth = DEPTH_EFFECT;
 		
-		mEffect = go4.AddComponent<EffectPanel>();
+		mEffect = goPanelEffect.AddComponent<EffectPanel>();
 		mEffect.getAvatarScreenPos = GetAvatarScreenPosition;
 		
 		mTableBlind = StaticData.tableBlind;	
@@ -217,9 +217,9 @@ public class GameTienlen : Gamb4Scene
 	private void UpdateTableInfo ()
 	{
         
-        string str  = string.Format("{0} / Cược:{1}",RallatorUtil.GetShortGameTitleFromCode(RallatorContext.GetInstance ().mInfo.currentGameCode), RallatorUtil.FormatCurrencyAndRoundUp( mTableBlind,1000));
+        string tableInfo  = string.Format("{0} / Cược:{1}",RallatorUtil.GetShortGameTitleFromCode(RallatorContext.GetInstance ().mInfo.currentGameCode), RallatorUtil.FormatCurrencyAndRoundUp( mTableBlind,1000));
         
-        SetTableInfo(str);
+        SetTableInfo(tableInfo);
     
     }
     
@@ -233,12 +233,12 @@ public class GameTienlen : Gamb4Scene
 		
         
 		// Create Start game action button
-        List<ActionItem> lst = new List<ActionItem>();
+        List<ActionItem> lstStart = new List<ActionItem>();
         
-        lst.Add(new ActionItem(ACTION_START, "Bắt đầu"));
-        lst.Add(new ActionItem(ACTION_SETTING, string.Empty, true, false));
+        lstStart.Add(new ActionItem(ACTION_START, "Bắt đầu"));
+        lstStart.Add(new ActionItem(ACTION_SETTING, string.Empty, true, false));
 
-        mActionBtnGroup.AddActionGroup(GROUP_START, lst, callback);
+        mActionBtnGroup.AddActionGroup(GROUP_START, lstStart, callback);
 
         
         List<ActionItem> lstNotReady = new List<ActionItem>();
@@ -489,8 +489,8 @@ public class GameTienlen : Gamb4Scene
 		switch(btnId)
 		{
 		case 1:
-				List<long> lst = RallatorUtil.GetBlindFixedValue(RallatorContext.GetInstance().mInfo.GetBalance());
-				ShowPanelSetBlind(lst, KoinBlindSet);
+				List<long> lstBlind = RallatorUtil.GetBlindFixedValue(RallatorContext.GetInstance().mInfo.GetBalance());
+				ShowPanelSetBlind(lstBlind, KoinBlindSet);
 			break;
 		case 2:
 			ShowKickDialog(mArrTlPlayer);
@@ -538,10 +538,10 @@ public class GameTienlen : Gamb4Scene
 				}
 			
 				// Count number of 6 and 7 in card list
-				int num = 0;
+				int outsideStart = 0;
 				
 				List<int> list6h = new List<int>();
-				List<int> list7 = new List<int>();
+				List<int> listOutside = new List<int>();
 				
 				// The payload is laid out as [turnIndex, own cards..., -1, cards on the table...].
 				// Own cards are read up to the -1 separator.
@@ -553,21 +553,21 @@ public class GameTienlen : Gamb4Scene
 					else 
 					{
 						// This sets the start of the table cards. When the separator is at index
-						// k, num is k+1, the slot just after it. If no -1 is present, num stays 0
+						// k, outsideStart is k+1, the slot just after it. If no -1 is present, outsideStart stays 0
 						// and the second loop copies the whole list, including the turn index.
-						num = index+1;
+						outsideStart = index+1;
 						break;
 					}
 				}
 				
-				for(int index=num;index<arrCardInt.Count;index++)
+				for(int index=outsideStart;index<arrCardInt.Count;index++)
 				{
-					list7.Add((int)arrCardInt[index]);
+					listOutside.Add((int)arrCardInt[index]);
 				}
 				
 				
 				List<int> listRenderCardId = ConvertCardTienLenToRender(list6h);
-				List<int> listRenderCardIdOutside = ConvertCardTienLenToRender(list7);
+				List<int> listRenderCardIdOutside = ConvertCardTienLenToRender(listOutside);
 				
 				mCard6h.InitCard(listRenderCardId, false);
 				
@@ -606,9 +606,9 @@ public class GameTienlen : Gamb4Scene
 				break;
 			
 			case EventId.TABLE_CHANGE_BLIND:
-				rallator.proto.CommonVectorValue commonVecLongValue2 = (rallator.proto.CommonVectorValue)kEvent.dataObject;
+				rallator.proto.CommonVectorValue commonBlindValue = (rallator.proto.CommonVectorValue)kEvent.dataObject;
 		
-				List<long> lstValue = commonVecLongValue2.lstIntValue;
+				List<long> lstValue = commonBlindValue.lstIntValue;
 				mTableBlind = lstValue[0];
         		UpdateTableInfo();	
         		
@@ -733,12 +733,12 @@ public class GameTienlen : Gamb4Scene
 				mEndRound = true;
 			
 				// Use commonValue Vector
-				rallator.proto.CommonVectorValue commonVecLongValue3 = (rallator.proto.CommonVectorValue)kEvent.dataObject;
+				rallator.proto.CommonVectorValue commonNewTurnValue = (rallator.proto.CommonVectorValue)kEvent.dataObject;
 		
-				List<long> listData3 = commonVecLongValue3.lstIntValue;
-				List<string> listString3 = commonVecLongValue3.lstStringValue;
+				List<long> listNewTurnData = commonNewTurnValue.lstIntValue;
+				List<string> listNewTurnString = commonNewTurnValue.lstStringValue;
 				
-				List<int> arrOutput = ConvertCardTienLenToRender(RallatorUtil.ConvertListLongToInt(listData3));
+				List<int> arrOutput = ConvertCardTienLenToRender(RallatorUtil.ConvertListLongToInt(listNewTurnData));
 				
 				foreach(BasePlayer player in mArrTlPlayer)
 				{
@@ -751,7 +751,7 @@ public class GameTienlen : Gamb4Scene
 				// In sam the first turn is not taken from the payload. It is left to
 				// TweekStartGameForSam.
 				if(!RallatorContext.GetInstance().mInfo.currentGameCode.Contains("sam")){
-				string usernameWhoTurn = listString3[0];
+				string usernameWhoTurn = listNewTurnString[0];
 				SetOnTurn(usernameWhoTurn);	
 					
 				}else{
@@ -897,16 +897,16 @@ public class GameTienlen : Gamb4Scene
                     
 					
 					string usernameReceived = listString[7];
-					string tmp1 = listString[5];
-					long awardMoney = long.Parse(tmp1);
+					string awardMoneyStr = listString[5];
+					long awardMoney = long.Parse(awardMoneyStr);
 					
-					string tmp2 = listString[6];
-					string tmp3 = listString[8];
-                    string tmp4 = listString [9];
+					string balancePayReceivedStr = listString[6];
+					string balanceReceivedStr = listString[8];
+                    string moneyC4Str = listString [9];
                     
-                    long moneyC4 = long.Parse(tmp4);
-					long balancePayReceived = long.Parse(tmp2);
-					long balanceReceived = long.Parse(tmp3);
+                    long moneyC4 = long.Parse(moneyC4Str);
+					long balancePayReceived = long.Parse(balancePayReceivedStr);
+					long balanceReceived = long.Parse(balanceReceivedStr);
 					
 					// The coin effects and balance updates are skipped when the penalty is zero.
 					if(awardMoney > 0L)
@@ -1044,15 +1044,15 @@ public class GameTienlen : Gamb4Scene
 				bool isThoi3DoiThong = (thoiStatus & thoi3DoiThong) == thoi3DoiThong;
 				bool isThoi4DoiThong = (thoiStatus & thoi4DoiThong) == thoi4DoiThong;
 				
-				float tmp = 0;
+				float effectHeight = 0;
 				float timeDelay =1.5f;
 				
 				if(isThoi2)
 				{
 					
 					yield return new WaitForSeconds(timeDelay);
-					tmp = mEffect.AddEffectToPos(clientPos,"stt_thoi2",yOffset);
-					yOffset = yOffset -tmp;
+					effectHeight = mEffect.AddEffectToPos(clientPos,"stt_thoi2",yOffset);
+					yOffset = yOffset -effectHeight;
 					
 				}
 				
@@ -1060,8 +1060,8 @@ public class GameTienlen : Gamb4Scene
 				{
 					
 					yield return new WaitForSeconds(timeDelay);
-					tmp = mEffect.AddEffectToPos(clientPos,"stt_thua_cong",yOffset);
-					yOffset = yOffset -tmp;
+					effectHeight = mEffect.AddEffectToPos(clientPos,"stt_thua_cong",yOffset);
+					yOffset = yOffset -effectHeight;
 					
 				}
 				
@@ -1069,8 +1069,8 @@ public class GameTienlen : Gamb4Scene
 				{
 					
 					yield return new WaitForSeconds(timeDelay);
-					tmp = mEffect.AddEffectToPos(clientPos,"stt_thoi_tuquy",yOffset);
-					yOffset = yOffset -tmp;
+					effectHeight = mEffect.AddEffectToPos(clientPos,"stt_thoi_tuquy",yOffset);
+					yOffset = yOffset -effectHeight;
 					
 				}
 				
@@ -1078,8 +1078,8 @@ public class GameTienlen : Gamb4Scene
 				{
 					
 					yield return new WaitForSeconds(timeDelay);
-					tmp = mEffect.AddEffectToPos(clientPos,"stt_thoi_3_doithong",yOffset);
-					yOffset = yOffset -tmp;
+					effectHeight = mEffect.AddEffectToPos(clientPos,"stt_thoi_3_doithong",yOffset);
+					yOffset = yOffset -effectHeight;
 					
 				}
 				
@@ -1087,8 +1087,8 @@ public class GameTienlen : Gamb4Scene
 				{
 					
 					yield return new WaitForSeconds(timeDelay);
-					tmp = mEffect.AddEffectToPos(clientPos,"stt_thoi_4_doithong",yOffset);
-					yOffset = yOffset -tmp;
+					effectHeight = mEffect.AddEffectToPos(clientPos,"stt_thoi_4_doithong",yOffset);
+					yOffset = yOffset -effectHeight;
 					
 				}
 				
@@ -1273,13 +1273,13 @@ public class GameTienlen : Gamb4Scene
 	/// <param name="vCardId">Card identifiers.</param>
 	private List<int>	ConvertCardRenderToTienLen(List<int> vCardId)
 	{
-		List<int> list = new List<int>();
+		List<int> listCardId = new List<int>();
 		foreach(int aCard in vCardId)
 		{
-			int tmp = MapCardRenderToTienlen(aCard);
-			list.Add(tmp);
+			int cardId = MapCardRenderToTienlen(aCard);
+			listCardId.Add(cardId);
 		}
-		return list;
+		return listCardId;
 	}
 	
 	
@@ -1289,13 +1289,13 @@ public class GameTienlen : Gamb4Scene
 	/// <param name="vCardId">Card identifiers.</param>
 	private List<int>	ConvertCardTienLenToRender(List<int> vCardId)
 	{
-		List<int> list = new List<int>();
+		List<int> listCardId = new List<int>();
 		foreach(int aCard in vCardId)
 		{
-			int tmp = MapCardTienlenToRender(aCard);
-			list.Add(tmp);
+			int cardId = MapCardTienlenToRender(aCard);
+			listCardId.Add(cardId);
 		}
-		return list;
+		return listCardId;
 	}
 	
 		/// <summary>
