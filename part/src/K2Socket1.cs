@@ -1106,8 +1106,8 @@ public class K2Socket1
 	{
 		rallator.proto.CommonVectorValue request = new rallator.proto.CommonVectorValue ();
 		
-		List<long> tmpList = RallatorUtil.ConvertListIntToLong(arrCardId);
-		foreach (long item in tmpList)
+		List<long> lstCardId = RallatorUtil.ConvertListIntToLong(arrCardId);
+		foreach (long item in lstCardId)
 			request.lstIntValue.Add(item);
 		
 		SendProto(61, request);

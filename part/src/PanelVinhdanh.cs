@@ -142,15 +142,15 @@ public class PanelVinhdanh : PopupBase {
 		List<long> lstInt = proto.lstIntValue;
 		long page = lstInt [0];
 
-		string iii = string.Empty;
+		string dump = string.Empty;
 		foreach (long i in lstInt) {
-			iii += i + "  ";
+			dump += i + "  ";
 		}
 		foreach (string j in proto.lstStringValue) {
-			iii += j + "  ";
+			dump += j + "  ";
 		}
 
-		Debug.Log ("data = " + iii);
+		Debug.Log ("data = " + dump);
 
 		// A reply for the page already shown is dropped, so repeated replies do not rebuild the
 		// rows.
@@ -205,9 +205,9 @@ public class PanelVinhdanh : PopupBase {
 		// check so luong item
 		if (lstBigwin.Count > lstInfo.Count) {
 			while (lstBigwin.Count > lstInfo.Count) {
-				GameObject ite = lstBigwin [lstBigwin.Count - 1];
-				lstBigwin.Remove (ite);
-				GameObject.Destroy (ite);
+				GameObject goCell = lstBigwin [lstBigwin.Count - 1];
+				lstBigwin.Remove (goCell);
+				GameObject.Destroy (goCell);
 			}
 		} else {
 			// item them mới
@@ -225,11 +225,11 @@ public class PanelVinhdanh : PopupBase {
 		//Add Item
 		for (int i = 0; i < numberItemLake; i++) {
 			Object tab = Resources.Load ("SlotMachine/CellBigwin", typeof(Object));
-			GameObject obj = null;
-			obj = (GameObject)NGUITools.AddChild (goSrollBigwin, (GameObject)tab);
-			obj.transform.localPosition = new Vector2 (posX, posY);
+			GameObject goCell = null;
+			goCell = NGUITools.AddChild (goSrollBigwin, (GameObject)tab);
+			goCell.transform.localPosition = new Vector2 (posX, posY);
 			posY -= HEIGHT_TAB;
-			lstBigwin.Add (obj);
+			lstBigwin.Add (goCell);
 		}
 
 		Debug.Log ("---------- rank =" + numberItemLake + "  " + lstBigwin.Count + "   " + lstInfo.Count);
@@ -256,15 +256,15 @@ public class PanelVinhdanh : PopupBase {
 		List<long> lstInt = proto.lstIntValue;
 		long page = lstInt [0];
 
-		string iii = string.Empty;
+		string dump = string.Empty;
 		foreach (long i in lstInt) {
-			iii += i + "  ";
+			dump += i + "  ";
 		}
 		foreach (string j in proto.lstStringValue) {
-			iii += j + "  ";
+			dump += j + "  ";
 		}
 
-		Debug.Log ("data = " + iii);
+		Debug.Log ("data = " + dump);
 
 		if (page == mCurrentJackpotPage) {
 			return;
@@ -308,9 +308,9 @@ public class PanelVinhdanh : PopupBase {
 		// check so luong item
 		if (lstJackpot.Count > lstInfo.Count) {
 			while (lstJackpot.Count > lstInfo.Count) {
-				GameObject ite = lstJackpot [lstJackpot.Count - 1];
-				lstJackpot.Remove (ite);
-				GameObject.Destroy (ite);
+				GameObject goCell = lstJackpot [lstJackpot.Count - 1];
+				lstJackpot.Remove (goCell);
+				GameObject.Destroy (goCell);
 			}
 		} else {
 			// item them mới
@@ -326,11 +326,11 @@ public class PanelVinhdanh : PopupBase {
 		//Add Item
 		for (int i = 0; i < numberItemLake; i++) {
 			Object tab = Resources.Load ("SlotMachine/CellJackpot", typeof(Object));
-			GameObject obj = null;
-			obj = (GameObject)NGUITools.AddChild (goSrollJackpot, (GameObject)tab);
-			obj.transform.localPosition = new Vector2 (posX, posY);
+			GameObject goCell = null;
+			goCell = NGUITools.AddChild (goSrollJackpot, (GameObject)tab);
+			goCell.transform.localPosition = new Vector2 (posX, posY);
 			posY -= HEIGHT_TAB;
-			lstJackpot.Add (obj);
+			lstJackpot.Add (goCell);
 		}
 
 		Debug.Log ("---------- rank =" + numberItemLake + "  " + lstJackpot.Count + "   " + lstInfo.Count);
@@ -355,15 +355,15 @@ public class PanelVinhdanh : PopupBase {
 		List<long> lstInt = proto.lstIntValue;
 		long page = lstInt [0];
 
-		string iii = string.Empty;
+		string dump = string.Empty;
 		foreach (long i in lstInt) {
-			iii += i + "  ";
+			dump += i + "  ";
 		}
 		foreach (string j in proto.lstStringValue) {
-			iii += j + "  ";
+			dump += j + "  ";
 		}
 
-		Debug.Log ("ListPersonal = " + iii);
+		Debug.Log ("ListPersonal = " + dump);
 
 		if (page == mCurrentPersonalPage) {
 			return;
@@ -385,19 +385,19 @@ public class PanelVinhdanh : PopupBase {
 			goPersonalNext.SetActive (true);
 		}
 
-		int num = 6;
-		int lengthList = (lstInt.Count - 2) / num;
+		int num_int = 6;
+		int lengthList = (lstInt.Count - 2) / num_int;
 
 		//Create List
 		List<SlotMachinePersonalInfo> lstInfo = new List<SlotMachinePersonalInfo> ();
 		for (int i = 0; i < lengthList; i++) {
 			SlotMachinePersonalInfo info = new SlotMachinePersonalInfo ();
-			info.time = lstInt [2 + i * num];
-			info.blind = lstInt [2 + i * num + 1];
-			info.line = lstInt [2 + i * num + 2];
-			info.linewin = lstInt [2 + i * num + 3];
-			info.type = lstInt [2 + i * num + 4];
-			info.money = lstInt [2 + i * num + 5];
+			info.time = lstInt [2 + i * num_int];
+			info.blind = lstInt [2 + i * num_int + 1];
+			info.line = lstInt [2 + i * num_int + 2];
+			info.linewin = lstInt [2 + i * num_int + 3];
+			info.type = lstInt [2 + i * num_int + 4];
+			info.money = lstInt [2 + i * num_int + 5];
 			lstInfo.Add (info);
 		}
 
@@ -405,9 +405,9 @@ public class PanelVinhdanh : PopupBase {
 		// check so luong item
 		if (lstPersonal.Count > lstInfo.Count) {
 			while (lstPersonal.Count > lstInfo.Count) {
-				GameObject ite = lstPersonal [lstPersonal.Count - 1];
-				lstPersonal.Remove (ite);
-				GameObject.Destroy (ite);
+				GameObject goCell = lstPersonal [lstPersonal.Count - 1];
+				lstPersonal.Remove (goCell);
+				GameObject.Destroy (goCell);
 			}
 		} else {
 			// item them mới
@@ -423,11 +423,11 @@ public class PanelVinhdanh : PopupBase {
 		//Add Item
 		for (int i = 0; i < numberItemLake; i++) {
 			Object tab = Resources.Load ("SlotMachine/CellPersonal", typeof(Object));
-			GameObject obj = null;
-			obj = (GameObject)NGUITools.AddChild (goSrollPersonal, (GameObject)tab);
-			obj.transform.localPosition = new Vector2 (posX, posY);
+			GameObject goCell = null;
+			goCell = NGUITools.AddChild (goSrollPersonal, (GameObject)tab);
+			goCell.transform.localPosition = new Vector2 (posX, posY);
 			posY -= HEIGHT_TAB;
-			lstPersonal.Add (obj);
+			lstPersonal.Add (goCell);
 		}
 
 		//Init list
