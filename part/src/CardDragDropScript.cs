@@ -88,8 +88,8 @@ public   List<CardInfo> GetCardsInfo(List<int> lstCardId, bool destroyCard)
     for (int i = mLstCardGo.Count - 1; i >= 0; i--)
     {
         GameObject goCard = mLstCardGo[i];
-        CardScript casScript = goCard.GetComponent<CardScript>();
-        int cardId = casScript.cardId;
+        CardScript cardScript = goCard.GetComponent<CardScript>();
+        int cardId = cardScript.cardId;
         if (lstCardId.Contains(cardId))
         {
             // Positions are captured before destruction, so callers can animate from where the
@@ -174,9 +174,9 @@ public void LayoutCardList(bool dealDelay)
     }
     // Positions are computed from the bottom-left and then converted to centre-origin local
     // coordinates.
-    float ypos1 = ypos - screenHeight / 2;
-    float startX1 = startX - screenWidth / 2;
-    float currentX = startX1;
+    float localYpos = ypos - screenHeight / 2;
+    float localStartX = startX - screenWidth / 2;
+    float currentX = localStartX;
     // Depth steps by 5, so later cards draw over earlier ones. DEPTH_TOP_MOST (100) sits above
     // roughly the first 20 cards.
     int depth = DEPTH_START;
@@ -187,7 +187,7 @@ public void LayoutCardList(bool dealDelay)
     {
         CardScript cardScript = goCard.GetComponent<CardScript>();
         cardScript.SetScale(mScale);
-        float moveY = ypos1;
+        float moveY = localYpos;
         if (cardScript.selected)
         {
             moveY += ySelectedSepearte;
@@ -239,8 +239,8 @@ public  void SuggestCardGui(List<List<int>> arrPhomOfPartner)
     List<int> arrCardId = new List<int>();
     foreach (GameObject goCard in mLstCardGo)
     {
-        CardScript casScript = goCard.GetComponent<CardScript>();
-        arrCardId.Add(casScript.cardId);
+        CardScript cardScript = goCard.GetComponent<CardScript>();
+        arrCardId.Add(cardScript.cardId);
     }
     List<int> arrUp = new List<int>();
     foreach (List<int> arrPhom in arrPhomOfPartner)
@@ -258,8 +258,8 @@ public  void SuggestCardGui(List<List<int>> arrPhomOfPartner)
             for (int i = arrCardId.Count - 1; i >= 0; i--)
             {
                 int cID = arrCardId[i];
-                int temp = cID / 4;
-                if (temp == cardID)
+                int cIDMinus = cID / 4;
+                if (cIDMinus == cardID)
                 {
                     arrUp.Add(cID);
                     arrCardId.RemoveAt(i);
@@ -299,10 +299,10 @@ public  void SuggestCardGui(List<List<int>> arrPhomOfPartner)
     float screenWidth = 720;
     float ySelectedSepearte = 34.8f;
     float ypos = CARD_BOTTOM_PADDING + 116*mScale / 2;
-    float ypos1 = ypos + ySelectedSepearte;
+    float selectedYpos = ypos + ySelectedSepearte;
     // This subtracts half of 720, while the other layout code subtracts half the camera-derived
     // height.
-    float ypos2 = ypos1 - screenWidth / 2;
+    float localSelectedYpos = selectedYpos - screenWidth / 2;
     foreach (int cardId in arrUp)
     {
         GameObject goCard = FindCardView(cardId);
@@ -311,7 +311,7 @@ public  void SuggestCardGui(List<List<int>> arrPhomOfPartner)
         // therefore fails on that call.
         if (goCard)
         {
-            cardScript.SetSelectedCard(ypos2);
+            cardScript.SetSelectedCard(localSelectedYpos);
 
         }
     }
@@ -404,11 +404,11 @@ public  void SuggestCardGui(List<List<int>> arrPhomOfPartner)
         // inserted ahead of them.
         foreach(int cid in lstCardCanMake)
         {
-            GameObject goCard1 = FindCardView(cid);
-            if(goCard1!=null)
+            GameObject goMeldCard = FindCardView(cid);
+            if(goMeldCard!=null)
             {
-                mLstCardGo.Remove(goCard1);
-                mLstCardGo.Insert(0, goCard1);
+                mLstCardGo.Remove(goMeldCard);
+                mLstCardGo.Insert(0, goMeldCard);
             }
         }
 
@@ -471,8 +471,8 @@ public  void SuggestCardGui(List<List<int>> arrPhomOfPartner)
         for (int i = mLstCardGo.Count - 1; i >= 0; i--)
         {
             GameObject goCard = mLstCardGo[i];
-            CardScript casScript = goCard.GetComponent<CardScript>();
-            if (lstCardId.Contains(casScript.cardId))
+            CardScript cardScript = goCard.GetComponent<CardScript>();
+            if (lstCardId.Contains(cardScript.cardId))
             {
                 Destroy(goCard);
                 mLstCardGo.Remove(goCard);
@@ -614,12 +614,12 @@ public  void SuggestCardGui(List<List<int>> arrPhomOfPartner)
             float screenHeight = screenWidth / UICamera.mainCamera.aspect;
             float ySelectedSepearte = 34.8f;
             float ypos = CARD_BOTTOM_PADDING + 116*mScale / 2;
-            float ypos1 = ypos + ySelectedSepearte;
-            float ypos1Modify = ypos1 - screenHeight / 2;
-            float ypos2 = ypos - screenHeight / 2;
+            float selectedYpos = ypos + ySelectedSepearte;
+            float localSelectedYpos = selectedYpos - screenHeight / 2;
+            float localYpos = ypos - screenHeight / 2;
 
             CardScript cardScript = GetCardScript(go);
-            cardScript.ToggleSelectCard(ypos2, ypos1Modify);
+            cardScript.ToggleSelectCard(localYpos, localSelectedYpos);
             // The clicked card may have been raised to DEPTH_TOP_MOST on press, so depths are
             // restored.
             CheckCardsDepth();
@@ -650,9 +650,9 @@ public  void SuggestCardGui(List<List<int>> arrPhomOfPartner)
         float screenHeight = screenWidth / UICamera.mainCamera.aspect;
         float ySelectedSepearte = 34.8f;
         float ypos = CARD_BOTTOM_PADDING + 116*mScale / 2;
-        float ypos1 = ypos + ySelectedSepearte;
-        float ypos2 = ypos - screenHeight / 2;
-        float ypos1Modify = ypos1 - screenHeight / 2;
+        float selectedYpos = ypos + ySelectedSepearte;
+        float localYpos = ypos - screenHeight / 2;
+        float localSelectedYpos = selectedYpos - screenHeight / 2;
 
 
         Vector3 oldPos = go.transform.localPosition;
@@ -664,31 +664,31 @@ public  void SuggestCardGui(List<List<int>> arrPhomOfPartner)
         CardScript cs = GetCardScript(go);
         Rect cardRect = cs.GetCardRect();
         bool isOverlap = false;
-        foreach (GameObject go1 in mLstCardGo)
+        foreach (GameObject goOther in mLstCardGo)
         {
-            CardScript cs1 = GetCardScript(go1);
-            if (cs.cardId == cs1.cardId)
+            CardScript otherCs = GetCardScript(goOther);
+            if (cs.cardId == otherCs.cardId)
             {
                 continue;
             }
 
-            Rect cardRect1 = cs1.GetCardRect();
+            Rect otherRect = otherCs.GetCardRect();
             // Only the first overlapping card counts. It is raised as the drop target and the
             // previous target is lowered.
-            if (cardRect.Overlaps(cardRect1))
+            if (cardRect.Overlaps(otherRect))
             {
-                if (cardIdOverlap != cs1.cardId)
+                if (cardIdOverlap != otherCs.cardId)
                 {
                     if (cardIdOverlap >= 0)
                     {
-                        CardScript cs2 = GetCardScript(cardIdOverlap);
-                        if (cs2 != null)
+                        CardScript overlapCs = GetCardScript(cardIdOverlap);
+                        if (overlapCs != null)
                         {
-                            cs2.MoveTo(new Vector2(cs2.GetCardRect().x, ypos2));
+                            overlapCs.MoveTo(new Vector2(overlapCs.GetCardRect().x, localYpos));
                         }
                     }
-                    cardIdOverlap = cs1.cardId;
-                    cs1.MoveTo(new Vector2(cs1.GetCardRect().x, ypos1Modify));
+                    cardIdOverlap = otherCs.cardId;
+                    otherCs.MoveTo(new Vector2(otherCs.GetCardRect().x, localSelectedYpos));
                 }
                 isOverlap = true;
 
@@ -698,8 +698,8 @@ public  void SuggestCardGui(List<List<int>> arrPhomOfPartner)
 
         if (!isOverlap && cardIdOverlap >= 0)
         {
-            CardScript cs3 = GetCardScript(cardIdOverlap);
-            cs3.MoveTo(new Vector2(cs3.GetCardRect().x, ypos2));
+            CardScript overlapCs = GetCardScript(cardIdOverlap);
+            overlapCs.MoveTo(new Vector2(overlapCs.GetCardRect().x, localYpos));
             cardIdOverlap = -1;
         }
     }
@@ -738,9 +738,9 @@ public  void SuggestCardGui(List<List<int>> arrPhomOfPartner)
             int index = 0;
             for (int i = 0; i < mLstCardGo.Count; i++)
             {
-                GameObject go1 = mLstCardGo[i];
-                int cardId1 = GetCardScript(go1).cardId;
-                if (cardId1 == cardIdOverlap)
+                GameObject goCard = mLstCardGo[i];
+                int cardId = GetCardScript(goCard).cardId;
+                if (cardId == cardIdOverlap)
                 {
                     index = i;
                     break;
@@ -950,8 +950,8 @@ public void SetGame(GambCommon game)
     {
         // A leaf is reached when the remaining cards can form no more melds. Only then is the
         // current set of melds recorded as a PhomCase.
-        bool flag = this.HasPhomOnListCard(lstCardId);
-        if (!flag)
+        bool hasPhom = this.HasPhomOnListCard(lstCardId);
+        if (!hasPhom)
         {
             //Chi luu lai cac phom co catch
             bool bHasPhomNotCatch = false;
@@ -1032,12 +1032,12 @@ public void SetGame(GambCommon game)
                 {
                     continue;
                 }
-                int card1 = lstCardId[j];
-                int card1Minus = card1 / 4;
+                int otherCard = lstCardId[j];
+                int otherCardMinus = otherCard / 4;
 
-                if (cardMinus == card1Minus)
+                if (cardMinus == otherCardMinus)
                 {
-                    sameListCard.Add(card1);
+                    sameListCard.Add(otherCard);
                 }
             }
 
@@ -1068,17 +1068,17 @@ public void SetGame(GambCommon game)
             {
                 // CloneListPhom copies only the outer list. Inner meld lists are shared between
                 // branches, so they must not be mutated after they are added.
-                List<List<int>> lstPhomReturn1 = CloneListPhom(lstPhomReturn);
-                lstPhomReturn1.Add(listNphom);
-                List<int> lstCardId1 = CloneListInt(lstCardId);
+                List<List<int>> lstPhomNext = CloneListPhom(lstPhomReturn);
+                lstPhomNext.Add(listNphom);
+                List<int> lstCardLeft = CloneListInt(lstCardId);
                 foreach (int c in listNphom)
                 {
-                    lstCardId1.Remove(c);
+                    lstCardLeft.Remove(c);
                 }
                 // Recursion step: each candidate meld's cards are removed from a copy of the hand
                 // and the search continues, so every combination of non-overlapping melds gets
                 // enumerated. The cost grows quickly with hand size.
-                LayTatCaPhom(lstCardId1, lstCatchCardId, lstPhomReturn1);
+                LayTatCaPhom(lstCardLeft, lstCatchCardId, lstPhomNext);
 
             }
         }
@@ -1181,9 +1181,9 @@ public void SetGame(GambCommon game)
         {
 
             int cardNeedRemove = lstCardNeedRemove[i];
-            List<int> c = CloneListInt(lstCardAvail);
-            c.Remove(cardNeedRemove);
-            if (!IsArrayCardCanMakePhomWithArray(lstCardCatched, c))
+            List<int> lstCardLeft = CloneListInt(lstCardAvail);
+            lstCardLeft.Remove(cardNeedRemove);
+            if (!IsArrayCardCanMakePhomWithArray(lstCardCatched, lstCardLeft))
             {
                 lstCardNeedRemove.RemoveAt(i);
             }
@@ -1214,11 +1214,11 @@ public void SetGame(GambCommon game)
         {
             // Each card is tested against the rest of the hand. The result is true as soon as any
             // one card can still form a meld.
-            List<int> arrCardId1 = new List<int>(new int[] { cardId });
-            List<int> arrCardId2 = CloneListInt(arrCardId);
-            arrCardId2.Remove(cardId);
-            bool check = this.IsArrayCardCanMakePhomWithArray(arrCardId1, arrCardId2);
-            if (check)
+            List<int> arrCardCheck = new List<int>(new int[] { cardId });
+            List<int> arrCardAvail = CloneListInt(arrCardId);
+            arrCardAvail.Remove(cardId);
+            bool canMakePhom = this.IsArrayCardCanMakePhomWithArray(arrCardCheck, arrCardAvail);
+            if (canMakePhom)
             {
                 return true;
             }
