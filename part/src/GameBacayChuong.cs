@@ -72,40 +72,40 @@ public class GameBacayChuong : Gamb9Scene
         {
             return;
         }
-        int serNum = 0;
+        int mySrvPos = 0;
         if (mArrBcPlayer != null)
         {
             foreach (BacayPlayer bp in mArrBcPlayer)
             {
-                // serNum stays 0 if this user is not in the list, so the mapping is then centred
+                // mySrvPos stays 0 if this user is not in the list, so the mapping is then centred
                 // on server position 0.
                 if (bp.username == RallatorContext.GetInstance().mInfo.username)
                 {
-                    serNum = bp.serverPos;
+                    mySrvPos = bp.serverPos;
                 }
             }
         }
-        CalculateGamePostionMapping(serNum);
+        CalculateGamePostionMapping(mySrvPos);
         mGamePlaying = false;
         HideAllAvatar();
         if (mArrBcPlayer == null)
         {
             return;
         }
-        foreach (BacayPlayer bp2 in mArrBcPlayer)
+        foreach (BacayPlayer bp in mArrBcPlayer)
         {
-            if (bp2.isPlaying)
+            if (bp.isPlaying)
             {
                 mGamePlaying = true;
             }
             // Every server position in the list must be a key in the mapping, or the lookup
             // throws.
-            int clientPos = (int)this.mapServerPosToClientPos[bp2.serverPos];
-            bp2.clientPos = clientPos;
-            ShowInfoOnAvatar(bp2);
-            if (bp2.isHost)
+            int clientPos = (int)this.mapServerPosToClientPos[bp.serverPos];
+            bp.clientPos = clientPos;
+            ShowInfoOnAvatar(bp);
+            if (bp.isHost)
             {
-                mHostName = bp2.username;
+                mHostName = bp.username;
             }
         }
         CreateActionGroup();
@@ -155,29 +155,29 @@ public class GameBacayChuong : Gamb9Scene
         if (mGamePlaying)
         {
             CheckShowBlindPot();
-            foreach (BacayPlayer bp3 in mArrBcPlayer)
+            foreach (BacayPlayer bp in mArrBcPlayer)
             {
-                if (bp3.isPlaying)
+                if (bp.isPlaying)
                 {
-                    mDeck.PlayerSetBlind(bp3.clientPos, bp3.blind);
+                    mDeck.PlayerSetBlind(bp.clientPos, bp.blind);
                     if (mStatus == 0L)
                     {
-                        if (IsMe(bp3.username))
+                        if (IsMe(bp.username))
                         {
-                            mLstCardIdToFlip = bp3.lstShowCardId;
+                            mLstCardIdToFlip = bp.lstShowCardId;
                             mCard6h.InitCard(new List<int>
                             {
                                 -1, 
                                 -1, 
                                 -1
                             });
-                            mCard6h.FlipCards(bp3.lstShowCardId);
+                            mCard6h.FlipCards(bp.lstShowCardId);
                             mActionBtnGroup.SetActiveGroup(2);
                         }
                         else
                         {
-                            mDeck.PlayerInitCards(bp3.clientPos);
-                            mDeck.PlayerFlipCards(bp3.clientPos, bp3.lstShowCardId);
+                            mDeck.PlayerInitCards(bp.clientPos);
+                            mDeck.PlayerFlipCards(bp.clientPos, bp.lstShowCardId);
                         }
                         mDeck.mRoundTime.SetTimeRunInfo("Lật bài", TIME_FLIP);
                         // The cast to long comes before the multiply, so fractional seconds are
@@ -187,7 +187,7 @@ public class GameBacayChuong : Gamb9Scene
                     }
                     else if (mStatus == 1L)
                     {
-                        if (IsMe(bp3.username))
+                        if (IsMe(bp.username))
                         {
                             mActionBtnGroup.SetActiveGroup(1);
                         }
@@ -205,31 +205,31 @@ public class GameBacayChuong : Gamb9Scene
             else {
                 // Show chuoc bien
                 StaticData.isResume = false;
-                foreach (BacayPlayer bp4 in mArrBcPlayer) {
-                    if (bp4.isPlaying && bp4.privateBetMoney != 0) {
-                        long pBetStatus = bp4.privateBetStatus;
+                foreach (BacayPlayer bp in mArrBcPlayer) {
+                    if (bp.isPlaying && bp.privateBetMoney != 0) {
+                        long pBetStatus = bp.privateBetStatus;
                         // A positive privateBetMoney is a side bet this player offered, so a wait
                         // box is shown. A negative one is a side bet offered to this player, so a
                         // confirm box is shown with the amount negated. Status 1 and 2 both mean
                         // confirmed and always show the absolute amount.
                         switch ((int) pBetStatus) {
                         case 0:
-                            if (bp4.privateBetMoney > 0) {
-                                IBetPrivateToOther(bp4.clientPos, bp4.privateBetMoney);
+                            if (bp.privateBetMoney > 0) {
+                                IBetPrivateToOther(bp.clientPos, bp.privateBetMoney);
                             }
                             else {
-                                UserPrivateBet(bp4.serverPos, -bp4.privateBetMoney);
+                                UserPrivateBet(bp.serverPos, -bp.privateBetMoney);
                             }
                             break;
                         case 1:
                         case 2: // da xac nhan
-                            UserConfirmedPrivateBet(bp4.serverPos, bp4.privateBetMoney > 0 ? bp4.privateBetMoney : -bp4.privateBetMoney);
+                            UserConfirmedPrivateBet(bp.serverPos, bp.privateBetMoney > 0 ? bp.privateBetMoney : -bp.privateBetMoney);
                             break;
                         } // end switch
                     }
-                    else if (bp4.isPlaying && bp4.privateBetMoney == 0 && mStatus == 1 && !AmIHost() && bp4.clientPos != 0 && !bp4.isHost) {
+                    else if (bp.isPlaying && bp.privateBetMoney == 0 && mStatus == 1 && !AmIHost() && bp.clientPos != 0 && !bp.isHost) {
                         // hien chuoc bien xac nhan
-                        ShowPBet(bp4.clientPos);
+                        ShowPBet(bp.clientPos);
                     }
                 }
 
@@ -392,12 +392,12 @@ public class GameBacayChuong : Gamb9Scene
             case 6:
                 // The stake slider goes up to half the current balance, clamped to mMaxBlind. For
                 // example, a balance of 50000 with a max of 20000 gives 20000.
-                long m = RallatorContext.GetInstance().mInfo.GetBalance() / 2L;
-                if (m > mMaxBlind)
+                long maxBet = RallatorContext.GetInstance().mInfo.GetBalance() / 2L;
+                if (maxBet > mMaxBlind)
                 {
-                    m = mMaxBlind;
+                    maxBet = mMaxBlind;
                 }
-                ShowPanelSetBlind("Đặt cược", mMinBlind, m, new PanelKoinSlider.KoinSelectDelegate(NewBlindSet));
+                ShowPanelSetBlind("Đặt cược", mMinBlind, maxBet, new PanelKoinSlider.KoinSelectDelegate(NewBlindSet));
                 break;
         }
     }
@@ -445,10 +445,10 @@ public class GameBacayChuong : Gamb9Scene
         }
         // Each call takes the next card id off the front, sends it to the server one at a time,
         // and shrinks the list. Once the list is empty the call returns -1 and nothing is sent.
-        int num = mLstCardIdToFlip[0];
+        int cardId = mLstCardIdToFlip[0];
         mLstCardIdToFlip.RemoveAt(0);
-        RallatorContext.GetInstance().session.BacayFlipCard(num);
-        return num;
+        RallatorContext.GetInstance().session.BacayFlipCard(cardId);
+        return cardId;
     }
 
     protected void IBetPrivateToOther(long cPos, long money) {
@@ -462,9 +462,9 @@ public class GameBacayChuong : Gamb9Scene
     }
 
     public void PrivateBetNewValue(long money) {
-        foreach (BasePlayer bp5 in mArrBcPlayer) {
-            if (bp5.clientPos == mCPosPBet) {
-                RallatorContext.GetInstance().session.ChuongPrivateBet(bp5.serverPos, money);
+        foreach (BasePlayer bp in mArrBcPlayer) {
+            if (bp.clientPos == mCPosPBet) {
+                RallatorContext.GetInstance().session.ChuongPrivateBet(bp.serverPos, money);
             }
         }
         foreach (GameObject go in lstBoxPBet) {
@@ -580,14 +580,14 @@ public class GameBacayChuong : Gamb9Scene
                     this.mDeck.ClearCard();
                     CommonVectorValue value = (CommonVectorValue)kEvent.dataObject;
                     List<long> data = value.lstIntValue;
-                    foreach (BasePlayer bp6 in this.mArrBcPlayer)
+                    foreach (BasePlayer bp in this.mArrBcPlayer)
                     {
                         // Every seated player is marked as in the round.
-                        bp6.isPlaying = true;
-                        SetNameOnAvatar(bp6.username);
+                        bp.isPlaying = true;
+                        SetNameOnAvatar(bp.username);
                         // hien chuoc bien xac nhan
-                        if (!AmIHost() && bp6.clientPos != 0 && !bp6.isHost) {
-                            ShowPBet(bp6.clientPos);
+                        if (!AmIHost() && bp.clientPos != 0 && !bp.isHost) {
+                            ShowPBet(bp.clientPos);
                         }
                     }
                     // The payload is flat pairs of server position and stake. Integer division
@@ -635,15 +635,15 @@ public class GameBacayChuong : Gamb9Scene
                     this.mDeck.ClearCard();
                     CommonVectorValue value = (CommonVectorValue)kEvent.dataObject;
                     List<long> data = value.lstIntValue;
-                    foreach (BasePlayer bp7 in mArrBcPlayer)
+                    foreach (BasePlayer bp in mArrBcPlayer)
                     {
                         // The local player at position 0 gets face-down placeholders in mCard6h
                         // below, not deck cards.
-                        if (bp7.clientPos != 0 && bp7.isPlaying)
+                        if (bp.clientPos != 0 && bp.isPlaying)
                         {
-                            mDeck.PlayerInitCards(bp7.clientPos);
+                            mDeck.PlayerInitCards(bp.clientPos);
                         }
-                        bp7.isReady = false;
+                        bp.isReady = false;
                     }
                     // The dealt ids are this client's own cards. They are kept so they can be
                     // flipped one by one or all at once.
@@ -683,14 +683,14 @@ public class GameBacayChuong : Gamb9Scene
                     // data[1] is the server position of the player leaving the banker seat, and
                     // data[2] is the new banker's. Both must already be seated, or GetPlayer
                     // returns null.
-                    int _serverPos1 = (int)data[1];
-                    int _serverPos2 = (int)data[2];
-                    int _clientPos1 = (int)this.mapServerPosToClientPos[_serverPos1];
-                    int _clientPos2 = (int)this.mapServerPosToClientPos[_serverPos2];
-                    BasePlayer _pL1 = GetPlayer(_clientPos1);
-                    BasePlayer _pL2 = GetPlayer(_clientPos2);
-                    string usnLeave = _pL1.username;
-                    string usnBecomeHost = _pL2.username;
+                    int leaveServerPos = (int)data[1];
+                    int hostServerPos = (int)data[2];
+                    int leaveClientPos = (int)this.mapServerPosToClientPos[leaveServerPos];
+                    int hostClientPos = (int)this.mapServerPosToClientPos[hostServerPos];
+                    BasePlayer leavePlayer = GetPlayer(leaveClientPos);
+                    BasePlayer hostPlayer = GetPlayer(hostClientPos);
+                    string usnLeave = leavePlayer.username;
+                    string usnBecomeHost = hostPlayer.username;
                     mHostName = usnBecomeHost;
                     CheckShowHostIcon();
                     // If the departing banker is this client, it goes back to the table list
@@ -702,25 +702,25 @@ public class GameBacayChuong : Gamb9Scene
                     }
                     else
                     {
-                        foreach (BasePlayer bp42 in this.mArrBcPlayer)
+                        foreach (BasePlayer bp in this.mArrBcPlayer)
                         {
-                            if (bp42.username == usnLeave)
+                            if (bp.username == usnLeave)
                             {
-                                this.PlayerLeaveTable(bp42.clientPos);
+                                this.PlayerLeaveTable(bp.clientPos);
                                 // Removing from the list being enumerated invalidates the
                                 // enumerator. The break right after the removal is what keeps the
                                 // loop from stepping it again.
-                                this.mArrBcPlayer.Remove(bp42);
+                                this.mArrBcPlayer.Remove(bp);
                                 break;
                             }
                         }
-                        foreach (BasePlayer bp41 in this.mArrBcPlayer)
+                        foreach (BasePlayer bp in this.mArrBcPlayer)
                         {
                             // Exactly one player is flagged banker, matched by username.
-                            bp41.isHost = (bp41.username == usnBecomeHost);
-                            if (bp41.isHost)
+                            bp.isHost = (bp.username == usnBecomeHost);
+                            if (bp.isHost)
                             {
-                                SetNameOnAvatar(bp41.username);
+                                SetNameOnAvatar(bp.username);
                             }
                         }
                         this.CheckShowBlindPot();
@@ -753,12 +753,12 @@ public class GameBacayChuong : Gamb9Scene
                     // An empty hostPlayer means the banker did not change this round, and host
                     // flags are left as they are.
                     if (mGambResultResponse.hostPlayer != string.Empty) {
-                        int nPos = GetPlayer(mGambResultResponse.hostPlayer).clientPos;
-                        foreach (BasePlayer bp4 in mArrBcPlayer) {
-                            if (bp4.clientPos == nPos)
-                                bp4.isHost = true;
+                        int hostClientPos = GetPlayer(mGambResultResponse.hostPlayer).clientPos;
+                        foreach (BasePlayer bp in mArrBcPlayer) {
+                            if (bp.clientPos == hostClientPos)
+                                bp.isHost = true;
                             else
-                                bp4.isHost = false;
+                                bp.isHost = false;
                         }
                         mHostName = mGambResultResponse.hostPlayer;
                         CheckShowHostIcon();
@@ -787,8 +787,8 @@ public class GameBacayChuong : Gamb9Scene
                     // its own.
                     mGamePlaying = false;
                     mMePlaying = false;
-                    foreach (BasePlayer bp42 in this.mArrBcPlayer) {
-                        bp42.isPlaying = false;
+                    foreach (BasePlayer bp in this.mArrBcPlayer) {
+                        bp.isPlaying = false;
                     }
                     HideAllBPet();
                     break;

@@ -468,7 +468,7 @@ public class GameLieng : Gamb4Scene
             case BTN_HOST_SET_BLIND:
                 {                    
                     //create sets box
-                    long username_koin = (long)RallatorContext.GetInstance().mInfo.GetBalance();
+                    long username_koin = RallatorContext.GetInstance().mInfo.GetBalance();
                     List<long> setValues = RallatorUtil.GetBlindFixedValue(username_koin);                    
                     ShowPanelSetBlind(setValues, this.NewBlindSet);
                     break;
@@ -528,8 +528,8 @@ public class GameLieng : Gamb4Scene
             case PMConst.KickUser:
                 {
                     CommonVectorValue response = (CommonVectorValue)kEvent.dataObject;
-                    List<string> lstUsername = (List<string>)response.lstStringValue;
-                    List<long> lstValues = (List<long>)response.lstIntValue;
+                    List<string> lstUsername = response.lstStringValue;
+                    List<long> lstValues = response.lstIntValue;
                     string usernameKick = lstUsername[0];
                     string newHost = lstUsername[1];
                     string turnUsername = lstUsername[2];
@@ -540,10 +540,10 @@ public class GameLieng : Gamb4Scene
                             ShowToastMessage("Bạn đã thành chủ bàn", 2);
                         }
                     }
-                    long flag = lstValues[0];
+                    long kickFlag = lstValues[0];
                     // Flag 1 means a real kick; any other value is treated as the user leaving, so
                     // no kick toast or scene change happens.
-                    bool kicked = (flag == 1);
+                    bool kicked = (kickFlag == 1);
                     if (IsMe(usernameKick))
                     {
                         if (kicked)
@@ -628,8 +628,8 @@ public class GameLieng : Gamb4Scene
                     mDeck.ClearCard();
 
                     CommonVectorValue response = (CommonVectorValue)kEvent.dataObject;
-                    List<long> lstValue = (List<long>)response.lstIntValue;
-                    List<string> lstUsername = (List<string>)response.lstStringValue;
+                    List<long> lstValue = response.lstIntValue;
+                    List<string> lstUsername = response.lstStringValue;
 
                     string usernameOnTurn = lstUsername[0];
                     List<int> lstCardId = new List<int>();
@@ -668,8 +668,8 @@ public class GameLieng : Gamb4Scene
             case PMConst.SkipTurn:
                 {
                     CommonVectorValue response = (CommonVectorValue)kEvent.dataObject;
-                    List<string> lstUsername = (List<string>)response.lstStringValue;
-                    List<long> lstValue = (List<long>)response.lstIntValue;
+                    List<string> lstUsername = response.lstStringValue;
+                    List<long> lstValue = response.lstIntValue;
                     string usernameDoSkip = lstUsername[0];
                     string nextTurn = lstUsername[1];
                     this.minNextTo = lstValue[0];                    
@@ -680,8 +680,8 @@ public class GameLieng : Gamb4Scene
             case PMConst.PlayerTo:
                 {
                     CommonVectorValue response = (CommonVectorValue)kEvent.dataObject;
-                    List<string> lstStringValue = (List<string>)response.lstStringValue;
-                    List<long> lstValue = (List<long>)response.lstIntValue;
+                    List<string> lstStringValue = response.lstStringValue;
+                    List<long> lstValue = response.lstIntValue;
                     string username = lstStringValue[0];
                     string nextTurn = lstStringValue[1];
                     long koinAmount = lstValue[1];
@@ -711,7 +711,7 @@ public class GameLieng : Gamb4Scene
             case PMConst.SetTableBlind:
                 {
                     CommonVectorValue response = (CommonVectorValue)kEvent.dataObject;
-                    List<long> lstValue = (List<long>)response.lstIntValue;
+                    List<long> lstValue = response.lstIntValue;
                     long koinChange = lstValue[0];
                     // The new blind is shown in the table info but does not change stakes already
                     // placed.

@@ -422,7 +422,7 @@ public class GameXito : GambCommon {
 	
 	private void BuyIn(long koin) {
 		// The seat chosen on the last avatar click is sent with the buy-in.
-		RallatorContext.GetInstance().session.PokerBuyIn(koin, lastPosition, (int)1);
+		RallatorContext.GetInstance().session.PokerBuyIn(koin, lastPosition, 1);
 	}
 
 	//---------------------------
@@ -732,7 +732,7 @@ public class GameXito : GambCommon {
 				foreach (PokerPlayer p in mArrPokerPlayer) {
 					if (p.username.Equals(uname)) {
 						
-						int num = (int)proto.lstIntValue[idx]; idx++;
+						int cardCount = (int)proto.lstIntValue[idx]; idx++;
 						// Read only to move idx past the flag; the value is not otherwise used.
 						int isHide = (int)proto.lstIntValue[idx]; idx++;
 						List<int> lstCard = new List<int>();
@@ -740,7 +740,7 @@ public class GameXito : GambCommon {
 						// A leading -1 stands for the face-down hole card ahead of the visible
 						// cards.
 						lstCard.Add(-1);
-						for (int i = 0; i < num; i++) {
+						for (int i = 0; i < cardCount; i++) {
 							lstCard.Add((int)proto.lstIntValue[idx]);
 							idx++;
 						}
@@ -807,11 +807,11 @@ public class GameXito : GambCommon {
 		
 		//Re-BuyIn
 		case (int)ProtocolID.K_GAMB_NOTIF_BALANCE:
-			CommonVectorValue z5 = (CommonVectorValue)(kEvent.dataObject);
-			List<long> _list5 = z5.lstIntValue;
+			CommonVectorValue rebuyProto = (CommonVectorValue)(kEvent.dataObject);
+			List<long> rebuyValues = rebuyProto.lstIntValue;
 			
-			long reBuyInPos = _list5[0];
-			long buyInMoney = _list5[1];
+			long reBuyInPos = rebuyValues[0];
+			long buyInMoney = rebuyValues[1];
 			
 			PokerPlayerReBuyIn(reBuyInPos, buyInMoney);
 			break;
@@ -819,12 +819,12 @@ public class GameXito : GambCommon {
 		//TURN KEY EVENT
 		case 270:
 			CommonVectorValue pokerTurn = (CommonVectorValue)(kEvent.dataObject);
-			List<long> _list = pokerTurn.lstIntValue;
+			List<long> turnValues = pokerTurn.lstIntValue;
 			
-			int serverPos =(int)_list[0];
-			int type = (int)_list[1];
-			minTo = _list[2];
-			maxTo = _list[3];
+			int serverPos =(int)turnValues[0];
+			int type = (int)turnValues[1];
+			minTo = turnValues[2];
+			maxTo = turnValues[3];
 			
 			// The raise floor is clamped to the ceiling, so a player with fewer chips than the
 			// minimum raise can still bet what they have.
@@ -904,10 +904,10 @@ public class GameXito : GambCommon {
 			
 			// mMePlaying is set only when the local seat is among those dealt in. Leaving while it
 			// is set asks for confirmation.
-			for (int i0 = 0; i0 < arrUserPlaying.Count; i0++) {
-				for (int j0 = 0; j0 < mArrPokerPlayer.Count; j0++) {
-					if (((PokerPlayer)mArrPokerPlayer[j0]).serverPos == arrUserPlaying[i0]
-						&& IsMeBySvPos(((PokerPlayer)mArrPokerPlayer[j0]).serverPos)) {
+			for (int i = 0; i < arrUserPlaying.Count; i++) {
+				for (int j = 0; j < mArrPokerPlayer.Count; j++) {
+					if (((PokerPlayer)mArrPokerPlayer[j]).serverPos == arrUserPlaying[i]
+						&& IsMeBySvPos(((PokerPlayer)mArrPokerPlayer[j]).serverPos)) {
 						mMePlaying = true;
 					}
 				}
@@ -945,9 +945,9 @@ public class GameXito : GambCommon {
 		
 		//PLAYER 
 		case 267:
-			CommonVectorValue vt = (CommonVectorValue)(kEvent.dataObject);
-			List<string> _sList = vt.lstStringValue;
-			string usernameLogout = _sList[0];
+			CommonVectorValue standUpProto = (CommonVectorValue)(kEvent.dataObject);
+			List<string> standUpValues = standUpProto.lstStringValue;
+			string usernameLogout = standUpValues[0];
 			
 			PokerPlayerStandUp(usernameLogout);
 			
@@ -958,10 +958,10 @@ public class GameXito : GambCommon {
 		
 		//CHAT
 		case (int)ProtocolID.K_NOTIF_CHAT_MESSAGE:
-			CommonVectorValue _vt = (CommonVectorValue)(kEvent.dataObject);
-			List<string> _sList2 = _vt.lstStringValue;
-			string username = _sList2[0];
-			string chatMsg = _sList2[1];
+			CommonVectorValue chatProto = (CommonVectorValue)(kEvent.dataObject);
+			List<string> chatValues = chatProto.lstStringValue;
+			string username = chatValues[0];
+			string chatMsg = chatValues[1];
 			
 			foreach (PokerPlayer p in mArrPokerPlayer) {
 				if (p!= null && p.username.Equals(username)) {
@@ -978,7 +978,7 @@ public class GameXito : GambCommon {
 			ArrayList arr = TablesScene.ParseListPlayer(proItem);
 			if (arr.Count > 0) {
 				PokerPlayer player = (PokerPlayer)arr[0];
-				GameObject goAvatar1 = GameObject.Find(PREFIX_AVATAR + player.serverPos);
+				GameObject goAvatar = GameObject.Find(PREFIX_AVATAR + player.serverPos);
 				// Someone joining mid-hand is shown at half opacity as waiting until the next
 				// deal.
 				if (mGamePlaying) {
@@ -988,7 +988,7 @@ public class GameXito : GambCommon {
 						if (s != null) {
 							s.SetStatus("Đang chờ");
 						}
-						ChangeAlpha(goAvatar1, 0.5f);
+						ChangeAlpha(goAvatar, 0.5f);
 					}
 				}
 				
@@ -999,9 +999,9 @@ public class GameXito : GambCommon {
 		
 		// Client: player leave or logout
 		case (int)ProtocolID.K_GAMB_NOTIF_LOGOUT:
-			CommonVectorValue z2 = (CommonVectorValue)(kEvent.dataObject);
-			List<string> _list2 = z2.lstStringValue;
-			string uname = _list2[0];
+			CommonVectorValue logoutProto = (CommonVectorValue)(kEvent.dataObject);
+			List<string> logoutValues = logoutProto.lstStringValue;
+			string uname = logoutValues[0];
 				
 			if (IsMe(uname)) {
 				Application.LoadLevel("SceneTables");
@@ -1020,60 +1020,60 @@ public class GameXito : GambCommon {
 			break;
 		
 		case (int)ProtocolID.K_B_POKER_A_CHECK:
-			CommonVectorValue z1 = (CommonVectorValue)(kEvent.dataObject);
-			List<long> _list1 = z1.lstIntValue;
+			CommonVectorValue checkProto = (CommonVectorValue)(kEvent.dataObject);
+			List<long> checkValues = checkProto.lstIntValue;
 			
-			int pos1 = (int)_list1[0];
-			AvatarScript ava0 = getAvatarScript(pos1);
-			if (ava0 != null) {
-				ava0.SetStatus(TXT_ACTION_CHECK);
-				ava0.StopTimeCircle();
+			int checkPos = (int)checkValues[0];
+			AvatarScript checkAva = getAvatarScript(checkPos);
+			if (checkAva != null) {
+				checkAva.SetStatus(TXT_ACTION_CHECK);
+				checkAva.StopTimeCircle();
 			}
-			if (IsMeBySvPos(pos1))
+			if (IsMeBySvPos(checkPos))
 				mActionBtnGroup.SetActiveGroup(GROUP_NONE);
 			break;
 		
 		case (int)ProtocolID.K_B_POKER_A_BET:
-			CommonVectorValue z3 = (CommonVectorValue)(kEvent.dataObject);
-			List<long> _list3 = z3.lstIntValue;
+			CommonVectorValue betProto = (CommonVectorValue)(kEvent.dataObject);
+			List<long> betValues = betProto.lstIntValue;
 			
-			int pos3 = (int)_list3[0];
-			long balance3 = _list3[1];
-			long comPot = _list3[2];
-			long amount3 = _list3[3];
+			int betPos = (int)betValues[0];
+			long betBalance = betValues[1];
+			long comPot = betValues[2];
+			long betAmount = betValues[3];
 			
-			if (pos3 == srv6hPos) {
+			if (betPos == srv6hPos) {
 				mActionBtnGroup.SetActiveGroup(GROUP_NONE);
 			}
-			AvatarScript ava1 = getAvatarScript(pos3);
-			if (ava1 != null) {
-				ava1.SetStatus("Tố " + RallatorUtil.FormatCurrencyAndRoundUp(amount3, 1000));
-				ava1.SetKoin(balance3);
-				ava1.StopTimeCircle();
+			AvatarScript betAva = getAvatarScript(betPos);
+			if (betAva != null) {
+				betAva.SetStatus("Tố " + RallatorUtil.FormatCurrencyAndRoundUp(betAmount, 1000));
+				betAva.SetKoin(betBalance);
+				betAva.StopTimeCircle();
 			}
-			mDeck.PlayerFlyChipToCommonPot(srv6hPos, pos3, amount3);
+			mDeck.PlayerFlyChipToCommonPot(srv6hPos, betPos, betAmount);
 			StartCoroutine(mDeck.setBoardKoin(comPot));
 			break;
 		
 		case (int)ProtocolID.K_B_POKER_A_CALL:
-			CommonVectorValue z4 = (CommonVectorValue)(kEvent.dataObject);
-			List<long> _list4 = z4.lstIntValue;
+			CommonVectorValue callProto = (CommonVectorValue)(kEvent.dataObject);
+			List<long> callValues = callProto.lstIntValue;
 			
-			int pos4 = (int)_list4[0];
-			long balance4 = _list4[1];
-			long comPot4 = _list4[2];
-			long amount4 = _list4[3];
+			int callPos = (int)callValues[0];
+			long callBalance = callValues[1];
+			long callComPot = callValues[2];
+			long callAmount = callValues[3];
 			
-			AvatarScript ava2 = getAvatarScript(pos4);
-			if (ava2 != null) {
-				ava2.SetStatus("Theo " + RallatorUtil.FormatCurrencyAndRoundUp(amount4, 1000));
-				ava2.SetKoin(balance4);
+			AvatarScript callAva = getAvatarScript(callPos);
+			if (callAva != null) {
+				callAva.SetStatus("Theo " + RallatorUtil.FormatCurrencyAndRoundUp(callAmount, 1000));
+				callAva.SetKoin(callBalance);
 			}
-			if (IsMeBySvPos(pos4)) {
+			if (IsMeBySvPos(callPos)) {
 				mActionBtnGroup.SetActiveGroup(GROUP_NONE);
 			}
-			mDeck.PlayerFlyChipToCommonPot(srv6hPos, pos4, amount4);
-			StartCoroutine(mDeck.setBoardKoin(comPot4));
+			mDeck.PlayerFlyChipToCommonPot(srv6hPos, callPos, callAmount);
+			StartCoroutine(mDeck.setBoardKoin(callComPot));
 			break;
 		
 		case (int)ProtocolID.K_REQ_POKER_NOTIFY_ALLIN:
@@ -1081,71 +1081,71 @@ public class GameXito : GambCommon {
 				scriptPnlChooseCard.ButtonCloseClick();
 			}
 			
-			CommonVectorValue z7 = (CommonVectorValue)(kEvent.dataObject);
-			List<long> _list7 = z7.lstIntValue;
+			CommonVectorValue allInProto = (CommonVectorValue)(kEvent.dataObject);
+			List<long> allInValues = allInProto.lstIntValue;
 			
-			int cardId = (int)_list7[0];
+			int cardId = (int)allInValues[0];
 
 			// After the card id come pairs of seat and card. Only the local player's pair keeps
 			// the real id; others show it face down.
-			for (int i7 = 0; i7 < (_list7.Count-1)/2; i7++) {
-				int pos7 = (int)_list7[1+i7*2];
-				int num7 = (int)_list7[(1+i7*2)+1];
-				if (IsMeBySvPos(pos7)) {
-					List<int> destCard7 = new List<int>();
-					destCard7.Add(cardId);
-					destCard7.Add(num7);
-					mDeck.PlayerInitCards(srv6hPos, pos7, cardId, destCard7);
+			for (int i = 0; i < (allInValues.Count-1)/2; i++) {
+				int pos = (int)allInValues[1+i*2];
+				int card = (int)allInValues[(1+i*2)+1];
+				if (IsMeBySvPos(pos)) {
+					List<int> destCard = new List<int>();
+					destCard.Add(cardId);
+					destCard.Add(card);
+					mDeck.PlayerInitCards(srv6hPos, pos, cardId, destCard);
 				}
 				else {
-					List<int> destCard7 = new List<int>();
-					destCard7.Add(-1);
-					destCard7.Add(num7);
-					mDeck.PlayerInitCards(srv6hPos, pos7, -1, destCard7);
+					List<int> destCard = new List<int>();
+					destCard.Add(-1);
+					destCard.Add(card);
+					mDeck.PlayerInitCards(srv6hPos, pos, -1, destCard);
 				}
 			}
 			break;
 		
 		case (int)ProtocolID.K_B_POKER_A_FOLD: 
-			CommonVectorValue z6 = (CommonVectorValue)(kEvent.dataObject);
-			List<long> _list6 = z6.lstIntValue;
+			CommonVectorValue foldProto = (CommonVectorValue)(kEvent.dataObject);
+			List<long> foldValues = foldProto.lstIntValue;
 			
-			int pos6 = (int)_list6[0];
-			long balance6 = _list6[1];
+			int foldPos = (int)foldValues[0];
+			long foldBalance = foldValues[1];
 			
-			if (IsMeBySvPos(pos6)) {
+			if (IsMeBySvPos(foldPos)) {
 				ChangeAlpha(goMyAVatar, 0.5f);
 			} else {
-				GameObject goAvatar = GameObject.Find(PREFIX_AVATAR + pos6);
+				GameObject goAvatar = GameObject.Find(PREFIX_AVATAR + foldPos);
 				ChangeAlpha(goAvatar, 0.5f);
 			}
 			
-			AvatarScript ava4 = getAvatarScript(pos6);
-			ava4.SetStatus("Úp bài");
-			ava4.SetKoin(balance6);
+			AvatarScript foldAva = getAvatarScript(foldPos);
+			foldAva.SetStatus("Úp bài");
+			foldAva.SetKoin(foldBalance);
 			break;
 		
 		case (int)ProtocolID.K_REQ_ROOM_INFO_RESPONSE:
-			CommonPokerProto vt5 = (CommonPokerProto)kEvent.dataObject;
-			List<int> lstVal5 = vt5.aCard;
+			CommonPokerProto roomProto = (CommonPokerProto)kEvent.dataObject;
+			List<int> roomValues = roomProto.aCard;
 			
 			foreach (PokerPlayer p in mArrPokerPlayer) {
-				AvatarScript script5 = getAvatarScript(p.serverPos);
-				if (p.isPlaying && script5!=null) 
+				AvatarScript ava = getAvatarScript(p.serverPos);
+				if (p.isPlaying && ava!=null) 
 				{ 
-					script5.SetNameOnAvatar();
+					ava.SetNameOnAvatar();
 				}
 			}
 			
 			// Pairs of seat and card are dealt face up. The seat's non-hidden cards are then
 			// collected to name the hand once five are known.
-			for (int i5 = 0; i5 < lstVal5.Count; i5 = i5 + 2) {
-				int posx = (int)lstVal5[i5];
-				int cardx = (int)lstVal5[i5+1];
-				mDeck.PlayerInitCard(srv6hPos, posx, false, cardx);
+			for (int i = 0; i < roomValues.Count; i = i + 2) {
+				int pos = roomValues[i];
+				int card = roomValues[i+1];
+				mDeck.PlayerInitCard(srv6hPos, pos, false, card);
 			
 				List<int> arrCardId = new List<int>();
-				List<GameObject> arrCard = (List<GameObject>)mDeck.htbListCard[posx];
+				List<GameObject> arrCard = (List<GameObject>)mDeck.htbListCard[pos];
 				foreach (GameObject goCard in arrCard) {
 					CardScript s = goCard.GetComponent<CardScript>();
 					if (s.cardId != -1) {
@@ -1156,12 +1156,12 @@ public class GameXito : GambCommon {
 				if (arrCardId.Count == 5) {
 					int chiType = MaubinhChiChecker.checkChi(arrCardId);
 					xitoName = MaubinhChiChecker.getBinhName(chiType);
-					if (IsMeBySvPos(posx)) {
+					if (IsMeBySvPos(pos)) {
 						xitoType.SetActive(true);
 						PokerPotBlind2 script = xitoType.GetComponent<PokerPotBlind2>();
 						script.setString(xitoName);
 					} else {
-						AvatarScript ava = getAvatarScript(posx);
+						AvatarScript ava = getAvatarScript(pos);
 						ava.SetStatus(xitoName);
 					}
 				}
