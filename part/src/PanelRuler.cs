@@ -77,24 +77,24 @@ public class PanelRuler : PopupBase
 	}
 	private void Init()
 	{
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box").gameObject, "SlotMachineBackgroundAtlas", "Popup_Big");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/ButtonNext").gameObject, "SlotMachineGambAtlas", "bt_next");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/ButtonBack").gameObject, "SlotMachineGambAtlas", "bt_back");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/BoardText").gameObject, "SlotMachineGambAtlas", "Text_Pages");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/ButtonClose").gameObject, "SlotMachineGambAtlas", "bt_Close");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/BoxAction/ButtonRuler").gameObject, "SlotMachineGambAtlas", "tab_active");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/BoxAction/ButtonJackpot").gameObject, "SlotMachineGambAtlas", "tab_normal");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/BoxAction/ButtonScatterBonus").gameObject, "SlotMachineGambAtlas", "tab_normal");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/BoxAction/ButtonMiniGame").gameObject, "SlotMachineGambAtlas", "tab_normal");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/BoxJackpot/Symbol0").gameObject, "SlotMachineGambAtlas", "HD_BangThuong01");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/BoxJackpot/Symbol0/2D Sprite (1)").gameObject, "SlotMachineSymbolsAtlas", "sb_0");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/BoxJackpot/Symbol0/2D Sprite (2)").gameObject, "SlotMachineSymbolsAtlas", "sb_0");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/BoxJackpot/Symbol0/2D Sprite (3)").gameObject, "SlotMachineSymbolsAtlas", "sb_0");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/BoxJackpot/Symbol0/2D Sprite (4)").gameObject, "SlotMachineSymbolsAtlas", "sb_0");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/BoxJackpot/Symbol0/2D Sprite").gameObject, "SlotMachineSymbolsAtlas", "sb_0");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/BoxBonusScatter/Symbol9/2D Sprite").gameObject, "SlotMachineSymbolsAtlas", "sb_9");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/BoxBonusScatter/Symbol8/2D Sprite").gameObject, "SlotMachineSymbolsAtlas", "sb_8");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/BoxMiniGame/MiniGame/2D Sprite").gameObject, "SlotMachineMiniGameAtlas", "HDMiniGame");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box").gameObject, "SlotMachineBackgroundAtlas", "Popup_Big");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/ButtonNext").gameObject, "SlotMachineGambAtlas", "bt_next");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/ButtonBack").gameObject, "SlotMachineGambAtlas", "bt_back");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/BoardText").gameObject, "SlotMachineGambAtlas", "Text_Pages");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/ButtonClose").gameObject, "SlotMachineGambAtlas", "bt_Close");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/BoxAction/ButtonRuler").gameObject, "SlotMachineGambAtlas", "tab_active");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/BoxAction/ButtonJackpot").gameObject, "SlotMachineGambAtlas", "tab_normal");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/BoxAction/ButtonScatterBonus").gameObject, "SlotMachineGambAtlas", "tab_normal");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/BoxAction/ButtonMiniGame").gameObject, "SlotMachineGambAtlas", "tab_normal");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/BoxJackpot/Symbol0").gameObject, "SlotMachineGambAtlas", "HD_BangThuong01");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/BoxJackpot/Symbol0/2D Sprite (1)").gameObject, "SlotMachineSymbolsAtlas", "sb_0");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/BoxJackpot/Symbol0/2D Sprite (2)").gameObject, "SlotMachineSymbolsAtlas", "sb_0");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/BoxJackpot/Symbol0/2D Sprite (3)").gameObject, "SlotMachineSymbolsAtlas", "sb_0");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/BoxJackpot/Symbol0/2D Sprite (4)").gameObject, "SlotMachineSymbolsAtlas", "sb_0");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/BoxJackpot/Symbol0/2D Sprite").gameObject, "SlotMachineSymbolsAtlas", "sb_0");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/BoxBonusScatter/Symbol9/2D Sprite").gameObject, "SlotMachineSymbolsAtlas", "sb_9");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/BoxBonusScatter/Symbol8/2D Sprite").gameObject, "SlotMachineSymbolsAtlas", "sb_8");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/BoxMiniGame/MiniGame/2D Sprite").gameObject, "SlotMachineMiniGameAtlas", "HDMiniGame");
 	}
 	private void Update()
 	{
@@ -288,7 +288,7 @@ public class PanelRuler : PopupBase
 		{
 			this.lstBoxHelp.Add(this.goBoxBonusAndScatter);
 			this.lstBtnHelp.Add(this.goBtnBonusAndScatter);
-			base.transform.Find("Box/BoxJackpot/Symbol0/LabelForJackpot").gameObject.SetActive(true);
+			transform.Find("Box/BoxJackpot/Symbol0/LabelForJackpot").gameObject.SetActive(true);
 			this.lstBoxHelp.Add(this.goBoxMiniGame);
 			this.lstBtnHelp.Add(this.goBtnMiniGame);
 		}
@@ -305,11 +305,11 @@ public class PanelRuler : PopupBase
 		this.goBoxJackpot.transform.Find("Symbol0/Label3X").GetComponent<UILabel>().text = "X " + jackpotRuler.X3;
 		// Tabs are stacked 100 units apart from y = -45: -45, -145, -245, -345.
 		int posY = -45;
-		using (List<GameObject>.Enumerator enumerator2 = this.lstBtnHelp.GetEnumerator())
+		using (List<GameObject>.Enumerator enumerator = this.lstBtnHelp.GetEnumerator())
 		{
-			while (enumerator2.MoveNext())
+			while (enumerator.MoveNext())
 			{
-				GameObject button = enumerator2.Current;
+				GameObject button = enumerator.Current;
 				button.SetActive(true);
 				button.transform.localPosition = new Vector2(0f, (float)posY);
 				posY -= 100;
@@ -358,11 +358,11 @@ public class PanelRuler : PopupBase
 			string.Empty
 		});
 		this.lstBoxHelp[this.mCurrent].SetActive(true);
-		using (List<GameObject>.Enumerator enumerator2 = this.lstBtnHelp.GetEnumerator())
+		using (List<GameObject>.Enumerator enumerator = this.lstBtnHelp.GetEnumerator())
 		{
-			while (enumerator2.MoveNext())
+			while (enumerator.MoveNext())
 			{
-				GameObject button = enumerator2.Current;
+				GameObject button = enumerator.Current;
 				button.GetComponent<UISprite>().spriteName = "tab_normal";
 				button.GetComponent<UIButton>().normalSprite = "tab_normal";
 			}

@@ -20,12 +20,12 @@ public class PanelSelectLine : PopupBase
 	}
 	private void Init()
 	{
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box").gameObject, "SlotMachineBackgroundAtlas", "Popup_Big");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/ButtonUnselectAll").gameObject, "SlotMachineGambAtlas", "bt_slot_3");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/ButtonSelectAll").gameObject, "SlotMachineGambAtlas", "bt_slot_2_2");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/ButtonDongLe").gameObject, "SlotMachineGambAtlas", "bt_slot_1");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/ButtonDongChan").gameObject, "SlotMachineGambAtlas", "bt_slot_1");
-		AssetLoader.GetInstance().SetImage(base.gameObject.transform.Find("Box/ButtonClose").gameObject, "SlotMachineGambAtlas", "bt_Close");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box").gameObject, "SlotMachineBackgroundAtlas", "Popup_Big");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/ButtonUnselectAll").gameObject, "SlotMachineGambAtlas", "bt_slot_3");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/ButtonSelectAll").gameObject, "SlotMachineGambAtlas", "bt_slot_2_2");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/ButtonDongLe").gameObject, "SlotMachineGambAtlas", "bt_slot_1");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/ButtonDongChan").gameObject, "SlotMachineGambAtlas", "bt_slot_1");
+		AssetLoader.GetInstance().SetImage(gameObject.transform.Find("Box/ButtonClose").gameObject, "SlotMachineGambAtlas", "bt_Close");
 	}
 	public void SetGamePlay(GameSlotMachine gameplay)
 	{
@@ -51,7 +51,7 @@ public class PanelSelectLine : PopupBase
 		float x = startX;
 		float y = startY;
 		int lineNumber = 1;
-		GameObject box = base.gameObject.transform.Find("Box").gameObject;
+		GameObject box = gameObject.transform.Find("Box").gameObject;
 		for (int i = 0; i < rows; i++)
 		{
 			for (int j = 0; j < columns; j++)

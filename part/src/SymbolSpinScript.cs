@@ -107,14 +107,14 @@ public class SymbolSpinScript : MonoBehaviour
         // Symbol id 0 also plays the jackpot effect and hides the plain symbol for 1.5 seconds.
         if (mSymbolId == 0)
         {
-            UnityEngine.Object obj2 = Resources.Load("SlotMachine/Effect/JackpotAnim", typeof(UnityEngine.Object));
-            if (obj2 == null)
+            UnityEngine.Object objJackpot = Resources.Load("SlotMachine/Effect/JackpotAnim", typeof(UnityEngine.Object));
+            if (objJackpot == null)
             {
                 return;
             }
-            GameObject go2 = NGUITools.AddChild(gameObject, (GameObject)obj2);
-            go2.transform.localPosition = new Vector2(0, 0);
-            StartCoroutine(DestroyJackpot(go2, 1.5f));
+            GameObject goJackpot = NGUITools.AddChild(gameObject, (GameObject)objJackpot);
+            goJackpot.transform.localPosition = new Vector2(0, 0);
+            StartCoroutine(DestroyJackpot(goJackpot, 1.5f));
             this.gameObject.transform.Find("Symbol").gameObject.SetActive(false);
         }
 
