@@ -30,11 +30,6 @@ public class Logger
 				activity.Call ("runOnUiThread", new AndroidJavaRunnable (() => this.LogEventOnUiThread (msg)));
 		}
 		
-		void runLogEventOnUiThread ()
-		{
-				LogEventOnUiThread (this.logmsg);
-		}
-
 		private void LogEventOnUiThread (string msg)
 		{
 				using (AndroidJavaObject bridge = new AndroidJavaObject ("com.game.selsalin.daiza.UnityPlayerActivity")) {
