@@ -266,11 +266,10 @@ public class GameBacayChuong : Gamb9Scene
     private void ShowPBet(int cPos) {
         foreach (GameObject go in lstBoxPBet) {
             BoxPrivateBet box = go.GetComponent<BoxPrivateBet>();
-            // Every box has its confirmed flag cleared, not just the one being shown.
-            // HideNotConfirmBPet relies on that flag, so this must run before any confirmations of
-            // the new round arrive.
-            box.confirmed = false;
             if (box.clientPos == cPos) {
+                // Only the shown box's confirmed flag is cleared, so a side bet confirmed before it
+                // (on a resume) stays through HideNotConfirmBPet.
+                box.confirmed = false;
                 go.SetActive(true);
                 box.ShowBoxBet();
             }
