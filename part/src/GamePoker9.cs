@@ -609,10 +609,15 @@ public class GamePoker9 : GambPokerBase
         //tim nguoi choi 6h:
         PokerPlayer p6hPokerPlayer = null;
         // A chat can arrive before SetupLayoutPoker has stored the list, so it is taken from
-        // StaticData here.
+        // StaticData here. With no list at all, setup made no PanelEffect and there is no seat to
+        // draw the chat at.
         if (mArrPokerPlayer == null)
         {
             mArrPokerPlayer = StaticData.listPlayer;
+        }
+        if (mArrPokerPlayer == null)
+        {
+            return;
         }
         Debug.Log("-------- mArrPokerPlayer count " + mArrPokerPlayer.Count);
         foreach (PokerPlayer player in mArrPokerPlayer)
@@ -627,7 +632,7 @@ public class GamePoker9 : GambPokerBase
         GameObject goPanelEffect = GameObject.Find("PanelEffect");
 
         // Every chat adds another EffectPokerPanel to PanelEffect, and the returned instance
-        // replaces mEffect. This throws if PanelEffect was never created.
+        // replaces mEffect.
         mEffect = goPanelEffect.AddComponent<EffectPokerPanel>();
         mEffect.getAvatarPokerScreenPos = new EffectPokerPanel.GetAvatarPokerScreenPositionDelegate(GetAvatarPokerScreenPosition);
 
