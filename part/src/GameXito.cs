@@ -726,11 +726,13 @@ public class GameXito : GambCommon {
 			List<string> lstUname = new List<string>();
 			lstUname.AddRange(proto.lstStringValue);
 			
-			// Each block is read only when the username matches a seated player, so an unmatched
-			// name leaves idx behind and misreads every later value.
+			// Each block is read when the username matches a seated player; an unmatched name's
+			// block (card count, hide flag, cards) is stepped over, so later values stay in place.
 			foreach (string uname in lstUname) {
+				bool seated = false;
 				foreach (PokerPlayer p in mArrPokerPlayer) {
 					if (p.username.Equals(uname)) {
+						seated = true;
 						
 						int cardCount = (int)proto.lstIntValue[idx]; idx++;
 						// Read only to move idx past the flag; the value is not otherwise used.
@@ -747,6 +749,9 @@ public class GameXito : GambCommon {
 						
 						mDeck.PlayerInitCards(srv6hPos, p.serverPos, -1, lstCard);
 					}
+				}
+				if (!seated) {
+					idx += 2 + (int)proto.lstIntValue[idx];
 				}
 			}
 			

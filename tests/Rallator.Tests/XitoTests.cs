@@ -141,6 +141,20 @@ public class XitoTableTests : IDisposable
 		Until(() => Scene == "SceneTables");
 	}
 
+	// A resume that lists a name no longer at the table steps over that name's block: bob's card
+	// and alice's turn (a call) are read from their own places.
+	[Fact]
+	public void ResumeStepsOverAPlayerWhoLeft()
+	{
+		Deal();
+		var game = Player.Find("UI Root").GetComponent<GameXito>();
+		var resume = new CommonVectorValue { lstStringValue = { "zed", "bob" } };
+		resume.lstIntValue.AddRange(new long[] { 20, 1, 200, 2, 100, 30, 31, 30, 1, 0, 5, 1, 0, 9, 0, 100, 1000, 1 });
+		RallatorContext.GetInstance().mCurrentScence.QueueKEvent(new KEvent((int)ProtocolID.K_REQ_RELOAD_TABLE_RESPONSE, resume));
+		Until(() => Text("PanelGameAction/Group0/Theo/Label") == "Theo");
+		Assert.Equal(9, ((List<GameObject>)game.mDeck.htbListCard[2]).Last().GetComponent<CardScript>().cardId);
+	}
+
 	[Fact]
 	public void HandIsNamedOnceFiveCardsAreKnown()
 	{
